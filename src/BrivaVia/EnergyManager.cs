@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BrivaVia
+{
+    public class EnergyManager : MonoBehaviour
+    {
+		public Energy Food;
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+namespace BrivaVia
+{
+    public class NextHourChecker : MonoBehaviour
+    {
+        DateTime lastCheck = DateTime.MinValue;
+
+        bool initialized;
+        private void Initialize()
+        {
+            if (!this.initialized)
+            {
+                this.Load();
+                this.initialized = true;
+            }
+        }
+        public bool IsNextHour()
+        {
+            this.Initialize();
+            return Lantelin.Utils.IsAtLeastNextHour(DateTime.Now, this.lastCheck);
+        }
+        public void SetCheckAtNow()
+        {
+            this.lastCheck = DateTime.Now;
+            this.Save();
+        }
+        private void Save()
+        {
+            Lantelin.Saver.Lantelin.Save<long>(this.lastCheck.ToBinary(), "NextTimeChecker.Hour." + base.gameObject.name + ".lastCheck");
+        }
+        private void Load()
+        {
+            string key = "NextTimeChecker.Hour." + base.gameObject.name + ".lastCheck";
+            if (Lantelin.Saver.Lantelin.Exists(key))
+            {
+                this.lastCheck = DateTime.FromBinary(Lantelin.Saver.Lantelin.Load<long>(key));
+            }
+        }
+    }
+}
