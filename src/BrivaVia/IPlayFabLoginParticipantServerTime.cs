@@ -1,0 +1,9 @@
+using System;
+
+namespace BrivaVia
+{
+	public interface IPlayFabLoginParticipantServerTime
+	{
+		void ServerTimeReceived(DateTime serverTime);
+	}
+}

@@ -1,0 +1,9 @@
+namespace BrivaVia
+{
+	/// <summary>
+	/// A message handed to a panel that shows it (LantelinLauncher.ShowNewMessage).
+	/// </summary>
+	public class Messenger
+	{
+	}
+}

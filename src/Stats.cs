@@ -1,0 +1,97 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+// A statistic kept on the device: a daily value and an overall value.
+public abstract class Stat<T> : MonoBehaviour
+{
+	T daily;
+	T overall;
+	bool loaded = false;
+
+	public T Daily
+	{
+		get
+		{
+			Load();
+			return daily;
+		}
+	}
+	public T Overall
+	{
+		get
+		{
+			Load();
+			return overall;
+		}
+	}
+
+	protected void Store(T daily, T overall)
+	{
+		Load();
+		this.daily = daily;
+		this.overall = overall;
+		PlayerPrefs.SetString(Key + ".daily", Convert.ToString(daily, CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(Key + ".overall", Convert.ToString(overall, CultureInfo.InvariantCulture));
+		PlayerPrefs.Save();
+	}
+
+	public void SM_ResetDaily()
+	{
+		Store(default(T), Overall);
+	}
+
+	public void SM_ResetOverAll()
+	{
+		Store(Daily, default(T));
+	}
+
+	string Key
+	{
+		get
+		{
+			return "Stat." + gameObject.name;
+		}
+	}
+
+	void Load()
+	{
+		if(loaded == false)
+		{
+			loaded = true;
+			daily = LoadValue(Key + ".daily");
+			overall = LoadValue(Key + ".overall");
+		}
+	}
+
+	T LoadValue(string key)
+	{
+		if(PlayerPrefs.HasKey(key))
+			return (T)Convert.ChangeType(PlayerPrefs.GetString(key), typeof(T), CultureInfo.InvariantCulture);
+		return default(T);
+	}
+}
+
+public class Stat_Int : Stat<int>
+{
+	public void Add(int amount)
+	{
+		Store(Daily + amount, Overall + amount);
+	}
+}
+
+public class Stat_Float : Stat<float>
+{
+	public void Add(float amount)
+	{
+		Store(Daily + amount, Overall + amount);
+	}
+}
+
+public class Stat_Bool : Stat<bool>
+{
+	public void Set(bool value)
+	{
+		Store(value, value);
+	}
+}
