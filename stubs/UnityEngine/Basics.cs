@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time;
+		public static float time { get { return (float)EngineLoop.now; } }
 		public static float deltaTime;
 		public static float timeScale = 1f;
 		public static float realtimeSinceStartup { get { return time; } }

@@ -19,18 +19,20 @@ namespace UnityEngine
 		public static List<string> Log = new List<string>();
 		public static List<Exception> Errors = new List<Exception>();
 		internal static int frameCount;
+		internal static double now;
 
 		static List<GameObject> objects = new List<GameObject>();
 		static List<Action> later = new List<Action>();
-		class InvokeEntry { public MonoBehaviour owner; public string method; public float due, repeat; }
+		class InvokeEntry { public MonoBehaviour owner; public string method; public double due, repeat; }
 		static List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
-		static List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
+		static List<KeyValuePair<Object, double>> toDestroy = new List<KeyValuePair<Object, double>>();
 
 		public static void Later(Action a) { later.Add(a); }
 		public static bool Busy { get { return later.Count > 0; } }
 
 		internal static void Register(GameObject g) { objects.Add(g); }
+		public static List<GameObject> SceneRoots() { return SceneObjects().Where(g => g.transform.parent == null).ToList(); }
 		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed && !g.IsAsset).ToList(); }
 
 		// Builds a scene as Unity loads one: inspector values are in place before any Awake.
@@ -96,11 +98,11 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			Time.time += FrameTime;
+			now = frameCount / 30.0;
 			Time.deltaTime = FrameTime;
-			List<Action> now = later;
+			List<Action> ready = later;
 			later = new List<Action>();
-			foreach (Action a in now) Run(a);
+			foreach (Action a in ready) Run(a);
 			var live = SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList())
 				.OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour m in live)
@@ -109,28 +111,27 @@ namespace UnityEngine
 				if (Runs(m) && m.started) Messages.Send(m, "Update");
 			foreach (InvokeEntry e in invokes.ToList())
 			{
-				if (!invokes.Contains(e) || Time.time + 0.0001f < e.due) continue;
+				if (!invokes.Contains(e) || now + 0.0001 < e.due) continue;
 				if (e.owner.destroyed) { invokes.Remove(e); continue; }
-				if (e.repeat < 0) invokes.Remove(e); else e.due += Math.Max(e.repeat, FrameTime);
+				if (e.repeat < 0) invokes.Remove(e); else e.due += Math.Max(e.repeat, 1.0 / 30);
 				Messages.Send(e.owner, e.method);
 			}
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.done || c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
-				bool ready = c.waitFor != null ? c.waitFor.done : Time.time + 0.0001f >= c.waitUntil;
-				if (ready) Advance(c);
+				if (c.waitFor != null ? c.waitFor.done : now + 0.0001 >= c.waitUntil) Advance(c);
 			}
 			coroutines.RemoveAll(c => c.done);
 			foreach (var d in toDestroy.ToList())
-				if (d.Value <= Time.time + 0.0001f) { toDestroy.Remove(d); DestroyNow(d.Key); }
+				if (d.Value <= now + 0.0001) { toDestroy.Remove(d); DestroyNow(d.Key); }
 			Input.EndFrame();
 		}
 		static bool Runs(MonoBehaviour m) { return !m.destroyed && m.awoken && m.enabled && m.gameObject.activeInHierarchy; }
 
 		public static void RunFor(float seconds)
 		{
-			float end = Time.time + seconds - 0.0001f;
-			while (Time.time < end && !QuitRequested) Frame();
+			double end = now + seconds - 0.0001;
+			while (now < end && !QuitRequested) Frame();
 		}
 		// Runs frames until no answer is in flight (at least one frame).
 		public static void Settle(int maxFrames = 300)
@@ -153,7 +154,7 @@ namespace UnityEngine
 			objects.Clear(); later.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
 			Log.Clear(); Errors.Clear();
 			PlayerPrefs.DeleteAll();
-			Time.time = 0; Time.deltaTime = 0; frameCount = 0;
+			now = 0; Time.deltaTime = 0; frameCount = 0;
 			Random.InitState(0);
 			QuitRequested = false; Loading = false; LoadedLevel = null;
 			Analytics.Analytics.Events.Clear();
@@ -173,7 +174,7 @@ namespace UnityEngine
 		// Invokes
 		internal static void AddInvoke(MonoBehaviour m, string method, float time, float repeat)
 		{
-			invokes.Add(new InvokeEntry { owner = m, method = method, due = Time.time + time, repeat = repeat });
+			invokes.Add(new InvokeEntry { owner = m, method = method, due = now + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour m, string method) { invokes.RemoveAll(e => e.owner == (object)m && (method == null || e.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour m, string method) { return invokes.Any(e => e.owner == (object)m && (method == null || e.method == method)); }
@@ -194,10 +195,10 @@ namespace UnityEngine
 			catch (Exception ex) { Fail(ex); more = false; }
 			if (!more) { c.done = true; return; }
 			object y = c.routine.Current;
-			if (y is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
+			if (y is WaitForSeconds w) c.waitUntil = now + w.seconds;
 			else if (y is Coroutine inner) c.waitFor = inner;
 			else if (y is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested);
-			else c.waitUntil = Time.time + FrameTime / 2;
+			else c.waitUntil = now + 1.0 / 60;
 		}
 		internal static void StopCoroutines(MonoBehaviour m, IEnumerator routine)
 		{
@@ -206,7 +207,7 @@ namespace UnityEngine
 		}
 
 		// Destroy: takes effect at the end of the frame.
-		internal static void ScheduleDestroy(Object o, float t) { toDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
+		internal static void ScheduleDestroy(Object o, float t) { toDestroy.Add(new KeyValuePair<Object, double>(o, now + t)); }
 		internal static void DestroyNow(Object o)
 		{
 			if (o.destroyed) return;

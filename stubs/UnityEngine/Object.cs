@@ -196,7 +196,7 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
 		internal bool done;
-		internal float waitUntil;
+		internal double waitUntil;
 		internal Coroutine waitFor;
 	}
 	public class YieldInstruction { }
