@@ -7,8 +7,7 @@ using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.UI;
 using BrivaVia;
-using BrivaVia.Lantelin;
-using BrivaVia.Lantelin.Crusades;
+using static BrivaVia.Lantelin;
 
 public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 
@@ -165,7 +164,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 				if(!status.SOFT_BANNED) {
 
 					switch(status.BEHAVIOUR){
-					case(LOGIN_STAUS.PLAYER_BEHAVIOUR.OK):
+					case(LOGIN_STAUS.PLAYER_BEHAVIOUR.FINE):
 						break;
 					case(LOGIN_STAUS.PLAYER_BEHAVIOUR.SUSPICIOUS):
 						break;

@@ -1630,7 +1630,7 @@ public class CardManager : MonoBehaviour
         // The paragon badge source depends on whose card it is. For an enemy card it is the
         // enemy's fight level. For the player's own card outside a paragon fight it is the local
         // profile. Otherwise it is the value stored on the card.
-        if (cardToShow.Owner == DUELIST.ALLY)
+        if (cardToShow.Owner == Card.OWNER.PLAYER)
         {
             // A negative PlayerInFightParagonLevel is treated as "not in a paragon fight".
             if (GameManager.instance.PlayerInFightParagonLevel < 0)

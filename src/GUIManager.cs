@@ -4,9 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using CompleteProject;
 using PlayFab.ClientModels;
 using UnityEngine.UI;
-using Photon;
 using BrivaVia;
-using UnityEngine.Advertisements;
 using UnityEngine.Analytics;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using Stores;
 
 /// <summary>
 /// One reward-task entry in the gem panel. It shows progress against ProgressAmountMax, switches

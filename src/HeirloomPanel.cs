@@ -5,7 +5,7 @@ using PlayFab;
 using PlayFab.ClientModels;
 using System;
 using UnityEngine.UI;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 
 /// <summary>
 /// Heirloom bidding panel: spends gems on a paragon-scaled bid for the daily card and lists patrons
