@@ -80,6 +80,8 @@ namespace Host
 		public static void Build(string scene)
 		{
 			EngineLoop.Reset();
+			Facebook.Unity.FB.IsInitialized = false;
+			Facebook.Unity.AccessToken.CurrentAccessToken = null;
 			EngineLoop.LoadScene(() =>
 			{
 				if (scene == "game") GameScene.Build();
