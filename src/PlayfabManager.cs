@@ -1,11 +1,10 @@
 using UnityEngine;
 using PlayFab;
 using PlayFab.ClientModels;
-using BrivaVia.Lantelin;
+using static BrivaVia.Lantelin;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.MasterAudio;
 
 public partial class PlayfabManager : MonoBehaviour, IPlayFabLoginParticipantTitle, IPlayFabLoginParticipantUser
 {
