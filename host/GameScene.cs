@@ -9,6 +9,7 @@ namespace Host
 	{
 		public static void Build()
 		{
+			LoginScene.Build();
 			var stats = Scene.Add<StatsManager>();
 			stats.KilledEnemies = Scene.Add<Stat_Int>("KilledEnemies", stats.transform);
 			stats.LootedGold = Scene.Add<Stat_Int>("LootedGold", stats.transform);
