@@ -17,9 +17,7 @@ namespace Host
 				if (args[i] == "--server") server = args[i + 1];
 			}
 			PlayFabServer.Load(server != null && File.Exists(server) ? server : null);
-			Scene.Build(scene);
-			EngineLoop.RunFor(2f);
-			EngineLoop.Settle();
+			Scene.Start(scene);
 			string line;
 			bool quit = false;
 			while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)

@@ -76,6 +76,14 @@ namespace Host
 				.Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
 		}
 
+		// The start: builds the scene and runs its first two seconds of game time (Awake, Start, login).
+		public static void Start(string scene)
+		{
+			Build(scene);
+			EngineLoop.RunFor(2f);
+			EngineLoop.Settle();
+		}
+
 		// Builds the named scene on a fresh engine: "game" or "admin".
 		public static void Build(string scene)
 		{
