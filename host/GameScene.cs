@@ -1,15 +1,29 @@
 // The game scene as its scene file would build it: the objects that hold the game's components,
 // named after them, with their prefabs, lists and inspector values.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
+using BrivaVia;
+using CompleteProject;
+using ALL = CardManager.ALL_CARDS;
 
 namespace Host
 {
 	public static class GameScene
 	{
+		static readonly List<GameObject> prefabs = new List<GameObject>();
+		static readonly Dictionary<string, GameObject> effects = new Dictionary<string, GameObject>();
+
 		public static void Build()
 		{
 			LoginScene.Build();
+			prefabs.Clear();
+			effects.Clear();
+
 			var stats = Scene.Add<StatsManager>();
 			stats.KilledEnemies = Scene.Add<Stat_Int>("KilledEnemies", stats.transform);
 			stats.LootedGold = Scene.Add<Stat_Int>("LootedGold", stats.transform);
@@ -30,6 +44,358 @@ namespace Host
 			status.Online_Chatting_Color = Color.yellow;
 			status.Offline_Color = Color.red;
 			Scene.Add<Guild_Ranking_Entry>();
+
+			// Screens (canvases) shared by the managers and the tutorial
+			Transform mm = trade.MainMenuCanvas_GO.transform;
+			GameObject map = Go("MapCanvas", null, false), battle = Go("BattleCanvas", null, false), deck = Go("DeckCanvas", mm);
+			GameObject train = Go("TrainCanvas", null, false), info = Go("CardInfoCanvas", null, false), draw = Go("DrawCanvas", mm);
+			GameObject daily = Go("DailyCanvas", mm), gemTasks = Go("GemRewardsCanvas", mm), evolve = Go("EvolutionCanvas", null, false);
+			GameObject shop = Go("ShopCanvas", null, false), effectsCanvas = Go("EffectsCanvas");
+
+			// Managers, each on its own object; popups start hidden
+			var player = Scene.Add<PlayerManager>();
+			player.Dust_Currency = NewCurrency("Dust", "DU", player.transform);
+			player.Ticket_Currency = NewCurrency("Ticket", "TI", player.transform);
+			player.BuddyCoins_Currency = NewCurrency("BuddyCoins", "BC", player.transform);
+			Scene.Add<PlayfabManager>();
+			var cards = Scene.Add<CardManager>();
+			var gui = Scene.Add<GUIManager>();
+			var mapManager = Scene.Add<MapManager>();
+			var game = Scene.Add<GameManager>();
+			var friends = Scene.Add<FriendsManager>();
+			var guild = Scene.Add<GuildManager>();
+			Scene.Add<ChatClientPhotonManager>().PhotonAppID = "guild-chat";
+			var tutorial = Scene.Add<TutorialManager>();
+			var heirloom = Scene.Add<HeirloomPanel>();
+			Scene.Add<InventoryManager>();
+			Scene.Add<ArenaManager>();
+			Scene.Add<DungeonManager>();
+			gui.PromptPanelWindow = Scene.Add<PromptPanel>();
+			gui.VideoAdPanel = Scene.Add<PromptPanel>("VideoAdPanel");
+			gui.PlayerDeckInfoWindow = Scene.Add<PlayerDeckInfo>();
+			gui.BazaarPrompt = Scene.Add<BazaarPromptWindow>();
+			foreach (Component popup in new Component[] { gui.PromptPanelWindow, gui.VideoAdPanel, gui.PlayerDeckInfoWindow, gui.BazaarPrompt })
+				popup.gameObject.SetActive(false);
+			gui.PanelRedeem = Scene.Add<CodeRedeemerPanel>();
+			gui.inApp_Unity = Scene.Add<Purchaser2>();
+			gui.inApp_Unity.gemsAmounts = new[] { 100, 550, 1200, 2500, 6500, 14000 };
+			friends.SendFriendshipRequestWindow = Scene.Add<SendFriendshipRequestPanel>();
+			for (int i = 1; i <= 5; i++)
+			{
+				friends.ReferalRewards.Add(Scene.Add<ReferralReward>("ReferralReward_" + i, friends.transform));
+				friends.ReferalRewards[i - 1].ReferralsNeeded = i;
+			}
+			Scene.Add<ChartboostAdManager>();
+			Scene.Add<LantelinLauncher>();
+
+			// Card database and pack odds
+			cards.MAXIMUM_CARD_NUMBER = (int)ALL.TREASURE_GOBLIN_LVL_3;
+			cards.GOLD_PACK1_PRICE = 500; cards.GOLD_PACK5_PRICE = 2250;
+			cards.DIAMOND_PACK1_PRICE = 30; cards.DIAMOND_PACK5_PRICE = 135;
+			cards.TICKET_PACK1_PRICE = 1; cards.TICKET_PACK5_PRICE = 5;
+			cards.GOLDPACK_COMMONS_COUNT = 3; cards.GOLDPACK_UNCOMMONS_COUNT = 2; cards.GOLDPACK_RARES_COUNT = 1;
+			cards.GEMPACK_UNCOMMONS_COUNT = 1; cards.GEMPACK_RARES_COUNT = 3; cards.GEMPACK_EPICS_COUNT = 2; cards.GEMPACK_LEGENDARIES_COUNT = 1;
+			cards.TICKETPACK_UNCOMMONS_COUNT = 3; cards.TICKETPACK_RARES_COUNT = 2; cards.TICKETPACK_EPICS_COUNT = 1;
+			cards.CardInfo_Canvas = info;
+			cards.Info_Card = CardObject("Info_Card", info.transform, ALL.SKELETON_LVL_0);
+			Button levelUp = Btn("LevelUP_Button", info.transform, cards.LevelUPClicked);
+			cards.LevelUP_Button = levelUp.gameObject;
+			game.CardPrefab = Prefab<Card>("Card", c => Dress(c).gameObject.AddComponent<PlayMakerFSM>()).gameObject;
+
+			// Main menu: gates, packs, wheel, bazaar, tasks, sign-in track, bonus labels
+			gui.MM_Canvas = mm.gameObject;
+			gui.DeckCanvas = deck;
+			gui.upgradeCanvas = train;
+			gui.EvolutionCanvas = evolve;
+			gui.Card_Obtained = CardObject("Card_Obtained", effectsCanvas.transform, ALL.SKELETON_LVL_0);
+			gui.HeirloomWindow = heirloom;
+			gui.HallOfFameEntryPrefab = Prefab<HallOfFame_Entry>("HallOfFame_Entry").gameObject;
+			foreach (string p in new[] { "Sale_Text_", "Referral_Text_" })
+				for (int i = 1; i <= 6; i++)
+					foreach (string s in new[] { "", "_OT" })
+						Set(gui, p + i + s, Scene.Add<Text>(p + i + s, Go(p + i + s + "_Banner", gui.transform).transform));
+			for (int i = 0; i < 6; i++) gui.OneTimeInappButtons.Add(Go("OneTimeInapp_" + (i + 1), shop.transform));
+			foreach (string n in new[] { "UI_LastStandPanel", "News_UI", "Banned_UI", "Banned_Auto_UI", "InventoryNotEmptyErrorParagon", "NoCardsFromEvolution", "EvolveButtonsGO_Epic", "EvolveButtonsGO_Legendary", "EvolveButtonsGO_Mythical" })
+				Set(gui, n, Go(n, gui.transform, false));
+			gui.Buy_Gold1x = Btn("Buy_Gold1x", draw.transform, cards.Draw_Gold_1);
+			gui.Buy_Gold5x = Btn("Buy_Gold5x", draw.transform, cards.Draw_Gold_5);
+			gui.Buy_Diamond1x = Btn("Buy_Diamond1x", draw.transform, cards.Draw_Gem_1);
+			gui.Buy_Diamond5x = Btn("Buy_Diamond5x", draw.transform, cards.Draw_Gem_5);
+			gui.Buy_Ticket1x = Btn("Buy_Ticket1x", draw.transform, cards.Draw_Ticket_1);
+			gui.Buy_Ticket5x = Btn("Buy_Ticket5x", draw.transform, cards.Draw_Ticket_5);
+			gui.ExchangeShards_Button = Btn("ExchangeShards_Button", draw.transform, gui.ExchangeTicketShardsButtonClicked);
+			gui.SpinButton = Btn("SpinButton", gui.transform, gui.SpinButtonClicked);
+			gui.ParagonButton = Btn("ParagonButton", mm, gui.ParagonLevelClicked);
+			gui.LastStand_Gem_Button = Btn("LastStand_Gem_Button", gui.UI_LastStandPanel.transform, gui.LastStandGemButtonClicked);
+			gui.LastStand_AD_Button = Scene.Add<ShowUnityAd>("ShowUnityAd", gui.UI_LastStandPanel.transform);
+			for (int i = 1; i <= 4; i++) Set(gui, "Evolve_Shard_" + i, Scene.Add<Shard>("Evolve_Shard_" + i, evolve.transform));
+			gui.EvolveButton = Btn("EvolveButton", mm, () => { evolve.SetActive(true); gui.ClearEvolutionChamber(); gui.FillAllCards_EvolveScreen(); });
+			gui.AudioMute_Login_Toggle = Scene.Add<Toggle>("AudioMute_Login_Toggle", gui.transform);
+			gui.AudioMute_Profile_Toggle = Scene.Add<Toggle>("AudioMute_Profile_Toggle", gui.transform);
+			gui.AudioMute_Login_Toggle.onValueChanged.AddListener(on => gui.MuteAudioLogin());
+			gui.AudioMute_Profile_Toggle.onValueChanged.AddListener(on => gui.MuteAudioProfile());
+
+			// Prize wheel: 12 slots, one prefab per prize id, two more from crusade 12
+			var wheel = Go("Wheel", mm);
+			for (int i = 0; i < 12; i++) gui.SpinAward_Place.Add(Go("SpinAward_Place_" + (i + 1), wheel.transform));
+			var prizes = new (SpinAward.PRIZE_REWARD, int, ALL)[] {
+				(SpinAward.PRIZE_REWARD.GOLD, 1000, ALL.NONE), (SpinAward.PRIZE_REWARD.GOLD, 5000, ALL.NONE),
+				(SpinAward.PRIZE_REWARD.DUST, 500, ALL.NONE), (SpinAward.PRIZE_REWARD.DUST, 2000, ALL.NONE),
+				(SpinAward.PRIZE_REWARD.GEMS, 10, ALL.NONE), (SpinAward.PRIZE_REWARD.GEMS, 50, ALL.NONE),
+				(SpinAward.PRIZE_REWARD.CARD, 1, ALL.VAMPIRE_LVL_0), (SpinAward.PRIZE_REWARD.CARD, 1, ALL.WARRIOR_LVL_0),
+				(SpinAward.PRIZE_REWARD.SHARD_RARE, 5, ALL.NONE), (SpinAward.PRIZE_REWARD.SHARD_EPIC, 3, ALL.NONE),
+				(SpinAward.PRIZE_REWARD.SHARD_LEGENDARY, 2, ALL.NONE), (SpinAward.PRIZE_REWARD.SHARD_MYTHICAL, 1, ALL.NONE),
+				(SpinAward.PRIZE_REWARD.CARD, 1, ALL.DRAGON_LVL_0), (SpinAward.PRIZE_REWARD.SHARD_MYTHICAL, 3, ALL.NONE) };
+			for (int i = 0; i < prizes.Length; i++)
+			{
+				var (kind, amount, id) = prizes[i];
+				int index = i;
+				GameObject prize = Prefab<SpinAward>("SpinAward_" + i + "_" + kind, a =>
+				{
+					a.Reward = kind; a.Reward_Amount = amount; a.Reward_CardID = id; a.Reward_ID = index;
+					if (id != ALL.NONE) a.CardPlaceholder = CardObject("CardPlaceholder", a.transform, id);
+				}).gameObject;
+				if (i < 12) gui.SpinAwards_ALL.Add(prize);
+				else if (i == 12) gui.SpinAward_ForLevel12_CrusadeLevelReached = prize;
+				else gui.SpinAward_ForLevel12_CrusadeLevelReached_Shards = prize;
+			}
+
+			// Bazaar: 8 places (the last two shown from crusade 3), one prefab per offer id
+			var bazaar = Go("Bazaar", mm);
+			for (int i = 0; i < 8; i++) gui.BazaarPlace.Add(Go("BazaarPlace_" + (i + 1), bazaar.transform));
+			gui.Bazaar_Extra1_GO = gui.BazaarPlace[6];
+			gui.Bazaar_Extra2_GO = gui.BazaarPlace[7];
+			var offers = new (BazaarButton.BAZAAR_REWARD, int, int, int, bool)[] {
+				(BazaarButton.BAZAAR_REWARD.TICKET, 2, 5000, 0, false), (BazaarButton.BAZAAR_REWARD.MEAT, 30, 3000, 0, false),
+				(BazaarButton.BAZAAR_REWARD.DUST, 1000, 10000, 0, false), (BazaarButton.BAZAAR_REWARD.GEMS, 10, 50000, 0, false),
+				(BazaarButton.BAZAAR_REWARD.UNCOMMON, 1, 2000, 0, false), (BazaarButton.BAZAAR_REWARD.RARE, 1, 8000, 0, false),
+				(BazaarButton.BAZAAR_REWARD.EPIC, 1, 0, 100, true), (BazaarButton.BAZAAR_REWARD.LEGENDARY, 1, 0, 300, true),
+				(BazaarButton.BAZAAR_REWARD.SHARD_PRIMAL, 1, 0, 500, true), (BazaarButton.BAZAAR_REWARD.SHARD_MYTHICAL, 1, 0, 200, true),
+				(BazaarButton.BAZAAR_REWARD.SHARD_LEGENDARY, 2, 50000, 0, false), (BazaarButton.BAZAAR_REWARD.SHARD_EPIC, 3, 20000, 0, false),
+				(BazaarButton.BAZAAR_REWARD.SHARD_RARE, 5, 10000, 0, false) };
+			for (int i = 0; i < offers.Length; i++)
+			{
+				var (kind, amount, gold, gems, prompt) = offers[i];
+				gui.BazaarButtonsALL.Add(Prefab<BazaarButton>("BazaarButton_" + i + "_" + kind, b =>
+				{
+					b.Reward = kind; b.RewardAmount = amount; b.Price_Gold = gold; b.Price_Gem = gems; b.HasPromptWindow = prompt;
+				}).gameObject);
+			}
+
+			// Daily tasks and gem reward tasks
+			DailyTask Daily(string name, DailyTask.TASK_TYPE type, int exp, int shards)
+			{
+				var t = Scene.Add<DailyTask>(name, daily.transform);
+				t.TaskType = type; t.Exp = exp; t.Shards = shards;
+				t.Claim_Button = Btn("Claim_Button", t.transform, t.ClaimButtonClicked);
+				t.Enter_Button = Btn("Enter_Button", t.transform);
+				return t;
+			}
+			gui.CollectTribute = Daily("DailyTask_CollectTribute", DailyTask.TASK_TYPE.COLLECT_TRIBUTE, 50, 2);
+			gui.DrawCards = Daily("DailyTask_DrawCards", DailyTask.TASK_TYPE.DRAW_CARDS, 50, 2);
+			gui.UpgradeCreature = Daily("DailyTask_UpgradeCreature", DailyTask.TASK_TYPE.UPGRADE_CREATURE, 100, 3);
+			var gemTaskValues = new Dictionary<string, (int, int)> {
+				["LOGIN_REWARD"] = (1, 10), ["SPEND_GEMS_100"] = (100, 10), ["SPEND_GEMS_500"] = (500, 50), ["SPEND_GEMS_1000"] = (1000, 100),
+				["SPEND_GEMS_5000"] = (5000, 500), ["SPEND_GEMS_20000"] = (20000, 2000),
+				["REACH_LEVEL_5"] = (5, 10), ["REACH_LEVEL_10"] = (10, 20), ["REACH_LEVEL_15"] = (15, 30), ["REACH_LEVEL_20"] = (20, 40),
+				["REACH_LEVEL_25"] = (25, 50), ["REACH_LEVEL_30"] = (30, 60),
+				["REACH_LEVEL_MAP_5"] = (5, 10), ["REACH_LEVEL_MAP_10"] = (10, 20), ["REACH_LEVEL_MAP_20"] = (20, 40),
+				["REACH_LEVEL_MAP_40"] = (40, 80), ["REACH_LEVEL_MAP_60"] = (60, 120),
+				["WIN_DUNGEON_1"] = (1, 5), ["WIN_DUNGEON_10"] = (10, 25), ["WIN_DUNGEON_30"] = (30, 50), ["WIN_DUNGEON_100"] = (100, 150) };
+			foreach (var kv in gemTaskValues)
+			{
+				var t = Scene.Add<GemRewardsTask>("GemRewardsTask_" + kv.Key, gemTasks.transform);
+				t.TaskType = (GemRewardsTask.GEM_REWARD_TASK_TYPE)Enum.Parse(typeof(GemRewardsTask.GEM_REWARD_TASK_TYPE), kv.Key);
+				t.ProgressAmountMax = kv.Value.Item1; t.Gems = kv.Value.Item2; t.Gems_Obscured = kv.Value.Item2;
+				t.Claim_Button = Btn("Claim_Button", t.transform, t.ClaimButtonClicked);
+				gui.GemRewards.Add(t);
+			}
+			var signup = Go("SignUpRewards", mm);
+			var week = new (SignUpButton.SINGUP_REWARD, int)[] {
+				(SignUpButton.SINGUP_REWARD.GOLD, 1000), (SignUpButton.SINGUP_REWARD.DUST, 500), (SignUpButton.SINGUP_REWARD.TICKET, 1),
+				(SignUpButton.SINGUP_REWARD.GOLD, 2500), (SignUpButton.SINGUP_REWARD.DUST, 1000), (SignUpButton.SINGUP_REWARD.GEMS, 20),
+				(SignUpButton.SINGUP_REWARD.CARD_RARE, 1) };
+			GameObject particle = EngineLoop.Prefab("SelectionParticle");
+			for (int d = 1; d <= 28; d++)
+			{
+				var b = Scene.Add<SignUpButton>("SignUpButton_" + d, signup.transform);
+				(b.Reward, b.RewardAmount) = d == 28 ? (SignUpButton.SINGUP_REWARD.CARD_LEGENDARY, 1) : d == 14 ? (SignUpButton.SINGUP_REWARD.CARD_EPIC, 1) : week[(d - 1) % 7];
+				b.Button_DayNumber = d;
+				b.Button = Btn("Button", b.transform, b.ButtonSignUpClicked);
+				b.SelectionParticlePrefab = particle;
+				gui.SignupButtons.Add(b);
+			}
+
+			// Map: levels, difficulties, tribute and battle buttons
+			mapManager.Canvas_Map = map; mapManager.Canvas_Battle = battle; mapManager.Canvas_Shop = shop;
+			mapManager.Canvas_OtherShop = Go("OtherShop", shop.transform); mapManager.Canvas_GemShop = Go("GemShop", shop.transform);
+			mapManager.ENTER_BATTLE_COST = 5;
+			mapManager.TRIBUTE_COLLECT_COST = 10;
+			for (int tier = 2; tier <= 8; tier++)
+			{
+				Set(mapManager, "GOLD_RANGE_TIER_" + tier + "_MIN", 100 * tier); Set(mapManager, "GOLD_RANGE_TIER_" + tier + "_MAX", 150 * tier);
+				Set(mapManager, "EXP_RANGE_TIER_" + tier + "_MIN", 100 * tier); Set(mapManager, "EXP_RANGE_TIER_" + tier + "_MAX", 150 * tier);
+			}
+			mapManager.Normal_Button = Btn("Normal_Button", map.transform, () => mapManager.DifficulitySelected(1));
+			mapManager.Nightmare_Button = Btn("Nightmare_Button", map.transform, () => mapManager.DifficulitySelected(2));
+			mapManager.Hell_Button = Btn("Hell_Button", map.transform, () => mapManager.DifficulitySelected(3));
+			mapManager.Battle_Button = Btn("Battle_Button", map.transform, mapManager.BattleClicked);
+			mapManager.TributeCollect_Button = Btn("TributeCollect_Button", map.transform, () => mapManager.TributeCollectClicked(1));
+			mapManager.TributeCollect_Button5X = Btn("TributeCollect_Button5X", map.transform, () => mapManager.TributeCollectClicked(5));
+			for (int level = 1; level <= 70; level++)
+			{
+				var b = Scene.Add<MapButton>("MapButton_" + level, map.transform);
+				int l = b.Level = level;
+				b.button = Btn("button", b.transform, () => mapManager.SetLevelInfo(l));
+				mapManager.MapButtons.Add(b);
+			}
+			for (int i = 0; i < 11; i++)
+			{
+				var c = Scene.Add<MapChestButton>("MapChestButton_" + (i + 1), map.transform);
+				c.ChestNumber = i;
+				c.StarsNeeded = 15 * (i + 1);
+				mapManager.ChestsButtons.Add(c);
+			}
+
+			// Tutorial: the buttons it names are the screens' own buttons; the deck and training screens
+			// show a new player's starting cards; 36 hints
+			tutorial.MM_Canvas = mm.gameObject; tutorial.Map_Canvas = map; tutorial.Battle_Canvas = battle; tutorial.Deck_Canvas = deck;
+			tutorial.Info_Canvas = info; tutorial.Train_Canvas = train; tutorial.Daily_Canvas = daily; tutorial.Draw_Canvas = draw;
+			tutorial.MM_Explore = Btn("MM_Explore", mm, () => { map.SetActive(true); mapManager.RefreshMap(); });
+			tutorial.MM_Train = Btn("MM_Train", mm, () => train.SetActive(true));
+			tutorial.MM_Draw = Btn("MM_Draw", mm, gui.RefreshAvailabilityOfPackButtons);
+			tutorial.MM_DailyQuests = Btn("MM_DailyQuests", mm, gui.UpdateDailyTasksProgress);
+			tutorial.MM_GemRewards = Btn("MM_GemRewards", mm, gui.UpdateGemRewardsTasks);
+			tutorial.Map_Back = Btn("Map_Back", map.transform, () => map.SetActive(false));
+			tutorial.Train_Back = Btn("Train_Back", train.transform, () => train.SetActive(false));
+			tutorial.Info_Back = Btn("Info_Back", info.transform, () => info.SetActive(false));
+			tutorial.Info_LevelUp = levelUp;
+			tutorial.Map_LevelInfo_Battle = mapManager.Battle_Button;
+			tutorial.Map_Level1 = mapManager.MapButtons[0].button; tutorial.Map_Level2 = mapManager.MapButtons[1].button; tutorial.Map_Level3 = mapManager.MapButtons[2].button;
+			tutorial.Map_Tribute = mapManager.TributeCollect_Button; tutorial.Map_Tribute5X = mapManager.TributeCollect_Button5X;
+			tutorial.Map_Easy = mapManager.Normal_Button; tutorial.Map_Nightmare = mapManager.Nightmare_Button; tutorial.Map_Hell = mapManager.Hell_Button;
+			tutorial.Daily_Explore = gui.CollectTribute.Enter_Button; tutorial.Daily_Summon = gui.DrawCards.Enter_Button;
+			tutorial.Daily_Train_Claim = gui.UpgradeCreature.Claim_Button;
+			tutorial.Draw_1Card = gui.Buy_Gold1x;
+			tutorial.Deck_Card1 = Go("Deck_Card1", deck.transform); tutorial.Deck_Card2 = Go("Deck_Card2", deck.transform);
+			var starters = new[] { ALL.BLACK_TIGER_LVL_0, ALL.MAGE_LVL_3, ALL.ENT_LVL_0, ALL.ASSASSIN_LVL_2 };
+			CardObject("Deck_Card1_Card", tutorial.Deck_Card1.transform, starters[0]);
+			CardObject("Deck_Card2_Card", tutorial.Deck_Card2.transform, starters[1]);
+			tutorial.Deck_AllCards = Go("Deck_AllCards", deck.transform);
+			tutorial.Train_AllCards = Go("Train_AllCards", train.transform);
+			foreach (ALL id in starters)
+			{
+				CardObject("Deck_" + id, tutorial.Deck_AllCards.transform, id);
+				CardObject("Train_" + id, tutorial.Train_AllCards.transform, id);
+			}
+			for (int i = 0; i < 36; i++)
+			{
+				GameObject hint = EngineLoop.Prefab("Tutorial_" + i);
+				Scene.Add<Button>("SkipTutorial_Button", Go("Hint", hint.transform).transform);
+				tutorial.Tutorials.Add(hint);
+			}
+
+			// Heirloom: bids, today's and yesterday's card, patron rows
+			heirloom.Heirloom_Screen_GO = Go("Heirloom_Screen", heirloom.transform);
+			heirloom.PatronList_Screen_GO = Go("PatronList_Screen", heirloom.transform, false);
+			heirloom.PatronList_GO = Go("PatronList", heirloom.PatronList_Screen_GO.transform);
+			heirloom.HeirloomCard = CardObject("HeirloomCard", heirloom.Heirloom_Screen_GO.transform, ALL.DRAGON_LVL_0);
+			heirloom.YesterdayCard = CardObject("YesterdayCard", heirloom.Heirloom_Screen_GO.transform, ALL.DRAGON_LVL_0);
+			heirloom.Bid_50_Button = Btn("Bid_50_Button", heirloom.Heirloom_Screen_GO.transform, () => heirloom.BidForHeirloomCard_Clicked(1));
+			heirloom.Bid_250_Button = Btn("Bid_250_Button", heirloom.Heirloom_Screen_GO.transform, () => heirloom.BidForHeirloomCard_Clicked(2));
+			heirloom.Bid_1000_Button = Btn("Bid_1000_Button", heirloom.Heirloom_Screen_GO.transform, () => heirloom.BidForHeirloomCard_Clicked(3));
+
+			heirloom.PatronEntry_Prefab = Prefab<Patron_Entry>("Patron_Entry", e =>
+			{
+				for (int i = 0; i < 5; i++) e.Cards.Add(CardObject("Card_" + (i + 1), e.transform, ALL.SKELETON_LVL_0));
+			}).gameObject;
+
+			// Guild: main menu buttons, the guild screen with its crusade stages
+			guild.Guild_Canvas = Go("GuildCanvas", null, false);
+			guild.GuildButtonOnMM = Btn("GuildButtonOnMM", mm, guild.GoToGuildClicked);
+			guild.CreateGuild_Button = Btn("CreateGuild_Button", mm);
+			for (int stage = 1; stage <= 20; stage++)
+			{
+				var c = Scene.Add<CrusadeLevelButton>("CrusadeLevelButton_" + stage, guild.Guild_Canvas.transform);
+				c.Level = stage;
+				c.button = Btn("button", c.transform, c.Clicked);
+				c.button.interactable = false;
+				c.NotReached_Color = Color.red;
+				c.Reached_Color = Color.green;
+			}
+
+			// Friends: list prefabs, souvenirs
+			friends.FriendEntry_Prefab = Prefab<FriendEntry>("FriendEntry").gameObject;
+			friends.FriendEventEntry_Prefab = Prefab<FriendEventEntry>("FriendEventEntry").gameObject;
+			var souvenirs = new (SouvenirButton.SOUVENIR_REWARD, int, int)[] {
+				(SouvenirButton.SOUVENIR_REWARD.DUST, 5000, 20), (SouvenirButton.SOUVENIR_REWARD.GEMS, 50, 30),
+				(SouvenirButton.SOUVENIR_REWARD.EPIC, 1, 100), (SouvenirButton.SOUVENIR_REWARD.LEGENDARY, 1, 250),
+				(SouvenirButton.SOUVENIR_REWARD.SHARD_MYTHICAL, 1, 150) };
+			for (int i = 0; i < souvenirs.Length; i++)
+			{
+				var s = Scene.Add<SouvenirButton>("SouvenirButton_" + (i + 1), friends.transform);
+				(s.Reward, s.RewardAmount, s.Price_BuddyCoins) = souvenirs[i];
+				s.index = i;
+				s.Button = Btn("Button", s.transform, s.ButtonSouvenierClicked);
+				friends.SouvenirButtons.Add(s);
+			}
+
+			foreach (GameObject p in prefabs) Scene.FillEmptySlots(new[] { p });
+			EmptyLists(EngineLoop.SceneRoots().Concat(prefabs));
+		}
+
+		// A card object whose card the scene sets (its setup runs at Start), with its buttons, the
+		// ability panel (hidden until the card has an ability) and the effect prefabs it spawns.
+		static Card CardObject(string name, Transform parent, ALL id)
+		{
+			Card c = Dress(Scene.Add<Card>(name, parent));
+			Set(c, "card_ID", id);
+			return c;
+		}
+		static Card Dress(Card c)
+		{
+			c.Select_button = Btn("Select_button", c.transform, c.SelectButtonClicked);
+			c.SelectHand_button = Btn("SelectHand_button", c.transform, c.SelectHandButtonClicked);
+			c.CardInfoHelper_button = Btn("CardInfoHelper_button", c.transform, c.ShowCardClicked);
+			c.Ability_button = Btn("Ability_button", Go("Ability", c.transform, false).transform, c.AbilityButtonClicked);
+			foreach (FieldInfo f in typeof(Card).GetFields().Where(f => f.Name.EndsWith("_Effect")))
+			{
+				if (!effects.ContainsKey(f.Name)) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
+				f.SetValue(c, effects[f.Name]);
+			}
+			return c;
+		}
+		static Currency NewCurrency(string name, string code, Transform parent)
+		{
+			var c = Scene.Add<Currency>(name, parent);
+			c.virtualCurrencyName = code;
+			return c;
+		}
+		static T Prefab<T>(string name, Action<T> setup = null) where T : Component
+		{
+			T p = Scene.Prefab<T>(name);
+			setup?.Invoke(p);
+			prefabs.Add(p.gameObject);
+			return p;
+		}
+		static GameObject Go(string name, Transform parent = null, bool active = true) { return Scene.Object(name, parent, active); }
+		static Button Btn(string name, Transform parent, UnityAction click = null)
+		{
+			var b = Scene.Add<Button>(name, parent);
+			if (click != null) b.onClick.AddListener(click);
+			return b;
+		}
+		static void Set(object o, string field, object value)
+		{
+			o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
+		}
+		// Serialized lists are never null in a loaded scene.
+		static void EmptyLists(IEnumerable<GameObject> roots)
+		{
+			foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)))
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 		}
 	}
 }
