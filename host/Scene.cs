@@ -93,6 +93,7 @@ namespace Host
 			EngineLoop.LoadScene(() =>
 			{
 				if (scene == "game") GameScene.Build();
+				else if (scene == "admin") AdminScene.Build();
 				else throw new ArgumentException("unknown scene: " + scene);
 				FillEmptySlots(EngineLoop.SceneRoots());
 			});
