@@ -22,6 +22,7 @@ namespace UnityEngine
 		internal static double now;
 
 		static List<GameObject> objects = new List<GameObject>();
+		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<Action> later = new List<Action>();
 		class InvokeEntry { public MonoBehaviour owner; public string method; public double due, repeat; }
 		static List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -103,8 +104,7 @@ namespace UnityEngine
 			List<Action> ready = later;
 			later = new List<Action>();
 			foreach (Action a in ready) Run(a);
-			var live = SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList())
-				.OfType<MonoBehaviour>().ToList();
+			var live = behaviours.Where(Runs).ToList();
 			foreach (MonoBehaviour m in live)
 				if (Runs(m) && !m.started) { m.started = true; Messages.Send(m, "Start"); }
 			foreach (MonoBehaviour m in live)
@@ -126,7 +126,7 @@ namespace UnityEngine
 				if (d.Value <= now + 0.0001) { toDestroy.Remove(d); DestroyNow(d.Key); }
 			Input.EndFrame();
 		}
-		static bool Runs(MonoBehaviour m) { return !m.destroyed && m.awoken && m.enabled && m.gameObject.activeInHierarchy; }
+		static bool Runs(MonoBehaviour m) { return !m.destroyed && m.awoken && m.enabled && m.gameObject.activeCached; }
 
 		public static void RunFor(float seconds)
 		{
@@ -151,7 +151,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) g.destroyed = true;
-			objects.Clear(); later.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
+			objects.Clear(); behaviours.Clear(); later.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
 			Log.Clear(); Errors.Clear();
 			PlayerPrefs.DeleteAll();
 			now = 0; Time.deltaTime = 0; frameCount = 0;
@@ -235,6 +235,7 @@ namespace UnityEngine
 				Messages.Send(c, "OnDestroy");
 			}
 			c.destroyed = true;
+			if (c is MonoBehaviour mb) behaviours.Remove(mb);
 			invokes.RemoveAll(e => e.owner == (object)c);
 			StopCoroutines(c as MonoBehaviour, null);
 		}

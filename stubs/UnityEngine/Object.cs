@@ -159,7 +159,11 @@ namespace UnityEngine
 	{
 		GameObject owner;
 		internal bool awoken, started, enabledCached;
-		internal void Attach(GameObject go) { owner = go; }
+		internal void Attach(GameObject go)
+		{
+			owner = go;
+			if (this is MonoBehaviour m) EngineLoop.behaviours.Add(m);
+		}
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
