@@ -91,7 +91,7 @@ namespace Host
 		static Type FindType(string name)
 		{
 			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-				.FirstOrDefault(t => t.FullName == name || t.Name == name && (t.Namespace == null || t.Namespace == "BrivaVia" || t.Namespace == "Host"));
+				.FirstOrDefault(t => t.FullName == name || t.Name == name && (t.Namespace == null || t.Namespace == "BrivaVia" || t.Namespace == "Host" || t.Namespace == "UnityEngine" || t.Namespace == "PlayFab"));
 		}
 		static MemberInfo Member(object o, string name)
 		{
