@@ -28,7 +28,7 @@ namespace Host
 
 			var energy = Scene.Add<EnergyManager>();
 			energy.Food = Scene.Add<Energy>("FoodEnergy", energy.transform);
-			energy.Food.replenishDuration = new TimerSpan { minutes = 5 };
+			energy.Food.replenishDuration = new TimerSpan { minutes = 1 };
 			Scene.Add<EnergyLabel>();
 			Scene.Add<EnergyTimeLabel>();
 

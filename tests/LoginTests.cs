@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using BrivaVia;
+using Host;
+using PlayFab;
+using PlayFab.ClientModels;
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+public class LoginTests
+{
+	static UserDataRecord Record(string value) { return new UserDataRecord { Value = value }; }
+
+	[Fact]
+	public void NewDeviceCreatesAccountPassesEveryGateAndValidatesLater()
+	{
+		NewServer(null);
+		Start("fresh-device");
+		Assert.Single(Server.Players);
+		Assert.Equal("PlayFabLogin.progress = 1", Run("get PlayFabLogin.progress"));
+		Assert.Equal("True", Get("PlayFabLogin.loginStatus.VERSION_OK"));
+		Assert.Equal("True", Get("PlayFabLogin.loginStatus.MULTIPLE_LOGIN_DETECTION_OK"));
+		Assert.Equal("FINE", Get("PlayFabLogin.loginStatus.BEHAVIOUR"));
+		Assert.Equal("False", Get("PlayFabLogin.loginStatus.SOFT_BANNED"));
+		Assert.Equal("1000", Get("CurrencyManager.Gold.Amount"));
+		Run("wait 5");
+		Assert.Equal("True", Get("PlayFabLogin.loginValid"));
+
+		string file = Path.GetTempFileName();
+		Run("quit");
+		Server.Save(file);
+		string id = Get("PlayfabManager.PlayfabID");
+		PlayFabServer.Load(file);
+		Start("fresh-device");
+		Assert.Single(Server.Players);
+		Assert.Equal(id, Get("PlayfabManager.PlayfabID"));
+		Assert.Equal("True", Get("PlayFabLogin.loginStatus.MULTIPLE_LOGIN_DETECTION_OK"));
+	}
+
+	[Fact]
+	public void GatesReportOldVersionSoftBanOtherDeviceAndBan()
+	{
+		var p = NewServer();
+		Server.TitleData["version_Android"] = "2.0";
+		p.Data["SoftBan"] = Record("True");
+		p.Data["LoggedDevice"] = Record("other-device;" + Server.Now.Ticks);
+		Start();
+		Assert.Equal("False", Get("PlayFabLogin.loginStatus.VERSION_OK"));
+		Assert.Equal("True", Get("PlayFabLogin.loginStatus.SOFT_BANNED"));
+		Assert.Equal("False", Get("PlayFabLogin.loginStatus.MULTIPLE_LOGIN_DETECTION_OK"));
+
+		p = NewServer();
+		p.Banned = true;
+		string banned = null;
+		Scene.Build("game");
+		Lantelin.Account.Login.OnAccountBannedEvent += m => banned = m;
+		EngineLoop.RunFor(2f);
+		Assert.NotNull(banned);
+		Assert.Equal("True", Get("GUIManager.Banned_UI.activeSelf"));
+	}
+
+	[Fact]
+	public void CurrencyFollowsServerBalanceCountsStatsAndRefusesOverdraft()
+	{
+		var p = NewServer();
+		p.VirtualCurrency["GO"] = 500;
+		Start();
+		Currency gold = Lantelin.Currency.Gold;
+		gold.saveAsStatistics = true;
+		bool? ok = null;
+		gold.AddCurrency(100, r => ok = r);
+		EngineLoop.Settle();
+		Assert.True(ok);
+		Assert.Equal(600, p.VirtualCurrency["GO"]);
+		Assert.Equal(600, gold.Amount);
+		Assert.Equal(100, gold.stat_Inc.Overall);
+		Assert.Equal(600, p.Statistics["GO_Stat"]);
+		Assert.Equal("600", Get("GoldLabel.text"));
+
+		gold.SubtractCurrency(1000, r => ok = r);
+		EngineLoop.Settle();
+		Assert.False(ok);
+		Assert.Equal(600, gold.Amount);
+		Assert.Equal(600, p.VirtualCurrency["GO"]);
+		gold.SubtractCurrency(50, r => ok = r);
+		EngineLoop.Settle();
+		Assert.Equal(550, gold.Amount);
+		Assert.Equal(50, gold.stat_Dec.Overall);
+	}
+
+	[Fact]
+	public void EnergyRefillsOneUnitPerSpanUpToMaximumAndIsKept()
+	{
+		NewServer();
+		Start();
+		Energy food = Lantelin.Energy.Food;
+		food.CurrentAmount = 3;
+		Run("wait 1.5");
+		Assert.Equal("3/5", Get("EnergyLabel.text"));
+		Assert.Matches("^00:5[89]$", Get("EnergyTimeLabel.text"));
+		Run("wait 60");
+		Assert.Equal(4, food.CurrentAmount);
+		Run("wait 60");
+		Assert.Equal(5, food.CurrentAmount);
+		Run("wait 60");
+		Assert.Equal(5, food.CurrentAmount);
+		Assert.Equal("MAX", Get("EnergyTimeLabel.text"));
+		Assert.Equal(5, Lantelin.Saver.Lantelin.Load<int>("Energy.FoodEnergy.currentAmount"));
+	}
+
+	[Fact]
+	public void DayHourAndGameDayChecksComeAfterTheSavedCheck()
+	{
+		NewServer();
+		Server.ClockShift = DateTime.UtcNow.Date.AddHours(31) - DateTime.UtcNow;
+		Start();
+		var day = UnityEngine.Object.FindObjectOfType<NextDayChecker>();
+		var hour = UnityEngine.Object.FindObjectOfType<NextHourChecker>();
+		var gameDay = UnityEngine.Object.FindObjectOfType<NextGameDayChecker_Hours>();
+		Assert.True(day.IsNextDay());
+		day.SetCheckAtNow(); hour.SetCheckAtNow(); gameDay.SetCheckAtNow();
+		Assert.False(day.IsNextDay());
+		Assert.False(hour.IsNextHour());
+		Assert.False(gameDay.IsNextGameDay());
+		Lantelin.Saver.Lantelin.Save<long>(DateTime.Now.AddHours(-2).ToBinary(), "NextTimeChecker.Hour.NextHourChecker.lastCheck");
+		Assert.True(UnityEngine.Object.Instantiate(hour).IsNextHour());
+		// server time 07:00 plus the start: the next 8-hour game day is about an hour away
+		Assert.Matches("^00:59:[45]\\d$", Get("NextGameDayHoursTimeLabel.text"));
+	}
+
+	[Fact]
+	public void AchievementTierComesFromUserDataAndClaimPaysOnlyWhenComplete()
+	{
+		var p = NewServer();
+		p.Data["Achievement_GoldCollector_currTier"] = Record("1");
+		Start();
+		var achievement = UnityEngine.Object.FindObjectOfType<Achievement_Int>();
+		Assert.Equal(1, achievement.CurrentTier);
+		int gems = p.VirtualCurrency["GE"];
+		achievement.Claim();
+		EngineLoop.Settle();
+		Assert.Equal(gems, p.VirtualCurrency["GE"]);
+
+		Lantelin.Currency.Gold.AddCurrency(1000);
+		EngineLoop.Settle();
+		achievement.Claim();
+		EngineLoop.Settle();
+		Assert.Equal(gems + 20, p.VirtualCurrency["GE"]);
+		Assert.True(achievement.CurrentTierClaimed);
+		Assert.Equal("True", p.Data["Achievement_GoldCollector_currTierClaimed"].Value);
+	}
+
+	[Fact]
+	public void SoftBanIsSavedAndReportedAtNextLogin()
+	{
+		var p = NewServer();
+		Start();
+		UnityEngine.Object.FindObjectOfType<SoftBanDetection>().SetSoftBan(true);
+		EngineLoop.Settle();
+		Assert.Equal("True", p.Data["SoftBan"].Value);
+		Start();
+		Assert.Equal("True", Get("PlayFabLogin.loginStatus.SOFT_BANNED"));
+		Assert.Equal("True", Get("GUIManager.Banned_Auto_UI.activeSelf"));
+	}
+}
