@@ -53,6 +53,8 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
+			if (typeof(MonoBehaviour).IsAssignableFrom(type))
+				return EngineLoop.behaviours.Where(c => type.IsInstanceOfType(c) && !c.destroyed && c.gameObject.activeInHierarchy).ToArray();
 			return EngineLoop.SceneObjects().Where(g => g.activeInHierarchy)
 				.SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c) && !c.destroyed).Cast<Object>().ToArray();
 		}
