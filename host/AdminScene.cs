@@ -1,4 +1,9 @@
-// The admin tool scene: Admin with its input fields and rank-row prefabs, and the login objects.
+// The admin tool scene: Admin with its input fields, rank-row prefabs and opponent cards (with the
+// card database and player the cards read), and the login objects.
+using UnityEngine;
+using UnityEngine.UI;
+using ALL = CardManager.ALL_CARDS;
+
 namespace Host
 {
 	public static class AdminScene
@@ -6,7 +11,18 @@ namespace Host
 		public static void Build()
 		{
 			LoginScene.Build();
-			Scene.Add<Admin>();
+			var player = Scene.Add<PlayerManager>();
+			Scene.Add<CardManager>().MAXIMUM_CARD_NUMBER = (int)ALL.TREASURE_GOBLIN_LVL_3;
+			var admin = Scene.Add<Admin>();
+			admin.GEMS_RETURN_COUNT = admin.ARENA_VALOR_RETURN_COUNT = 100;
+			admin.FromPosition_Input = Scene.Add<InputField>("FromPosition_Input", admin.transform);
+			admin.FromPosition_Input.text = "0";
+			Transform deck = Scene.Object("OponentDeck", admin.transform).transform;
+			for (int i = 1; i <= player.MAX_DECK_SIZE; i++)
+				admin.OponentCards_UI.Add(GameScene.CardObject("OponentCard_" + i, deck, ALL.RAT_LVL_0));
+			admin.Rank_Entry = Scene.Prefab<Admin_RankEntry>().gameObject;
+			admin.GuildRank_Entry = Scene.Prefab<GuildMember_Ranking_Entry>().gameObject;
+			Scene.FillEmptySlots(new[] { admin.Rank_Entry, admin.GuildRank_Entry });
 		}
 	}
 }

@@ -346,7 +346,7 @@ namespace Host
 
 		// A card object whose card the scene sets (its setup runs at Start), with its buttons, the
 		// ability panel (hidden until the card has an ability) and the effect prefabs it spawns.
-		static Card CardObject(string name, Transform parent, ALL id)
+		internal static Card CardObject(string name, Transform parent, ALL id)
 		{
 			Card c = Dress(Scene.Add<Card>(name, parent));
 			Set(c, "card_ID", id);
@@ -360,7 +360,7 @@ namespace Host
 			c.Ability_button = Btn("Ability_button", Go("Ability", c.transform, false).transform, c.AbilityButtonClicked);
 			foreach (FieldInfo f in typeof(Card).GetFields().Where(f => f.Name.EndsWith("_Effect")))
 			{
-				if (!effects.ContainsKey(f.Name)) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
+				if (!effects.TryGetValue(f.Name, out GameObject e) || !e) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
 				f.SetValue(c, effects[f.Name]);
 			}
 			return c;

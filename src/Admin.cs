@@ -846,6 +846,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 		PlayFabClientAPI.GetSharedGroupData(request, GetGuildMembersHonorRecordsCallback, OnPlayFabError);
 	}
 	public void GetGuildMembersHonorRecords(){
+		this.GuildmasterID_guildyCoZrovnaMazu = Guild_Input.text.Replace("_guild", "");
 		PlayFabClientAPI.GetSharedGroupData(new GetSharedGroupDataRequest() {SharedGroupId = Guild_Input.text, GetMembers = true}, GetGuildMembersHonorRecordsCallback, OnPlayFabError);
 	}
 
