@@ -396,6 +396,7 @@ public partial class PlayfabManager
             PlayerManager.instance.SubGems(GUIManager.instance.HeirloomWindow.GemsToTakeAmount);
         }
         PlayerManager.instance.HeirloomBidAmount += amount;
+        GUIManager.instance.HeirloomWindow.HeirloomBidAmount_Text.text = PlayerManager.instance.HeirloomBidAmount.ToString("#,##0");
         var request = new ExecuteCloudScriptRequest
         {
             FunctionName = "BidForHeirloom",
