@@ -134,6 +134,12 @@ namespace Host
 			gui.AudioMute_Profile_Toggle = Scene.Add<Toggle>("AudioMute_Profile_Toggle", gui.transform);
 			gui.AudioMute_Login_Toggle.onValueChanged.AddListener(on => gui.MuteAudioLogin());
 			gui.AudioMute_Profile_Toggle.onValueChanged.AddListener(on => gui.MuteAudioProfile());
+			gui.PanelRedeem.Code_Input = Scene.Add<InputField>("Code_Input", gui.PanelRedeem.transform);
+			Btn("Redeem_Button", gui.PanelRedeem.transform, gui.PanelRedeem.RedeemClicked);
+			var nameInput = Scene.Add<InputField>("ChangePlayerName_Input", mm);
+			gui.ChangePlayerNameText = nameInput.textComponent = Scene.Add<Text>("ChangePlayerNameText", nameInput.transform);
+			Btn("ChangePlayerName_Button", mm, gui.ChangePlayerName);
+			tutorial.MM_HallOfFame = Btn("MM_HallOfFame", mm, () => PlayfabManager.instance.GetParagonLeaderBoard());
 
 			// Prize wheel: 12 slots, one prefab per prize id, two more from crusade 12
 			var wheel = Go("Wheel", mm);

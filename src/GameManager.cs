@@ -108,11 +108,14 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The sign-in track moves on one day; the next day's reward waits for the next game day.
+    /// The sign-in track moves on one day, starting over after its last button; the next day's
+    /// reward waits for the next game day.
     /// </summary>
     public void SignupRewardCollected()
     {
         PlayerManager.instance.Signup_Day++;
+        if (PlayerManager.instance.Signup_Day >= GUIManager.instance.SignupButtons.Count)
+            PlayerManager.instance.Signup_Day = 0;
         PlayerManager.instance.IsCollectable_Singup_Day = false;
         GUIManager.instance.RefreshSignupButtons();
         GUIManager.instance.SignUp_Important_GO.SetActive(false);

@@ -55,8 +55,7 @@ public class GemRewardsTask : MonoBehaviour
     public Text     Progress_Text;
     public int      Gems;
     /// <summary>
-    /// Used as the claim amount for every task. For LOGIN_REWARD it is overwritten at claim time,
-    /// except when CrusadeReached is below 1; then the Inspector value is kept.
+    /// Used as the claim amount for every task. For LOGIN_REWARD it is set at claim time.
     /// </summary>
     public ObscuredInt   Gems_Obscured;
     /// <summary>
@@ -288,6 +287,7 @@ public class GemRewardsTask : MonoBehaviour
             {
                 // These values equal the base 10 plus the crusade bonus shown by
                 // RefreshTaskProgress. Keep both places in step.
+                Gems_Obscured = 10;
                 if (PlayerManager.instance.CrusadeReached >= 1 && PlayerManager.instance.CrusadeReached < 8)
                     Gems_Obscured = 15;
                 else if (PlayerManager.instance.CrusadeReached >= 8 && PlayerManager.instance.CrusadeReached < 15)

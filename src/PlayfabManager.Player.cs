@@ -338,7 +338,33 @@ public partial class PlayfabManager
         if (playerLoaded)
         {
             SaveUserData(SavedFields.ToDictionary(field => field.Key, field => field.Get(PlayerManager.instance)), UserDataPermission.Private);
+            SaveParagonLevel(null);
         }
+    }
+
+    /// <summary>
+    /// The paragon level is also the player statistic "ParagonLevel", the hall of fame's leaderboard.
+    /// </summary>
+    void SaveParagonLevel(Action<UpdatePlayerStatisticsResult> saved)
+    {
+        var request = new UpdatePlayerStatisticsRequest
+        {
+            Statistics = new List<StatisticUpdate>() { new StatisticUpdate { StatisticName = "ParagonLevel", Value = PlayerManager.instance.ParagonLevel } }
+        };
+        PlayFabClientAPI.UpdatePlayerStatistics(request, saved, OnPlayFabError);
+    }
+
+    /// <summary>
+    /// The main menu's hall-of-fame button: my paragon level is saved first, so the list shows it.
+    /// </summary>
+    public void GetParagonLeaderBoard()
+    {
+        SavingScreen.SetActive(true);
+        SaveParagonLevel((saved) => PlayFabClientAPI.GetLeaderboard(new GetLeaderboardRequest { StatisticName = "ParagonLevel", MaxResultsCount = 100 }, (result) =>
+        {
+            SavingScreen.SetActive(false);
+            GUIManager.instance.FillParagonLeaderBoard(result);
+        }, OnPlayFabError));
     }
 
     void OnApplicationPause(bool paused)

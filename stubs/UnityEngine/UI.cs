@@ -80,7 +80,9 @@ namespace UnityEngine.UI
 		public class SubmitEvent : UnityEvent<string> { }
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public SubmitEvent onValueChanged = new SubmitEvent();
-		public string text = "";
+		public Text textComponent; // shows what is typed, as the game reads it
+		string textField = "";
+		public string text { get { return textField; } set { textField = value; if (textComponent != null) textComponent.text = value; } }
 	}
 
 	public class ScrollRect : MonoBehaviour
