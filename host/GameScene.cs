@@ -84,6 +84,7 @@ namespace Host
 			{
 				friends.ReferalRewards.Add(Scene.Add<ReferralReward>("ReferralReward_" + i, friends.transform));
 				friends.ReferalRewards[i - 1].ReferralsNeeded = i;
+				friends.ReferalRewards[i - 1].Gems = new[] { 10, 20, 30, 50, 100 }[i - 1];
 			}
 			Scene.Add<ChartboostAdManager>();
 			Scene.Add<LantelinLauncher>();
@@ -339,6 +340,16 @@ namespace Host
 				s.Button = Btn("Button", s.transform, s.ButtonSouvenierClicked);
 				friends.SouvenirButtons.Add(s);
 			}
+
+			// The profile window: the player's deck, the gift and the invitation
+			PlayerDeckInfo profile = gui.PlayerDeckInfoWindow;
+			for (int i = 0; i < player.MAX_DECK_SIZE; i++) profile.DeckCards.Add(CardObject("DeckCard_" + (i + 1), profile.transform, ALL.SKELETON_LVL_0));
+			profile.SendBuddyCoins = Btn("SendBuddyCoins", profile.transform, profile.SendBuddyCoinsClicked);
+			profile.AddFriend_Button = Btn("AddFriend_Button", profile.transform, profile.AddFriendClicked);
+			var invite = friends.SendFriendshipRequestWindow;
+			Btn("Send_Button", invite.transform, invite.SendClicked);
+			Btn("Cancel_Button", invite.transform, invite.CancelClicked);
+			invite.gameObject.SetActive(false);
 
 			foreach (GameObject p in prefabs) Scene.FillEmptySlots(new[] { p });
 			EmptyLists(EngineLoop.SceneRoots().Concat(prefabs));

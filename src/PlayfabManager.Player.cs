@@ -470,8 +470,17 @@ public partial class PlayfabManager
         get { return string.IsNullOrEmpty(PlayerManager.instance.Name) ? "NoName" : PlayerManager.instance.Name; }
     }
 
+    /// <summary>
+    /// Another player's group is written by the server's cloud script "SaveFriendEvent"; the same record is
+    /// also written directly, which takes on a server that lets a client write any group (the PlayFab stand-in).
+    /// </summary>
     void WriteFriendEvent(string ownerID, string key, string value)
     {
+        if (ownerID != PlayfabID)
+        {
+            var script = new ExecuteCloudScriptRequest { FunctionName = "SaveFriendEvent", FunctionParameter = new { GroupID = ownerID + "_FriendsShared", Key = key, Value = value } };
+            PlayFabClientAPI.ExecuteCloudScript(script, (result) => { }, OnPlayFabError);
+        }
         var request = new UpdateSharedGroupDataRequest
         {
             SharedGroupId = ownerID + "_FriendsShared",
@@ -490,6 +499,11 @@ public partial class PlayfabManager
     {
         PlayFabClientAPI.GetSharedGroupData(new GetSharedGroupDataRequest { SharedGroupId = PlayfabID + "_FriendsShared" },
             (result) => FriendsManager.instance.ProcessEventsInFriendsSharedGroup(result), OnPlayFabError);
+    }
+
+    public void SendFriendRequest(string friendID)
+    {
+        WriteFriendEvent(friendID, PlayfabID + ";" + (int)FriendEventEntry.EVENT_TYPE.INVITATION_REQUEST + ";", MyName + ";0;");
     }
 
     public void AcceptFriendRequest(string friendID)

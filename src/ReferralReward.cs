@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// One of the five referral rewards, reached when FriendReferralReached gets to ReferralsNeeded.
+/// One of the five referral rewards: its gems are paid when FriendReferralReached gets to ReferralsNeeded.
 /// </summary>
 public class ReferralReward : MonoBehaviour
 {
     public int ReferralsNeeded;
+    public int Gems;
     public GameObject Reached_GO;
 
     public void RefreshRewardAvailablity()
@@ -14,13 +15,17 @@ public class ReferralReward : MonoBehaviour
     }
 
     /// <summary>
-    /// Called for every reward each time FriendReferralReached rises, so only the reward it has
-    /// just reached answers.
+    /// Called for every reward each time FriendReferralReached rises by one, so only the reward it has
+    /// just reached pays.
     /// </summary>
     public void GiveReward()
     {
         if (PlayerManager.instance.FriendReferralReached == ReferralsNeeded)
-            Debug.Log("ReferralReward - reward for " + ReferralsNeeded + " referrals reached");
+        {
+            PlayerManager.instance.AddGems(Gems);
+            GUIManager.instance.AddEffect(Gems, 0, 0, 0, 0, 0, 0, 0, CardManager.ALL_CARDS.NONE);
+            GUIManager.instance.ShowRewards();
+        }
         RefreshRewardAvailablity();
     }
 }
