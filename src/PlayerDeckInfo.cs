@@ -35,13 +35,7 @@ public class PlayerDeckInfo : MonoBehaviour
         DeckIDs.Clear();
         ShowDeck();
         gameObject.SetActive(true);
-        PlayFabClientAPI.GetUserData(new GetUserDataRequest { PlayFabId = playerID, Keys = new List<string>() { "PlayerCards_Deck" } }, (result) =>
-        {
-            if (playerID == PlayerID)
-            {
-                DeckReceived(result);
-            }
-        }, PlayfabManager.instance.OnPlayFabError);
+        PlayFabClientAPI.GetUserData(new GetUserDataRequest { PlayFabId = playerID, Keys = new List<string>() { "PlayerCards_Deck" } }, DeckReceived, PlayfabManager.instance.OnPlayFabError);
     }
 
     /// <summary>
