@@ -22,7 +22,7 @@ namespace Host
 			{
 				case "call":
 					object target = Resolve(w[1]);
-					MethodInfo m = target.GetType().GetMethods(All).FirstOrDefault(x => x.Name == w[2] && x.GetParameters().Length == w.Length - 3)
+					MethodInfo m = (target as Type ?? target.GetType()).GetMethods(All).FirstOrDefault(x => x.Name == w[2] && x.GetParameters().Length == w.Length - 3)
 						?? throw new ArgumentException("no method " + w[2] + " with " + (w.Length - 3) + " arguments on " + w[1]);
 					object[] args = m.GetParameters().Select((p, i) => Convert(w[3 + i], p.ParameterType)).ToArray();
 					object r = m.Invoke(m.IsStatic ? null : target, args);
