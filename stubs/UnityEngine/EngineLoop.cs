@@ -306,8 +306,10 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
 					object v = f.GetValue(src);
+					if (v is Events.UnityEventBase e && f.GetValue(dst) is Events.UnityEventBase de)
+						de.CopyPersistent(e, o => o is Object uo && map.TryGetValue(uo, out Object m) ? m : o);
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
 					if (Copyable(v, out object mapped, map)) f.SetValue(dst, mapped);
 				}
 			}

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI) and UnityEngine.Events: UI components that keep their
 // values (text, sprite, fill, colour, interactable, isOn) and events whose listeners run on Invoke.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -8,24 +9,39 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
-	public abstract class UnityEventBase { }
+	// Listeners added while a scene loads stand for the ones set in the inspector: Instantiate
+	// copies them, pointed at the clone's own components.
+	public abstract class UnityEventBase
+	{
+		internal abstract void CopyPersistent(UnityEventBase from, Func<object, object> map);
+		internal static D Rebind<D>(D d, Func<object, object> map) where D : Delegate
+		{
+			object target = map(d.Target);
+			return target == d.Target ? d : (D)Delegate.CreateDelegate(typeof(D), target, d.Method);
+		}
+	}
 
 	public class UnityEvent : UnityEventBase
 	{
-		List<UnityAction> listeners = new List<UnityAction>();
-		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		public int ListenerCount { get { return listeners.Count; } }
+		List<UnityAction> listeners = new List<UnityAction>(), persistent = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); if (EngineLoop.Loading) persistent.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); persistent.Remove(call); }
+		internal override void CopyPersistent(UnityEventBase from, Func<object, object> map)
+		{
+			foreach (UnityAction call in ((UnityEvent)from).persistent) { UnityAction c = Rebind(call, map); listeners.Add(c); persistent.Add(c); }
+		}
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
+		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>(), persistent = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); if (EngineLoop.Loading) persistent.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); persistent.Remove(call); }
+		internal override void CopyPersistent(UnityEventBase from, Func<object, object> map)
+		{
+			foreach (UnityAction<T0> call in ((UnityEvent<T0>)from).persistent) { UnityAction<T0> c = Rebind(call, map); listeners.Add(c); persistent.Add(c); }
+		}
 		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
 	}
 }
