@@ -349,17 +349,14 @@ public class TutorialManager : MonoBehaviour
                 var Card1 = Deck_Card1.GetComponentInChildren<Card>();
                 var Card2 = Deck_Card2.GetComponentInChildren<Card>();
                 
+                // Both card buttons advance the tutorial through one delegate, so a press on
+                // either removes it from both.
                 ButtonAction = delegate ()
                 {
-                    ButtonClicked(Card1.Select_button);
-                };
-                // Both card buttons advance the tutorial, but only the delegate assigned last
-                // stays in ButtonAction.
-                Card1.Select_button.onClick.AddListener(ButtonAction);
-                ButtonAction = delegate ()
-                {
+                    Card1.Select_button.onClick.RemoveListener(ButtonAction);
                     ButtonClicked(Card2.Select_button);
                 };
+                Card1.Select_button.onClick.AddListener(ButtonAction);
                 Card2.Select_button.onClick.AddListener(ButtonAction);
                 SpawnTutorial(Tutorials[tutorialProgress], MM_Canvas);
                 break;
