@@ -219,7 +219,15 @@ public partial class PlayfabManager
         string deck = Get(result, "PlayerCards_Deck", NEW_PLAYER_DECK);
         LoadIDs(player.PlayerCards_Deck, deck);
         LoadIDs(player.PlayerCards_All, Get(result, "PlayerCards_All", deck));
-        player.IsCardLordStatusActive = player.LastGemsPurchaseDate > Lantelin.ServerTime.GetSoftServerTime().Ticks;
+        TimeSpan cardLordLeft = new DateTime(player.LastGemsPurchaseDate) - Lantelin.ServerTime.GetSoftServerTime();
+        player.IsCardLordStatusActive = cardLordLeft.Ticks > 0;
+        if (player.IsCardLordStatusActive)
+        {
+            GUIManager.instance.CardLordStatus_Text.text = "Active";
+            GUIManager.instance.CardLordStatus_Text.color = Color.green;
+            GUIManager.instance.CardLordStatus_DaysLeft_Text.gameObject.SetActive(true);
+            GUIManager.instance.CardLordStatus_DaysLeft_Text.text = Math.Ceiling(cardLordLeft.TotalDays) + " Days Left";
+        }
 
         MapManager.instance.DiffReached_string = Get(result, "DiffReached", string.Empty);
         MapManager.instance.ChestsOpene_string = Get(result, "ChestsOpened", string.Empty);

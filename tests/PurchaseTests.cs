@@ -1,0 +1,133 @@
+using System;
+using System.Linq;
+using ChartboostSDK;
+using PlayFab;
+using PlayFab.ClientModels;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+public class PurchaseTests
+{
+	static string Get(string path) { return TestGame.Get(path); }
+
+	static PlayFabPlayer Player(params string[] data)
+	{
+		var p = TestGame.NewServer("dev-P");
+		for (int i = 0; i < data.Length; i += 2) p.Data[data[i]] = new UserDataRecord { Value = data[i + 1] };
+		return p;
+	}
+
+	// A paid pack i (1-based button), with the receipt the store hands over known to the server.
+	static string Pay(int button)
+	{
+		string receipt = StandInStore.MarkNextPurchasePaid("gems_" + button);
+		TestGame.Server.PaidReceipts[receipt] = "gems_" + button;
+		TestGame.Run("call GUIManager BuyGemsClicked " + button);
+		return receipt;
+	}
+
+	[Fact]
+	public void BuyGemsAsksTheStoreWhichDeclines()
+	{
+		var p = Player();
+		TestGame.Start("dev-P");
+		TestGame.Run("call GUIManager BuyGemsClicked 1");
+		Assert.Equal("gems_1", StandInStore.Purchases.Last());
+		Assert.Equal(20, p.VirtualCurrency["GE"]);
+		Assert.Equal("20", Get("PlayerManager.Diamonds"));
+		Assert.Equal("False", Get("PlayerManager.AlreadyMadePurchase"));
+		Assert.Equal("0", Get("PlayerManager.OneTimeInapps.0"));
+		Assert.Equal("False", Get("PlayerManager.IsCardLordStatusActive"));
+		Assert.Empty(TestGame.Server.ValidatedReceipts);
+	}
+
+	[Fact]
+	public void PaidPackGrantsBonusesOnceValidatesAndCardLordOutlastsRestartUntilItsDate()
+	{
+		var p = Player("FriendReferralReached", "2");
+		TestGame.Server.TitleData["BonusGems"] = "1.5";
+		TestGame.Start("dev-P");
+		string receipt = Pay(2);
+		// 550 doubled by the unused one-time offer: 1100 + 50 % sale + 10 % for two referrals
+		Assert.Equal(20 + 1760, p.VirtualCurrency["GE"]);
+		Assert.Equal("1", Get("PlayerManager.OneTimeInapps.1"));
+		Assert.Equal("False", Get("OneTimeInapp_2.activeSelf"));
+		Assert.Equal("True", Get("PlayerManager.AlreadyMadePurchase"));
+		Assert.Equal(receipt, TestGame.Server.ValidatedReceipts.Single().Receipt);
+		Assert.Equal("True", Get("PlayerManager.IsCardLordStatusActive"));
+		Assert.Equal("Active", Get("GUIManager.CardLordStatus_Text"));
+		Assert.Equal("30 Days Left", Get("GUIManager.CardLordStatus_DaysLeft_Text"));
+		Assert.Equal("gems_2", Get("InventoryManager.ItemList.0.ItemId"));
+		Pay(2);
+		Assert.Equal(20 + 1760 + 880, p.VirtualCurrency["GE"]);
+
+		EngineLoop.Quit();
+		TestGame.Server.ClockShift = TimeSpan.FromDays(10.5);
+		TestGame.Start("dev-P");
+		Assert.Equal("True", Get("PlayerManager.IsCardLordStatusActive"));
+		Assert.Equal("Active", Get("GUIManager.CardLordStatus_Text"));
+		Assert.Equal("20 Days Left", Get("GUIManager.CardLordStatus_DaysLeft_Text"));
+		Assert.Equal("1", Get("PlayerManager.OneTimeInapps.1"));
+		TestGame.Server.ClockShift = TimeSpan.FromDays(31);
+		TestGame.Start("dev-P");
+		Assert.Equal("False", Get("PlayerManager.IsCardLordStatusActive"));
+		Assert.Equal("", Get("GUIManager.CardLordStatus_Text"));
+	}
+
+	[Fact]
+	public void ReceiptTheServerDoesNotKnowStartsNoCardLordStatus()
+	{
+		var p = Player();
+		TestGame.Start("dev-P");
+		StandInStore.MarkNextPurchasePaid("gems_1");
+		TestGame.Run("call GUIManager BuyGemsClicked 1");
+		Assert.Equal(20 + 200, p.VirtualCurrency["GE"]);
+		Assert.Empty(TestGame.Server.ValidatedReceipts);
+		Assert.Equal("False", Get("PlayerManager.IsCardLordStatusActive"));
+		Assert.Contains(EngineLoop.Log, l => l.Contains("InvalidReceipt"));
+	}
+
+	[Fact]
+	public void InterstitialShowsPastTutorialToNonPayersAboveLevel10AndEscapeGoesToIt()
+	{
+		Player("IsTutorialDone", "1", "Level", "11");
+		TestGame.Start("dev-P");
+		CBExternal.Calls.Clear();
+		TestGame.Run("call ChartboostAdManager CacheAd");
+		TestGame.Run("call ChartboostAdManager ShowAd");
+		Assert.Equal(new[] { "cacheInterstitial Default", "showInterstitial Default" }, CBExternal.Calls);
+		CBExternal.Showing = true; // an interstitial still on screen takes the back press
+		Input.Press(KeyCode.Escape);
+		EngineLoop.Frame();
+		Assert.Equal("onBackPressed", CBExternal.Calls.Last());
+		Assert.False(CBExternal.Showing);
+	}
+
+	[Theory]
+	[InlineData("IsTutorialDone", "1", "Level", "10")]
+	[InlineData("IsTutorialDone", "0", "Level", "11")]
+	[InlineData("AlreadyMadePurchase", "1", "Level", "11")]
+	public void NoInterstitialAtLevel10DuringTutorialOrForPayers(params string[] data)
+	{
+		Player(data.Concat(data[0] == "IsTutorialDone" ? new string[0] : new[] { "IsTutorialDone", "1" }).ToArray());
+		TestGame.Start("dev-P");
+		CBExternal.Calls.Clear();
+		TestGame.Run("call ChartboostAdManager ShowAd");
+		Assert.Empty(CBExternal.Calls);
+	}
+
+	[Fact]
+	public void CrossPromotionDoesNothing()
+	{
+		Player("IsTutorialDone", "1");
+		TestGame.Start("dev-P");
+		int calls = TestGame.Server.CloudScriptCalls.Count, log = EngineLoop.Log.Count;
+		TestGame.Run("call LantelinLauncher CheckForNewGameLantelin");
+		TestGame.Run("call LantelinLauncher ShowNewGameAd");
+		TestGame.Run("call LantelinLauncher NewGameTapped");
+		Assert.Equal("True", Get("LantelinLauncher.NewGamePanel.activeSelf"));
+		Assert.Equal(calls, TestGame.Server.CloudScriptCalls.Count);
+		Assert.Equal(log, EngineLoop.Log.Count);
+	}
+}
