@@ -257,6 +257,10 @@ namespace Host
 				mapManager.ChestsButtons.Add(c);
 			}
 
+			// Battle: the end-turn button (the tutorial's steps 3-4 point at it), the last stand's decline
+			tutorial.Battle_EndTurn = Btn("Battle_EndTurn", battle.transform, game.EndTurnClicked);
+			Btn("LastStand_Decline_Button", gui.UI_LastStandPanel.transform, () => game.LastStandSuccessful(false));
+
 			// Tutorial: the buttons it names are the screens' own buttons; the deck and training screens
 			// show a new player's starting cards; 36 hints
 			tutorial.MM_Canvas = mm.gameObject; tutorial.Map_Canvas = map; tutorial.Battle_Canvas = battle; tutorial.Deck_Canvas = deck;

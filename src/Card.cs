@@ -862,7 +862,7 @@ public class Card: MonoBehaviour
                     // Reflects half the incoming hit back to the attacker with integer division,
                     // so 15 gives 7. Both ignore flags are set so the reflected hit can't splash
                     // or bounce back again between two Phoenix cards.
-                    GameManager.instance.CardWhichIsAttacking.TakeHealth(originalAmount/2, false, true, true);
+                    GameManager.instance.CardWhichIsAttacking.TakeHealth(originalAmount/2, true, true, true);
                 }
             }
 

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -64,9 +67,170 @@ public class GameManager : MonoBehaviour
         return card;
     }
 
+    /// <summary>
+    /// The crusade stage being fought (GuildManager.CrusadeLevelClicked); 0 in the campaign.
+    /// </summary>
+    public int CrusadeStage;
+    public bool Fighting;
+    public int PlayerCasualties;
+    List<Card> cards = new List<Card>();
+    List<Card> playerReserve = new List<Card>();
+    List<Card> enemyReserve = new List<Card>();
+    List<Card> fallen = new List<Card>();
+
+    /// <summary>
+    /// Both decks are spawned on the battle screen: the first four of each into the slots, the rest
+    /// wait in reserve. The campaign's enemies have paragon level 0, a crusade stage's the stage.
+    /// </summary>
     public void StartNewBattle()
     {
-        Debug.Log("GameManager - StartNewBattle: enemy deck " + PlayerManager.instance.EnemyCards_Deck.Count + " cards");
+        EnemyParagonLevel = CrusadeStage;
+        PlayerInFightParagonLevel = -1;
+        PlayerCasualties = 0;
+        SelectedCard = null;
+        Fighting = true;
+        SpawnSide(true);
+        SpawnSide(false);
+        Debug.Log("GameManager - StartNewBattle: " + PlayerManager.instance.PlayerCards_Deck.Count + " against " + PlayerManager.instance.EnemyCards_Deck.Count + " cards");
+    }
+
+    void SpawnSide(bool player)
+    {
+        List<int> deck = player ? PlayerManager.instance.PlayerCards_Deck : PlayerManager.instance.EnemyCards_Deck;
+        List<Card> reserve = player ? playerReserve : enemyReserve;
+        List<Card> side = new List<Card>();
+        foreach (int id in deck)
+        {
+            Card c = player ? SpawnCardOnPosition(id, Card.OWNER.PLAYER, PlayfabManager.instance.PlayfabID, PlayerManager.instance.ParagonLevel, Vector3.zero, MapManager.instance.Canvas_Battle, true, false, 1f)
+                : SpawnCardOnPosition(id, Card.OWNER.ENEMY, "NPC", EnemyParagonLevel, Vector3.zero, MapManager.instance.Canvas_Battle, true, false, 1f);
+            c.gameObject.SetActive(false);
+            side.Add(c);
+        }
+        cards.AddRange(side);
+        reserve.AddRange(side);
+        if (player)
+        {
+            TotalPlayerHP = side.Sum(c => c.Health_Max);
+            TotalPlayerATK = side.Sum(c => c.Damage);
+        }
+        else
+        {
+            TotalEnemyHP = side.Sum(c => c.Health_Max);
+            TotalEnemyATK = side.Sum(c => c.Damage);
+        }
+        // Hephaistos takes its stats from the totals.
+        foreach (Card c in side)
+            c.SetupCard();
+        for (int i = 0; i < 4; i++)
+            Put(player, i, FromReserve(player, i));
+    }
+
+    Card FromReserve(bool player, int slot)
+    {
+        List<Card> reserve = player ? playerReserve : enemyReserve;
+        if (reserve.Count == 0)
+            return null;
+        Card c = reserve[0];
+        reserve.RemoveAt(0);
+        Show(c, player, slot);
+        return c;
+    }
+
+    void Show(Card c, bool player, int slot)
+    {
+        c.gameObject.SetActive(true);
+        c.transform.localPosition = new Vector3(110 * slot, player ? -120 : 120, 0);
+    }
+
+    Card[] Side(bool player)
+    {
+        return player ? new[] { Card_Tank, Card_1, Card_2, Card_3 } : new[] { Card_Tank_Enemy, Card_1_Enemy, Card_2_Enemy, Card_3_Enemy };
+    }
+
+    Card Slot(int i)
+    {
+        return Side(i < 4)[i % 4];
+    }
+
+    void Put(bool player, int slot, Card c)
+    {
+        switch (slot + (player ? 0 : 4))
+        {
+            case 0: Card_Tank = c; break;
+            case 1: Card_1 = c; break;
+            case 2: Card_2 = c; break;
+            case 3: Card_3 = c; break;
+            case 4: Card_Tank_Enemy = c; break;
+            case 5: Card_1_Enemy = c; break;
+            case 6: Card_2_Enemy = c; break;
+            case 7: Card_3_Enemy = c; break;
+        }
+    }
+
+    /// <summary>
+    /// Whom a card hits: a taunting card of the other side first, else the card facing it, else
+    /// the first card the other side has.
+    /// </summary>
+    Card Target(Card attacker)
+    {
+        bool player = attacker.Owner == Card.OWNER.PLAYER;
+        Card[] foes = Side(!player);
+        int lane = Array.IndexOf(Side(player), attacker);
+        return foes.FirstOrDefault(f => f != null && f.Taunt) ?? (lane < 0 ? null : foes[lane]) ?? foes.FirstOrDefault(f => f != null);
+    }
+
+    /// <summary>
+    /// A one-card ability's target: the card the player selected on that side, else the card the
+    /// caster would hit, or the caster itself for a friendly one.
+    /// </summary>
+    Card Aim(Card caster, bool foe)
+    {
+        bool player = caster.Owner == Card.OWNER.PLAYER;
+        if (player && SelectedCard != null && Array.IndexOf(Side(player != foe), SelectedCard) >= 0)
+            return SelectedCard;
+        return foe ? Target(caster) : caster;
+    }
+
+    /// <summary>
+    /// The battle screen's end-turn button: queued abilities are cast (the enemy casts each one
+    /// that is ready), every card hits once, the player's side first, then cooldowns count down.
+    /// </summary>
+    public void EndTurnClicked()
+    {
+        if (!Fighting || IsInvoking("Finish") || GUIManager.instance.UI_LastStandPanel.activeSelf)
+            return;
+        for (int i = 4; i < 8; i++)
+        {
+            Card c = Slot(i);
+            if (c != null && c.Ability_ID != CardManager.ABILITY_ID.NONE && c.AbilityCounter <= 0 && !c.AbilityUsedThisTurn)
+                c.QueuedToCastAbility = true;
+        }
+        for (int i = 0; i < 8; i++)
+        {
+            Card c = Slot(i);
+            if (c != null)
+                c.ActivateAbility();
+        }
+        for (int i = 0; i < 8; i++)
+        {
+            Card c = Slot(i);
+            Card t = c == null ? null : Target(c);
+            if (t != null)
+            {
+                CardWhichIsAttacking = c;
+                t.TakeHealth(c.Damage);
+            }
+        }
+        for (int i = 0; i < 8; i++)
+        {
+            Card c = Slot(i);
+            if (c == null)
+                continue;
+            if (c.AbilityUsedThisTurn)
+                c.ResetCooldown();
+            else if (c.AbilityCounter > 0)
+                c.AbilityCounter--;
+        }
     }
 
     /// <summary>
@@ -78,33 +242,205 @@ public class GameManager : MonoBehaviour
         GUIManager.instance.CardSelectedToBeAddedToEvolution(card.Card_ID);
     }
 
+    /// <summary>
+    /// A battle card's select button: the target of the player's next one-card ability.
+    /// </summary>
     public void SelectHandClicked(Card card)
     {
         SelectedCard = card;
     }
 
+    /// <summary>
+    /// Casts the card's ability with its Ability_Power; the caster counts as the attacker.
+    /// </summary>
     public void ActivateAbility(Card card)
     {
         Debug.Log("GameManager - ActivateAbility: " + card.Ability_ID);
         card.QueuedToCastAbility = false;
+        CardWhichIsAttacking = card;
+        bool player = card.Owner == Card.OWNER.PLAYER;
+        int p = card.Ability_Power;
+        List<Card> foes = Side(!player).Where(c => c != null).ToList();
+        List<Card> friends = Side(player).Where(c => c != null).ToList();
+        Card foe = Aim(card, true);
+        Card friend = Aim(card, false);
+        int empty = Array.IndexOf(Side(player), null);
+        switch (card.Ability_ID)
+        {
+            case CardManager.ABILITY_ID.MASS_DMG:
+                foes.ForEach(c => c.TakeHealth(p));
+                break;
+            case CardManager.ABILITY_ID.DIRECT_DMG:
+                if (foe != null) foe.TakeHealth(p);
+                break;
+            case CardManager.ABILITY_ID.RANDOM_DMG:
+                if (foes.Count > 0) foes[UnityEngine.Random.Range(0, foes.Count)].TakeHealth(p);
+                break;
+            case CardManager.ABILITY_ID.LOWEST_HP_DMG:
+                if (foes.Count > 0) foes.OrderBy(c => c.Health).First().TakeHealth(p);
+                break;
+            case CardManager.ABILITY_ID.HALVE_HEALTH:
+                if (foe != null) foe.TakeHealth(foe.Health / 2);
+                break;
+            case CardManager.ABILITY_ID.INSTAKILL:
+                if (foe != null) foe.Execute();
+                break;
+            case CardManager.ABILITY_ID.WEAKNESS:
+                if (foe != null) foe.LowerDamage(p);
+                break;
+            case CardManager.ABILITY_ID.MASS_WEAKNESS:
+                foes.ForEach(c => c.LowerDamage(p));
+                break;
+            case CardManager.ABILITY_ID.MASS_SLOW:
+                foes.ForEach(c => c.IncreaseActiveAbilityCooldown(p));
+                break;
+            case CardManager.ABILITY_ID.HEAL:
+                friend.AddHealth(p);
+                break;
+            case CardManager.ABILITY_ID.MASS_HEAL:
+                friends.ForEach(c => c.AddHealth(p));
+                break;
+            case CardManager.ABILITY_ID.MIGHT:
+                friend.IncreaseDamage(p);
+                break;
+            case CardManager.ABILITY_ID.MASS_MIGHT:
+                friends.ForEach(c => c.IncreaseDamage(p));
+                break;
+            case CardManager.ABILITY_ID.RANDOM_MIGHT:
+                friends[UnityEngine.Random.Range(0, friends.Count)].IncreaseDamage(p);
+                break;
+            case CardManager.ABILITY_ID.DEATHKNIGHT_SIPHON:
+            case CardManager.ABILITY_ID.BUTCHER_CONSUME:
+                if (foe != null)
+                {
+                    foe.TakeHealth(p);
+                    card.AddHealth(p);
+                }
+                break;
+            case CardManager.ABILITY_ID.HEPHAISTOS_BUFF:
+                // As a dying Scarlet buffs her side: more max health, a heal and more damage.
+                foreach (Card c in friends)
+                {
+                    c.Health_Max += p;
+                    c.AddHealth(p);
+                    c.IncreaseDamage(p);
+                }
+                break;
+            case CardManager.ABILITY_ID.SACRAFICE:
+                card.Sacrafice();
+                card.Execute();
+                friends.Where(c => c != card).ToList().ForEach(c => c.AddHealth(p));
+                break;
+            case CardManager.ABILITY_ID.RESSURECT:
+                Card back = fallen.LastOrDefault(c => c.Owner == card.Owner);
+                if (back != null && empty >= 0)
+                {
+                    fallen.Remove(back);
+                    back.Card_ID = back.Card_ID;
+                    Show(back, player, empty);
+                    Put(player, empty, back);
+                    back.RessurectEffect();
+                }
+                break;
+            case CardManager.ABILITY_ID.PHOENIX_SPAWN:
+            case CardManager.ABILITY_ID.REPLICATE:
+                if (empty >= 0)
+                {
+                    int id = card.Ability_ID == CardManager.ABILITY_ID.REPLICATE ? card.Card_ID_by_INT : card.Card_ID_by_INT - card.Level;
+                    Card c = SpawnCardOnPosition(id, card.Owner, card.OwnerPlayfaID, card.ParagonLevelThatCardShouldBeAccordingToAcquiredDataAboutPlayer, Vector3.zero, MapManager.instance.Canvas_Battle, true, false, 1f);
+                    cards.Add(c);
+                    Show(c, player, empty);
+                    Put(player, empty, c);
+                }
+                break;
+        }
     }
 
+    /// <summary>
+    /// The slot empties and the next reserve card takes it; a side with none left ends the battle
+    /// on the next frame.
+    /// </summary>
     public void CardIsDead(Card card)
     {
-        if (Card_Tank == card) Card_Tank = null;
-        if (Card_1 == card) Card_1 = null;
-        if (Card_2 == card) Card_2 = null;
-        if (Card_3 == card) Card_3 = null;
-        if (Card_Tank_Enemy == card) Card_Tank_Enemy = null;
-        if (Card_1_Enemy == card) Card_1_Enemy = null;
-        if (Card_2_Enemy == card) Card_2_Enemy = null;
-        if (Card_3_Enemy == card) Card_3_Enemy = null;
+        bool player = card.Owner == Card.OWNER.PLAYER;
+        int slot = Array.IndexOf(Side(player), card);
+        if (slot < 0)
+            return;
+        card.gameObject.SetActive(false);
+        fallen.Add(card);
+        if (player)
+            PlayerCasualties++;
+        Put(player, slot, FromReserve(player, slot));
+        if (Side(player).All(c => c == null) && !IsInvoking("Finish"))
+            Invoke("Finish", 0f);
     }
 
+    /// <summary>
+    /// A won battle within the difficulty's casualty limit (Nightmare 3, Hell 1) pays the level's
+    /// rewards or raises the crusade; a lost one offers the last stand.
+    /// </summary>
+    void Finish()
+    {
+        if (!Fighting)
+            return;
+        if (Side(false).Any(c => c != null))
+        {
+            GUIManager.instance.UpdateLastStandGemButton();
+            GUIManager.instance.UI_LastStandPanel.SetActive(true);
+            return;
+        }
+        int diff = MapManager.instance.DiffChosen;
+        int stage = CrusadeStage;
+        End();
+        if (PlayerCasualties > (diff == 3 ? 1 : diff == 2 ? 3 : int.MaxValue))
+        {
+            Debug.Log("GameManager - too many casualties: " + PlayerCasualties);
+        }
+        else if (stage > 0)
+        {
+            PlayerManager.instance.CrusadeReached = stage;
+            PlayfabManager.instance.SaveMyCrusadeLevelToGuildSharedGroup();
+            foreach (CrusadeLevelButton b in GuildManager.instance.Guild_Canvas.GetComponentsInChildren<CrusadeLevelButton>(true))
+                b.RefreshStatus();
+        }
+        else
+        {
+            MapManager.instance.AwardFinishedLevelAwards();
+        }
+    }
+
+    /// <summary>
+    /// The battle's cards go and the screen it was started from (map or guild) comes back.
+    /// </summary>
+    void End()
+    {
+        foreach (Card c in cards)
+            Destroy(c.gameObject);
+        cards.Clear();
+        playerReserve.Clear();
+        enemyReserve.Clear();
+        fallen.Clear();
+        for (int i = 0; i < 8; i++)
+            Put(i < 4, i % 4, null);
+        Fighting = false;
+        SelectedCard = null;
+        MapManager.instance.Canvas_Battle.SetActive(false);
+        (CrusadeStage > 0 ? GuildManager.instance.Guild_Canvas : MapManager.instance.Canvas_Map).SetActive(true);
+        CrusadeStage = 0;
+    }
+
+    /// <summary>
+    /// The last stand: bought, the player's deck takes the field again; declined, the battle ends
+    /// without reward.
+    /// </summary>
     public void LastStandSuccessful(bool success)
     {
         Debug.Log("GameManager - LastStandSuccessful: " + success);
         GUIManager.instance.UI_LastStandPanel.SetActive(false);
+        if (success)
+            SpawnSide(true);
+        else
+            End();
     }
 
     /// <summary>

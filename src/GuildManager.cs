@@ -82,8 +82,18 @@ public class GuildManager : MonoBehaviour
         Debug.Log("GuildManager - volunteers: " + result.Leaderboard.Count);
     }
 
+    /// <summary>
+    /// A playable crusade stage: a battle against the map level of the same number, started as the
+    /// map's Battle button starts one (its meat, or the shop); a win raises CrusadeReached.
+    /// </summary>
     public void CrusadeLevelClicked(int stage)
     {
         Debug.Log("GuildManager - CrusadeLevelClicked: " + stage);
+        MapManager.instance.SetLevelInfo(stage);
+        GameManager.instance.CrusadeStage = stage;
+        MapManager.instance.BattleClicked();
+        if (!GameManager.instance.Fighting)
+            GameManager.instance.CrusadeStage = 0;
+        Guild_Canvas.SetActive(false);
     }
 }
