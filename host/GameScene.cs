@@ -84,6 +84,7 @@ namespace Host
 			{
 				friends.ReferalRewards.Add(Scene.Add<ReferralReward>("ReferralReward_" + i, friends.transform));
 				friends.ReferalRewards[i - 1].ReferralsNeeded = i;
+				friends.ReferalRewards[i - 1].Gems = new[] { 10, 20, 30, 50, 100 }[i - 1];
 			}
 			Scene.Add<ChartboostAdManager>();
 			Scene.Add<LantelinLauncher>();
@@ -134,6 +135,12 @@ namespace Host
 			gui.AudioMute_Profile_Toggle = Scene.Add<Toggle>("AudioMute_Profile_Toggle", gui.transform);
 			gui.AudioMute_Login_Toggle.onValueChanged.AddListener(on => gui.MuteAudioLogin());
 			gui.AudioMute_Profile_Toggle.onValueChanged.AddListener(on => gui.MuteAudioProfile());
+			gui.PanelRedeem.Code_Input = Scene.Add<InputField>("Code_Input", gui.PanelRedeem.transform);
+			Btn("Redeem_Button", gui.PanelRedeem.transform, gui.PanelRedeem.RedeemClicked);
+			var nameInput = Scene.Add<InputField>("ChangePlayerName_Input", mm);
+			gui.ChangePlayerNameText = nameInput.textComponent = Scene.Add<Text>("ChangePlayerNameText", nameInput.transform);
+			Btn("ChangePlayerName_Button", mm, gui.ChangePlayerName);
+			tutorial.MM_HallOfFame = Btn("MM_HallOfFame", mm, () => PlayfabManager.instance.GetParagonLeaderBoard());
 
 			// Prize wheel: 12 slots, one prefab per prize id, two more from crusade 12
 			var wheel = Go("Wheel", mm);
@@ -344,13 +351,23 @@ namespace Host
 				friends.SouvenirButtons.Add(s);
 			}
 
+			// The profile window: the player's deck, the gift and the invitation
+			PlayerDeckInfo profile = gui.PlayerDeckInfoWindow;
+			for (int i = 0; i < player.MAX_DECK_SIZE; i++) profile.DeckCards.Add(CardObject("DeckCard_" + (i + 1), profile.transform, ALL.SKELETON_LVL_0));
+			profile.SendBuddyCoins = Btn("SendBuddyCoins", profile.transform, profile.SendBuddyCoinsClicked);
+			profile.AddFriend_Button = Btn("AddFriend_Button", profile.transform, profile.AddFriendClicked);
+			var invite = friends.SendFriendshipRequestWindow;
+			Btn("Send_Button", invite.transform, invite.SendClicked);
+			Btn("Cancel_Button", invite.transform, invite.CancelClicked);
+			invite.gameObject.SetActive(false);
+
 			foreach (GameObject p in prefabs) Scene.FillEmptySlots(new[] { p });
 			EmptyLists(EngineLoop.SceneRoots().Concat(prefabs));
 		}
 
 		// A card object whose card the scene sets (its setup runs at Start), with its buttons, the
 		// ability panel (hidden until the card has an ability) and the effect prefabs it spawns.
-		static Card CardObject(string name, Transform parent, ALL id)
+		internal static Card CardObject(string name, Transform parent, ALL id)
 		{
 			Card c = Dress(Scene.Add<Card>(name, parent));
 			Set(c, "card_ID", id);
@@ -364,7 +381,7 @@ namespace Host
 			c.Ability_button = Btn("Ability_button", Go("Ability", c.transform, false).transform, c.AbilityButtonClicked);
 			foreach (FieldInfo f in typeof(Card).GetFields().Where(f => f.Name.EndsWith("_Effect")))
 			{
-				if (!effects.ContainsKey(f.Name)) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
+				if (!effects.TryGetValue(f.Name, out GameObject e) || !e) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
 				f.SetValue(c, effects[f.Name]);
 			}
 			return c;

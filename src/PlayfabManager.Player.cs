@@ -346,7 +346,33 @@ public partial class PlayfabManager
         if (playerLoaded)
         {
             SaveUserData(SavedFields.ToDictionary(field => field.Key, field => field.Get(PlayerManager.instance)), UserDataPermission.Private);
+            SaveParagonLevel(null);
         }
+    }
+
+    /// <summary>
+    /// The paragon level is also the player statistic "ParagonLevel", the hall of fame's leaderboard.
+    /// </summary>
+    void SaveParagonLevel(Action<UpdatePlayerStatisticsResult> saved)
+    {
+        var request = new UpdatePlayerStatisticsRequest
+        {
+            Statistics = new List<StatisticUpdate>() { new StatisticUpdate { StatisticName = "ParagonLevel", Value = PlayerManager.instance.ParagonLevel } }
+        };
+        PlayFabClientAPI.UpdatePlayerStatistics(request, saved, OnPlayFabError);
+    }
+
+    /// <summary>
+    /// The main menu's hall-of-fame button: my paragon level is saved first, so the list shows it.
+    /// </summary>
+    public void GetParagonLeaderBoard()
+    {
+        SavingScreen.SetActive(true);
+        SaveParagonLevel((saved) => PlayFabClientAPI.GetLeaderboard(new GetLeaderboardRequest { StatisticName = "ParagonLevel", MaxResultsCount = 100 }, (result) =>
+        {
+            SavingScreen.SetActive(false);
+            GUIManager.instance.FillParagonLeaderBoard(result);
+        }, OnPlayFabError));
     }
 
     void OnApplicationPause(bool paused)
@@ -404,6 +430,7 @@ public partial class PlayfabManager
             PlayerManager.instance.SubGems(GUIManager.instance.HeirloomWindow.GemsToTakeAmount);
         }
         PlayerManager.instance.HeirloomBidAmount += amount;
+        GUIManager.instance.HeirloomWindow.HeirloomBidAmount_Text.text = PlayerManager.instance.HeirloomBidAmount.ToString("#,##0");
         var request = new ExecuteCloudScriptRequest
         {
             FunctionName = "BidForHeirloom",
@@ -478,8 +505,17 @@ public partial class PlayfabManager
         get { return string.IsNullOrEmpty(PlayerManager.instance.Name) ? "NoName" : PlayerManager.instance.Name; }
     }
 
+    /// <summary>
+    /// Another player's group is written by the server's cloud script "SaveFriendEvent"; the same record is
+    /// also written directly, which takes on a server that lets a client write any group (the PlayFab stand-in).
+    /// </summary>
     void WriteFriendEvent(string ownerID, string key, string value)
     {
+        if (ownerID != PlayfabID)
+        {
+            var script = new ExecuteCloudScriptRequest { FunctionName = "SaveFriendEvent", FunctionParameter = new { GroupID = ownerID + "_FriendsShared", Key = key, Value = value } };
+            PlayFabClientAPI.ExecuteCloudScript(script, (result) => { }, OnPlayFabError);
+        }
         var request = new UpdateSharedGroupDataRequest
         {
             SharedGroupId = ownerID + "_FriendsShared",
@@ -498,6 +534,11 @@ public partial class PlayfabManager
     {
         PlayFabClientAPI.GetSharedGroupData(new GetSharedGroupDataRequest { SharedGroupId = PlayfabID + "_FriendsShared" },
             (result) => FriendsManager.instance.ProcessEventsInFriendsSharedGroup(result), OnPlayFabError);
+    }
+
+    public void SendFriendRequest(string friendID)
+    {
+        WriteFriendEvent(friendID, PlayfabID + ";" + (int)FriendEventEntry.EVENT_TYPE.INVITATION_REQUEST + ";", MyName + ";0;");
     }
 
     public void AcceptFriendRequest(string friendID)
