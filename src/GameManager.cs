@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Both decks are spawned on the battle screen: the first four of each into the slots, the rest
-    /// wait in reserve. The campaign's enemies have paragon level 0, a crusade stage's the stage.
+    /// wait in reserve (on screen, so their Start has run before they come in). The campaign's enemies have paragon level 0, a crusade stage's the stage.
     /// </summary>
     public void StartNewBattle()
     {
@@ -103,7 +103,7 @@ public class GameManager : MonoBehaviour
         {
             Card c = player ? SpawnCardOnPosition(id, Card.OWNER.PLAYER, PlayfabManager.instance.PlayfabID, PlayerManager.instance.ParagonLevel, Vector3.zero, MapManager.instance.Canvas_Battle, true, false, 1f)
                 : SpawnCardOnPosition(id, Card.OWNER.ENEMY, "NPC", EnemyParagonLevel, Vector3.zero, MapManager.instance.Canvas_Battle, true, false, 1f);
-            c.gameObject.SetActive(false);
+            c.transform.localPosition = new Vector3(110 * side.Count, player ? -240 : 240, 0);
             side.Add(c);
         }
         cards.AddRange(side);
