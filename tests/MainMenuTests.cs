@@ -101,7 +101,7 @@ public class MainMenuTests
 			Run("click Redeem_Button");
 		}
 		Assert.Equal(4180, p.VirtualCurrency["GE"]);
-		Assert.Equal(50000, p.VirtualCurrency["DU"]);
+		Assert.Equal(51000, p.VirtualCurrency["DU"]);
 		Assert.Equal(Card.RARITY.LEGENDARY, CardManager.instance.GetRarityByCardID((CardManager.ALL_CARDS)PlayerManager.instance.PlayerCards_All.Last()));
 		Assert.Contains("Warning: Unknown RewardType: -1. No reward applied.", EngineLoop.Log);
 		Assert.Equal("Coupon code not found", Gui.Effects_Flow.FsmVariables.FindFsmString("Message").Value);
