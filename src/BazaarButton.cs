@@ -61,8 +61,6 @@ public class BazaarButton : MonoBehaviour
 
     void GiveReward()
     {
-        // SHARD_PRIMAL has no case and falls to default, which charges the price and marks the
-        // slot sold without granting anything.
         switch(Reward)
         {
             case BAZAAR_REWARD.MEAT:
@@ -104,7 +102,7 @@ public class BazaarButton : MonoBehaviour
             case BAZAAR_REWARD.SHARD_RARE:
                 PlayerManager.instance.AddRareShards(RewardAmount);
 				// AddShardEffect takes amounts in the order rare, epic, legendary, mythical, then
-				// a fifth slot unused here.
+				// primal.
 				GUIManager.instance.AddShardEffect(RewardAmount,0,0,0,0);
                 break;
             case BAZAAR_REWARD.SHARD_EPIC:
@@ -118,6 +116,10 @@ public class BazaarButton : MonoBehaviour
             case BAZAAR_REWARD.SHARD_MYTHICAL:
                 PlayerManager.instance.AddMythicalShards(RewardAmount);
 				GUIManager.instance.AddShardEffect(0,0,0, RewardAmount,0);
+                break;
+            case BAZAAR_REWARD.SHARD_PRIMAL:
+                PlayerManager.instance.AddPrimalShards(RewardAmount);
+				GUIManager.instance.AddShardEffect(0,0,0,0, RewardAmount);
                 break;
             default:
                 break;

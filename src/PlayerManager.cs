@@ -138,6 +138,9 @@ public class PlayerManager : MonoBehaviour, IPlayFabLoginParticipantInventory
     void Start()
     {
         Lantelin.Account.Login.AddLoginParticipantInventory(this);
+        // The balances arrive after the user data: the pack buttons follow every change of them.
+        foreach (Currency currency in new[] { Lantelin.Currency.Gold, Lantelin.Currency.Gems, Ticket_Currency })
+            currency.CurrencyChanged += GUIManager.instance.RefreshAvailabilityOfPackButtons;
     }
 
     /// <summary>
