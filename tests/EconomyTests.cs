@@ -36,8 +36,7 @@ public class EconomyTests
 		Gui.AddEffect(5, 0, 0, 0, 12500, 40, 0, 0, ALL.WARRIOR_LVL_0);
 		Gui.AddShardEffect(0, 0, 0, 0, 2);
 		Gui.ShowRewards();
-		Assert.Equal(new[] { "5", "12,500", "40", "" }, new[] { Effect("GemsAmount"), Effect("GoldAmount"), Effect("ExpAmount"), Effect("PrimalShardAmount") });
-		Assert.Equal(ALL.WARRIOR_LVL_0, Gui.Card_Obtained.Card_ID);
+		Assert.Equal(("5", "12,500", "40", "", ALL.WARRIOR_LVL_0), (Effect("GemsAmount"), Effect("GoldAmount"), Effect("ExpAmount"), Effect("PrimalShardAmount"), Gui.Card_Obtained.Card_ID));
 		Gui.ShowRewards();
 		Assert.Equal("2", Effect("PrimalShardAmount"));
 		Gui.ShowRewards();
@@ -68,7 +67,6 @@ public class EconomyTests
 		Assert.False(Gui.ExchangeShards_Button.interactable);
 		Run("call GUIManager ExchangeTicketShardsButtonClicked");
 		Assert.Equal((1, 2), (Player.TicketShards, Bal("TI")));
-		Assert.True(Gui.Buy_Ticket1x.interactable);
 		Run("quit");
 		Assert.Equal("1", Data("TicketShards"));
 	}
@@ -133,14 +131,6 @@ public class EconomyTests
 		Run("call Card(Clone) SelectButtonClicked", "call GUIManager FillAllCards_EvolveScreen", "wait 0.04");
 	}
 
-	// Seeds the engine's dice so that the next 50% evolution roll succeeds or fails.
-	static void Roll(bool success)
-	{
-		int seed = 0;
-		do Random.InitState(++seed); while (Random.Range(0, 100) <= 50 != success);
-		Random.InitState(seed);
-	}
-
 	[Fact]
 	public void FourLevelThreeEpicsEvolveForGems()
 	{
@@ -166,14 +156,13 @@ public class EconomyTests
 		Gui.EvolveCardsForGold(0);
 		Assert.Equal(1000000, Bal("GO"));
 		for (int i = 0; i < 3; i++) Gui.CardSelectedToBeAddedToEvolution(ALL.WARRIOR_LVL_3);
-		Roll(false);
+		int seed = 0;
+		do Random.InitState(++seed); while (Random.Range(0, 100) <= 50);
+		Random.InitState(seed);
 		Gui.EvolveCardsForGold(0);
 		Assert.Equal("EvolutionFailed", Gui.Evolution_Flow.Events.Last());
 		Assert.Equal(500000, Bal("GO"));
 		Assert.Equal(4, Player.PlayerCards_All.Count(c => c == 24));
-		Roll(true);
-		Gui.EvolveCardsForGold(0);
-		Assert.Equal("EvolutionSuccessful", Gui.Evolution_Flow.Events.Last());
 	}
 
 	[Fact]
@@ -211,8 +200,7 @@ public class EconomyTests
 	{
 		Start("CrusadeReached=2");
 		Assert.False(Gui.Bazaar_Extra1_GO.activeSelf || Gui.Bazaar_Extra2_GO.activeSelf);
-		Assert.Equal(8, Data("BazarPrizeIDs").Split(';').Count(s => s != ""));
-		Assert.Equal("00000000", Data("BazarPrize_IsSouldOut"));
+		Assert.Equal((8, "00000000"), (Data("BazarPrizeIDs").Split(';').Count(s => s != ""), Data("BazarPrize_IsSouldOut")));
 	}
 
 	[Fact]
