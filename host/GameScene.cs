@@ -64,7 +64,8 @@ namespace Host
 			var game = Scene.Add<GameManager>();
 			var friends = Scene.Add<FriendsManager>();
 			var guild = Scene.Add<GuildManager>();
-			Scene.Add<ChatClientPhotonManager>().PhotonAppID = "guild-chat";
+			var chat = Scene.Add<ChatClientPhotonManager>();
+			chat.PhotonAppID = "guild-chat";
 			var tutorial = Scene.Add<TutorialManager>();
 			var heirloom = Scene.Add<HeirloomPanel>();
 			Scene.Add<InventoryManager>();
@@ -323,6 +324,22 @@ namespace Host
 				c.NotReached_Color = Color.red;
 				c.Reached_Color = Color.green;
 			}
+			guild.MyGuild_Panel = Go("MyGuild_Panel", guild.Guild_Canvas.transform, false);
+			guild.Volunteers_Panel = Go("Volunteers_Panel", guild.Guild_Canvas.transform, false);
+			guild.GuildMembers_List = Go("GuildMembers_List", guild.MyGuild_Panel.transform).transform;
+			guild.Volunteers_List = Go("Volunteers_List", guild.Volunteers_Panel.transform).transform;
+			guild.GuildMember_Ranking_Entry_Prefab = Prefab<GuildMember_Ranking_Entry>("GuildMember_Ranking_Entry").gameObject;
+			guild.Guild_Ranking_Entry_Prefab = Prefab<Guild_Ranking_Entry>("Guild_Ranking_Entry").gameObject;
+
+			// Guild chat: messages and the members' status
+			chat.GuildChat_GO = Go("GuildChat", mm, false);
+			chat.ChatEntries_List = Go("ChatEntries_List", chat.GuildChat_GO.transform).transform;
+			chat.ChatStatus_List = Go("ChatStatus_List", chat.GuildChat_GO.transform).transform;
+			chat.Chat_Entry_Prefab = Prefab<Chat_Entry>("Chat_Entry").gameObject;
+			chat.ChatStatus_Entry_Prefab = Prefab<ChatStatus_Entry>("ChatStatus_Entry", e =>
+			{
+				e.Online_Playing_Color = Color.green; e.Online_Chatting_Color = Color.yellow; e.Offline_Color = Color.red;
+			}).gameObject;
 
 			// Friends: list prefabs, souvenirs
 			friends.FriendEntry_Prefab = Prefab<FriendEntry>("FriendEntry").gameObject;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using PlayFab.ClientModels;
@@ -35,6 +36,15 @@ public class GuildManager : MonoBehaviour
     public int guildMembersCountForGuildmasterOnly;
     public bool IsVolunteer;
     public GetSharedGroupDataResult GuildConnections_Shared_List;
+    public GameObject MyGuild_Panel;
+    public GameObject Volunteers_Panel;
+    public Transform GuildMembers_List;
+    public Transform Volunteers_List;
+    public GameObject GuildMember_Ranking_Entry_Prefab;
+    public GameObject Guild_Ranking_Entry_Prefab;
+    public Text GuildName_Text;
+    public Text GuildMessage_Text;
+    public Text GuildDonated_Text;
 
     /// <summary>
     /// The main menu's guild button: the screen opens and the server says whether the player is a
@@ -69,17 +79,88 @@ public class GuildManager : MonoBehaviour
         PlayfabManager.instance.GetGuildSharedGroup(MyGuildGroupID);
     }
 
+    /// <summary>
+    /// One row per member's Donate_ record, highest donation first, as the admin tool lists a guild.
+    /// The player's own honour and donation are kept for the next save.
+    /// </summary>
     public void FillGuildMembersLeaderBoard(GetSharedGroupDataResult result)
     {
-        SharedGroupDataRecord crusade;
-        if (result.Data.TryGetValue("Guild_Crusade", out crusade))
-            GuildCrusade = int.Parse(crusade.Value);
-        Debug.Log("GuildManager - guild " + MyGuildGroupID + ": " + result.Members.Count + " members, crusade " + GuildCrusade);
+        MyGuild_Panel.SetActive(true);
+        Volunteers_Panel.SetActive(false);
+        foreach (Transform child in GuildMembers_List) Destroy(child.gameObject);
+        GuildCrusade = int.Parse(Record(result, "Guild_Crusade", "0"));
+        GuildName_Text.text = Record(result, "Guild_Name", string.Empty);
+        GuildMessage_Text.text = Record(result, "Guild_Message", string.Empty);
+        int donateSum = 0;
+        foreach (var donate in result.Data.Where(d => d.Key.StartsWith("Donate_")).OrderByDescending(d => int.Parse(d.Value.Value)))
+        {
+            string id = donate.Key.Remove(0, 7);
+            int amount = int.Parse(donate.Value.Value);
+            GuildMember_Ranking_Entry entry = Instantiate(GuildMember_Ranking_Entry_Prefab, GuildMembers_List).GetComponent<GuildMember_Ranking_Entry>();
+            entry.name = "GuildMember_" + id;
+            entry.PlayerID = id;
+            entry.Name.text = Record(result, "Name_" + id, id);
+            entry.CrusadeReached.text = Record(result, "CrusadeReached_" + id, "0");
+            entry.Honor.text = Record(result, "Honor_" + id, "0");
+            entry.Donate.text = amount.ToString("#,##0");
+            donateSum += amount;
+            if (id == PlayfabManager.instance.PlayfabID)
+            {
+                HonorTemp = int.Parse(entry.Honor.text);
+                MyActualDonationAmountToGuild = amount;
+            }
+        }
+        GuildDonated_Text.text = donateSum.ToString("#,##0");
+        foreach (CrusadeLevelButton stage in Guild_Canvas.GetComponentsInChildren<CrusadeLevelButton>(true)) stage.RefreshStatus();
+        Debug.Log("GuildManager - guild " + MyGuildGroupID + ": " + result.Members.Count + " members, crusade " + GuildCrusade + ", donated " + donateSum);
     }
 
+    static string Record(GetSharedGroupDataResult result, string key, string fallback)
+    {
+        SharedGroupDataRecord record;
+        return result.Data.TryGetValue(key, out record) ? record.Value : fallback;
+    }
+
+    /// <summary>
+    /// Players who offer to join a guild (a Volunteer_List value above 0).
+    /// </summary>
     public void FillVolunteerLeaderBoard(GetLeaderboardResult result)
     {
-        Debug.Log("GuildManager - volunteers: " + result.Leaderboard.Count);
+        MyGuild_Panel.SetActive(false);
+        Volunteers_Panel.SetActive(true);
+        foreach (Transform child in Volunteers_List) Destroy(child.gameObject);
+        var volunteers = result.Leaderboard.Where(v => v.StatValue > 0).ToList();
+        foreach (PlayerLeaderboardEntry volunteer in volunteers)
+        {
+            Guild_Ranking_Entry entry = Instantiate(Guild_Ranking_Entry_Prefab, Volunteers_List).GetComponent<Guild_Ranking_Entry>();
+            entry.name = "Volunteer_" + volunteer.PlayFabId;
+            entry.Name.text = volunteer.DisplayName ?? volunteer.PlayFabId;
+            entry.Honor.text = volunteer.StatValue.ToString();
+        }
+        Debug.Log("GuildManager - volunteers: " + volunteers.Count);
+    }
+
+    /// <summary>
+    /// The donate buttons: the amount is added to the player's donation on the server.
+    /// </summary>
+    public void DonateClicked(int amount)
+    {
+        DonateAmount_For_Playfab = amount;
+        PlayfabManager.instance.DonateToMyGuild(MyGuildGroupID);
+    }
+
+    /// <summary>
+    /// The kick button of a member's profile opened from the guild list; only the guildmaster kicks, and not himself.
+    /// </summary>
+    public void KickMemberClicked()
+    {
+        PlayerDeckInfo profile = GUIManager.instance.PlayerDeckInfoWindow;
+        string me = PlayfabManager.instance.PlayfabID;
+        if (profile.FromGuild && MyGuildGroupID == me + "_guild" && profile.PlayerID != me)
+        {
+            GuildMember_Selected_PlayerID = profile.PlayerID;
+            PlayfabManager.instance.RemovePlayerStatsFromGuild();
+        }
     }
 
     public void CrusadeLevelClicked(int stage)
