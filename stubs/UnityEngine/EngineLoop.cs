@@ -150,7 +150,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); later.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
 			Log.Clear(); Errors.Clear();
 			PlayerPrefs.DeleteAll();
