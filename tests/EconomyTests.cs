@@ -48,7 +48,7 @@ public class EconomyTests
 	[Fact]
 	public void MeatAndDustAreBoughtWithGems()
 	{
-		Start("GE=600", "FO=7");
+		Start("GE=600", "FO=7", "DU=0");
 		Run("call GUIManager BuyMeatClicked", "call GUIManager BuyDustClicked");
 		Assert.Equal((60, 67, 10000), (Bal("GE"), Bal("FO"), Bal("DU")));
 		Assert.Equal((60, 67), (Player.Diamonds, Player.Meat));
@@ -206,7 +206,7 @@ public class EconomyTests
 	[Fact]
 	public void SouvenirsAreBoughtWithBuddyCoinsOnce()
 	{
-		Start("BC=149", "SouveniersAvailable=0;0;0;1;0;");
+		Start("BC=149", "DU=0", "SouveniersAvailable=0;0;0;1;0;");
 		Run("call FriendsManager OpenFriendListPanel", "click SouvenirButton_1.Button", "click SouvenirButton_1.Button", "click SouvenirButton_5.Button");
 		Assert.Equal((129, 5000), (Bal("BC"), Bal("DU")));
 		Assert.Equal("1;0;0;1;0;", Data("SouveniersAvailable"));

@@ -113,7 +113,7 @@ namespace Google2u
         row._Rarity = rarityNames[rarity];
         row._Portrait_Image = Portrait(creature);
         row._Damage = (rarity + 1) * (level + 2);
-        row._Health_max = 3 * row._Damage;
+        row._Health_max = 7 * row._Damage;
         row._DustPrice = 10 * (rarity + 1) * (level + 1);
         // Card.cs: a level 3 Guardian with no rebirth target comes back as a random strong card.
         row._Rebirth = id == rowIds.GUARDIAN_LVL_3;
