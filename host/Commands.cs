@@ -11,7 +11,9 @@ namespace Host
 {
 	public static class Commands
 	{
-		const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+		// A command acts only through public members, as a button's handler does; `get` may read any field.
+		const BindingFlags Public = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy;
+		const BindingFlags All = Public | BindingFlags.NonPublic;
 
 		// Runs one command line and returns what it answers (null for none).
 		public static string Run(string line)
@@ -21,8 +23,8 @@ namespace Host
 			switch (w[0])
 			{
 				case "call":
-					object target = Resolve(w[1]);
-					MethodInfo m = (target as Type ?? target.GetType()).GetMethods(All).FirstOrDefault(x => x.Name == w[2] && x.GetParameters().Length == w.Length - 3)
+					object target = Resolve(w[1], Public);
+					MethodInfo m = (target as Type ?? target.GetType()).GetMethods(Public).FirstOrDefault(x => x.Name == w[2] && x.GetParameters().Length == w.Length - 3)
 						?? throw new ArgumentException("no method " + w[2] + " with " + (w.Length - 3) + " arguments on " + w[1]);
 					object[] args = m.GetParameters().Select((p, i) => Convert(w[3 + i], p.ParameterType)).ToArray();
 					object r = m.Invoke(m.IsStatic ? null : target, args);
@@ -30,7 +32,7 @@ namespace Host
 					EngineLoop.Settle();
 					return r == null || r is IEnumerator ? null : w[1] + "." + w[2] + " -> " + Format(r);
 				case "click":
-					var button = (Button)Resolve(w[1]);
+					var button = (Button)Resolve(w[1], Public);
 					if (button.interactable && button.gameObject.activeInHierarchy) button.onClick.Invoke();
 					else return w[1] + " is not clickable";
 					EngineLoop.Settle();
@@ -38,10 +40,10 @@ namespace Host
 				case "get":
 					return w[1] + " = " + Format(Resolve(w[1]));
 				case "type":
-					((InputField)Resolve(w[1])).text = string.Join(" ", w.Skip(2));
+					((InputField)Resolve(w[1], Public)).text = string.Join(" ", w.Skip(2));
 					return null;
 				case "toggle":
-					((Toggle)Resolve(w[1])).isOn = w[2] == "on";
+					((Toggle)Resolve(w[1], Public)).isOn = w[2] == "on";
 					EngineLoop.Settle();
 					return null;
 				case "wait":
@@ -61,7 +63,7 @@ namespace Host
 
 		// OBJECT[.FIELD...]: a scene object's component (the one named OBJECT, else its first
 		// game component), or a static path such as Lantelin.Account.Login.
-		public static object Resolve(string path)
+		public static object Resolve(string path, BindingFlags flags = All)
 		{
 			string[] parts = path.Split('.');
 			object cur = null;
@@ -71,8 +73,8 @@ namespace Host
 			{
 				cur = go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == parts[0])
 					?? go.GetComponents<MonoBehaviour>().FirstOrDefault() ?? (object)go;
-				if (parts.Length > 1 && cur is Component cc && Member(cur, parts[1]) == null)
-					cur = cc.gameObject.GetComponents<Component>().FirstOrDefault(c => Member(c, parts[1]) != null) ?? (Member(go, parts[1]) != null ? go : cur);
+				if (parts.Length > 1 && cur is Component cc && Member(cur, parts[1], flags) == null)
+					cur = cc.gameObject.GetComponents<Component>().FirstOrDefault(c => Member(c, parts[1], flags) != null) ?? (Member(go, parts[1], flags) != null ? go : cur);
 			}
 			else
 			{
@@ -84,7 +86,7 @@ namespace Host
 			}
 			for (; i < parts.Length; i++)
 			{
-				cur = Get(cur, parts[i]);
+				cur = Get(cur, parts[i], flags);
 			}
 			return cur;
 		}
@@ -93,18 +95,18 @@ namespace Host
 			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
 				.FirstOrDefault(t => t.FullName == name || t.Name == name && (t.Namespace == null || t.Namespace == "BrivaVia" || t.Namespace == "Host" || t.Namespace == "UnityEngine" || t.Namespace == "PlayFab"));
 		}
-		static MemberInfo Member(object o, string name)
+		static MemberInfo Member(object o, string name, BindingFlags flags)
 		{
 			Type t = o as Type ?? o.GetType();
-			return (MemberInfo)t.GetField(name, All) ?? (MemberInfo)t.GetProperty(name, All) ?? t.GetNestedType(name, All);
+			return (MemberInfo)t.GetField(name, flags) ?? (MemberInfo)t.GetProperty(name, flags) ?? t.GetNestedType(name, flags);
 		}
-		static object Get(object cur, string name)
+		static object Get(object cur, string name, BindingFlags flags)
 		{
 			if (cur is IList list && int.TryParse(name, out int index)) return list[index];
 			if (cur is IDictionary dict)
 				foreach (DictionaryEntry de in dict) if (de.Key.ToString() == name) return de.Value;
 			object target = cur is Type ? null : cur;
-			switch (Member(cur, name))
+			switch (Member(cur, name, flags))
 			{
 				case FieldInfo f: return f.GetValue(target);
 				case PropertyInfo p: return p.GetValue(target);
@@ -118,7 +120,7 @@ namespace Host
 			if (t == typeof(string)) return s;
 			if (t.IsEnum) return Enum.Parse(t, s);
 			if (t == typeof(bool)) return s == "true" || s == "on" || s == "1";
-			if (typeof(UnityEngine.Object).IsAssignableFrom(t)) return Resolve(s);
+			if (typeof(UnityEngine.Object).IsAssignableFrom(t)) return Resolve(s, Public);
 			return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
 		}
 

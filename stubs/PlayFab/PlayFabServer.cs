@@ -48,7 +48,7 @@ namespace PlayFab
 		public List<ValidatedReceipt> ValidatedReceipts = new List<ValidatedReceipt>();
 
 		// Never loaded or saved: only a test's own call marks a receipt paid (receipt -> item id granted, or null).
-		[JsonIgnore] public Dictionary<string, string> PaidReceipts = new Dictionary<string, string>();
+		[JsonIgnore] internal Dictionary<string, string> PaidReceipts = new Dictionary<string, string>();
 		[JsonIgnore] public string Session;     // PlayFabId of the logged-in player
 		[JsonIgnore] public TimeSpan ClockShift; // added to the real UTC clock
 

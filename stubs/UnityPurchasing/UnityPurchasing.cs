@@ -84,7 +84,7 @@ namespace UnityEngine.Purchasing
 		public static List<string> Purchases = new List<string>(); // product ids asked for, in order
 
 		// Test only: the next purchase of productId is paid; returns its receipt.
-		public static string MarkNextPurchasePaid(string productId)
+		internal static string MarkNextPurchasePaid(string productId)
 		{
 			return paid[productId] = "receipt-" + productId + "-" + (++transactions);
 		}
