@@ -61,9 +61,11 @@ public class BattleTests
 		Fight(1);
 		int reward = Map.GoldReward, exp = Map.ExpReward;
 		Assert.Equal(45, p.VirtualCurrency["FO"]);
-		Assert.Equal(84, Game.TotalPlayerHP);
-		Assert.Equal(18, Game.TotalEnemyHP);
+		Assert.Equal(196, Game.TotalPlayerHP);
+		Assert.Equal(42, Game.TotalEnemyHP);
 		Assert.Equal(-1, Game.PlayerInFightParagonLevel);
+		Run("click Battle_EndTurn");
+		Assert.True(Game.Fighting);
 		Run("click Battle_EndTurn");
 		Assert.False(Game.Fighting);
 		Assert.True(Map.Canvas_Map.activeSelf);
@@ -98,6 +100,7 @@ public class BattleTests
 		Fight(3);
 		int gold = p.VirtualCurrency["GO"];
 		Run("click Battle_EndTurn");
+		Run("click Battle_EndTurn");
 		Assert.True(GUIManager.instance.UI_LastStandPanel.activeSelf);
 		Assert.Null(Game.Card_Tank);
 		int enemy = Game.Card_Tank_Enemy.Health;
@@ -106,7 +109,8 @@ public class BattleTests
 		Run("click GUIManager.LastStand_Gem_Button");
 		Assert.Equal(2, p.VirtualCurrency["GE"]);
 		Assert.Equal(6, GUIManager.instance.LastStandGemPrice);
-		Assert.Equal(6, Game.Card_Tank.Health);
+		Assert.Equal(14, Game.Card_Tank.Health);
+		Run("click Battle_EndTurn");
 		Run("click Battle_EndTurn");
 		Assert.True(GUIManager.instance.UI_LastStandPanel.activeSelf);
 		Run("click LastStand_Decline_Button");
@@ -153,7 +157,7 @@ public class BattleTests
 	// A guild member at crusade 1 whose guild has opened stage 3, on the guild screen.
 	static (PlayFabPlayer, SharedGroup) Crusader()
 	{
-		PlayFabPlayer p = Player("12;12;12;12;");
+		PlayFabPlayer p = Player("24;24;24;24;");
 		p.Data["CrusadeReached"] = new UserDataRecord { Value = "1" };
 		PlayFabPlayer master = TestGame.Server.AddPlayer();
 		TestGame.Server.SharedGroups["GuildConnections_Shared"] = new SharedGroup { Data = { [p.PlayFabId] = new SharedGroupDataRecord { Value = master.PlayFabId } } };
@@ -173,7 +177,7 @@ public class BattleTests
 		Run("call CrusadeLevelButton_2 Clicked");
 		Assert.True(Game.Fighting);
 		Assert.Equal(2, Game.EnemyParagonLevel);
-		Assert.Equal(7, Game.Card_Tank_Enemy.Health_Max);
+		Assert.Equal(15, Game.Card_Tank_Enemy.Health_Max);
 		Assert.Equal(45, p.VirtualCurrency["FO"]);
 		Run("click Battle_EndTurn");
 		Assert.False(Game.Fighting);
@@ -201,34 +205,34 @@ public class BattleTests
 	public void CardsHitTheCardFacingThemButATauntingOneFirst()
 	{
 		Player("12;12;12;");
-		Fight(1, ALL.ENT_LVL_0, ALL.ENT_LVL_0, ALL.ENT_LVL_0, ALL.ENT_LVL_0);
+		Fight(1, ALL.RAT_LVL_0, ALL.RAT_LVL_0, ALL.RAT_LVL_0, ALL.RAT_LVL_0);
 		Game.EndTurnClicked();
-		Assert.Equal(new[] { 8, 8, 8, 18 }, new[] { Game.Card_Tank_Enemy, Game.Card_1_Enemy, Game.Card_2_Enemy, Game.Card_3_Enemy }.Select(c => c.Health));
-		Assert.Equal(18, Game.Card_Tank.Health);
+		Assert.Equal(new[] { 4, 4, 4, 14 }, new[] { Game.Card_Tank_Enemy, Game.Card_1_Enemy, Game.Card_2_Enemy, Game.Card_3_Enemy }.Select(c => c.Health));
+		Assert.Equal(70 - 2 - 2, Game.Card_Tank.Health);
 		Game.Card_3_Enemy.Taunt = true;
 		Game.EndTurnClicked();
 		Assert.Null(Game.Card_3_Enemy);
 		Assert.Null(Game.Card_2_Enemy);
-		Assert.Equal(8, Game.Card_1_Enemy.Health);
+		Assert.Equal(4, Game.Card_1_Enemy.Health);
 	}
 
 	[Fact]
 	public void QueuedAndReadyAbilitiesAreCastAndCooldownsCountDown()
 	{
 		Player(((int)ALL.DEATHKNIGHT_LVL_1) + ";");
-		Fight(1, ALL.ENT_LVL_0, ALL.DEATHKNIGHT_LVL_1);
+		Fight(1, ALL.RAT_LVL_0, ALL.DEATHKNIGHT_LVL_1);
 		Card dk = Game.Card_Tank, foe = Game.Card_1_Enemy;
 		foe.AbilityCounter = 0;
 		Game.EndTurnClicked();
 		Assert.Null(Game.Card_Tank_Enemy);
-		Assert.Equal(54 - 18 - 18, dk.Health);
+		Assert.Equal(126 - 18 - 18, dk.Health);
 		Assert.Equal(2, dk.AbilityCounter);
 		Assert.Equal(3, foe.AbilityCounter);
 		dk.AbilityCounter = 0;
 		dk.AbilityButtonClicked();
 		Game.EndTurnClicked();
-		Assert.Equal(18 + 18 - 18, dk.Health);
-		Assert.Equal(54 - 18 - 18, foe.Health);
+		Assert.Equal(90 + 18 - 18, dk.Health);
+		Assert.Equal(126 - 18 - 18, foe.Health);
 		Assert.Equal(3, dk.AbilityCounter);
 		Assert.Equal(2, foe.AbilityCounter);
 		Assert.False(dk.QueuedToCastAbility);
@@ -237,13 +241,13 @@ public class BattleTests
 	[Fact]
 	public void AReserveCardTakesADeadCardsSlotAndHellAllowsOneCasualty()
 	{
-		PlayFabPlayer p = Player("1;1;12;12;12;", 2, "2;");
+		PlayFabPlayer p = Player("1;1;24;24;24;", 2, "2;");
 		TestGame.Start("dev-A");
 		Run("call MapManager SetLevelInfo 1");
 		Run("call MapManager DifficulitySelected 3");
 		Run("call MapManager BattleClicked");
 		Game.Card_Tank.Execute();
-		Assert.Equal(ALL.MAGE_LVL_3, Game.Card_Tank.Card_ID);
+		Assert.Equal(ALL.WARRIOR_LVL_3, Game.Card_Tank.Card_ID);
 		Game.Card_1.Execute();
 		Assert.Null(Game.Card_1);
 		Assert.Equal(2, Game.PlayerCasualties);
@@ -261,7 +265,7 @@ public class BattleTests
 		Card lizzard = Game.Card_Tank;
 		Game.CardWhichIsAttacking = lizzard;
 		Game.Card_Tank_Enemy.TakeHealth(lizzard.Damage);
-		Assert.Equal(63 - 50, Game.Card_Tank_Enemy.Health);
-		Assert.Equal(75 - 25 / 2 / 2, lizzard.Health);
+		Assert.Equal(147 - 50, Game.Card_Tank_Enemy.Health);
+		Assert.Equal(175 - 25 / 2 / 2, lizzard.Health);
 	}
 }

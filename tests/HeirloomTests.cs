@@ -122,7 +122,7 @@ public class HeirloomTests
 		Run("call HeirloomPanel FillPatronList");
 		Run("wait 0.1");
 		var rows = Panel.PatronList_GO.transform.Cast<Transform>().Select(t => t.GetComponent<Patron_Entry>()).ToList();
-		Assert.Equal(new[] { "Cleo 1 96", "Bram 2 80", "Dora 3 16" }, rows.Select(r => r.PatronName_Text.text + " " + r.Rank_Text.text + " " + r.GetCardPower()));
+		Assert.Equal(new[] { "Cleo 1 192", "Bram 2 160", "Dora 3 32" }, rows.Select(r => r.PatronName_Text.text + " " + r.Rank_Text.text + " " + r.GetCardPower()));
 		Assert.Equal(new[] { true, true, false }, rows[1].Cards.Take(3).Select(c => c.gameObject.activeSelf));
 		Assert.Equal("Bram", rows[1].Cards[1].PatronName);
 		Assert.True(Panel.PatronList_Screen_GO.activeSelf && !Panel.Heirloom_Screen_GO.activeSelf);

@@ -58,42 +58,37 @@ public class TutorialTests
 		Assert.Equal("0", Get("TutorialManager.tutorialProgress"));
 	}
 
-	// Every hinted press moves exactly one step (a press marked "=" none: the deck cards of step 7
-	// once step 8 has begun); step 35's hint gives 10 gems with their pop-up. The deck of one Ent
-	// keeps the level 1 battle going past the second end turn, and the dust pays the three level-ups
-	// that the daily upgrade task of step 26 waits for.
+	// A new device on the shipped server: every hinted press moves exactly one step, a press marked
+	// "=" none (the deck cards of step 7 once step 8 has begun, the level 2 battle's three turns);
+	// the level 1 battle ends on the second end turn; step 35's hint gives 10 gems with their pop-up.
 	[Fact]
 	public void EachPressAdvancesOneStepToTheGemsOfStep35()
 	{
-		var p = TestGame.NewServer("dev-T");
-		p.Data["PlayerCards_Deck"] = new UserDataRecord { Value = "13;" };
-		p.Data["PlayerCards_All"] = new UserDataRecord { Value = "5;12;13;19;" };
-		p.VirtualCurrency["DU"] = 720;
+		TestGame.NewServer(null);
 		TestGame.Start("dev-T");
-		string[] walk = { "MM_Explore", "Map_Level1", "Map_LevelInfo_Battle", "Battle_EndTurn", "wait 4", "Battle_EndTurn", "battle",
+		var p = TestGame.Server.Me();
+		string[] walk = { "MM_Explore", "Map_Level1", "Map_LevelInfo_Battle", "Battle_EndTurn", "wait 4", "Battle_EndTurn",
 			"Map_Back", "Deck_EditDeck", "Deck_Card1_Card.Select_button", "=Deck_Card1_Card.Select_button", "=Deck_Card2_Card.Select_button",
-			"Deck_BLACK_TIGER_LVL_0.Select_button", "Deck_Cancel", "MM_Explore", "Map_Level2", "Map_LevelInfo_Battle", "battle", "Map_Back",
+			"Deck_BLACK_TIGER_LVL_0.Select_button", "Deck_Cancel", "MM_Explore", "Map_Level2", "Map_LevelInfo_Battle",
+			"=Battle_EndTurn", "=Battle_EndTurn", "=Battle_EndTurn", "Map_Back",
 			"Deck_Disenchant", "Deck_BLACK_TIGER_LVL_0.Select_button", "Deck_Disenchant_Now", "MM_Train", "Train_ENT_LVL_0.CardInfoHelper_button",
 			"Info_LevelUp", "Info_LevelUp", "Info_LevelUp", "Info_Back", "Train_Back", "MM_Goodies", "MM_DailyQuests", "Daily_Train_Claim",
 			"Daily_Back", "MM_Draw", "Draw_Gold", "Draw_1Card", "Draw_Back", "MM_Explore", "Map_Tribute", "Map_Tribute", "Map_Level3" };
 		int step = 0;
 		foreach (string w in walk)
 		{
-			if (w == "battle")
-			{
-				for (int i = 0; i < 20 && !Scene.Find("MapCanvas").activeSelf; i++) TestGame.Run("click TutorialManager.Battle_EndTurn");
-				continue;
-			}
 			if (w.StartsWith("wait"))
 			{
 				TestGame.Run(w);
 				continue;
 			}
 			if (step >= 34) Assert.Equal(step == 34 ? 20 : 30, p.VirtualCurrency["GE"]);
-			Assert.Null(TestGame.Run("click " + (w.Contains('.') ? w.TrimStart('=') : "TutorialManager." + w)));
+			string b = w.TrimStart('=');
+			Assert.Null(TestGame.Run("click " + (b.Contains('.') ? b : "TutorialManager." + b)));
 			if (w[0] != '=') step++;
 			TestGame.Run("wait 0.6");
 			Assert.Equal(step.ToString(), Get("TutorialManager.tutorialProgress"));
+			if (step == 5) Assert.Equal("False True", Get("BattleCanvas.activeSelf") + " " + Get("MapCanvas.activeSelf"));
 		}
 		Assert.Equal(Enumerable.Range(0, 37), Steps());
 		Assert.Equal("ENT_LVL_3", Get("Train_ENT_LVL_0.Card_ID"));
