@@ -1,5 +1,6 @@
 // The admin tool scene: Admin with its input fields, rank-row prefabs and opponent cards (with the
 // card database and player the cards read), and the login objects.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ALL = CardManager.ALL_CARDS;
@@ -23,6 +24,9 @@ namespace Host
 			admin.Rank_Entry = Scene.Prefab<Admin_RankEntry>().gameObject;
 			admin.GuildRank_Entry = Scene.Prefab<GuildMember_Ranking_Entry>().gameObject;
 			Scene.FillEmptySlots(new[] { admin.Rank_Entry, admin.GuildRank_Entry });
+			var row = admin.Rank_Entry.GetComponent<Admin_RankEntry>();
+			row.Choose.onClick.AddListener(row.ChooseClicked);
+			GameScene.EmptyLists(EngineLoop.SceneRoots().Concat(new[] { admin.Rank_Entry, admin.GuildRank_Entry }));
 		}
 	}
 }

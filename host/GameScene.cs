@@ -380,6 +380,17 @@ namespace Host
 
 			foreach (GameObject p in prefabs) Scene.FillEmptySlots(new[] { p });
 			EmptyLists(EngineLoop.SceneRoots().Concat(prefabs));
+			// The row prefabs' buttons call their own row, as set in the prefab.
+			var eventRow = friends.FriendEventEntry_Prefab.GetComponent<FriendEventEntry>();
+			eventRow.Ok_Button.onClick.AddListener(eventRow.OkButtonClicked);
+			eventRow.Cancel_Button.onClick.AddListener(eventRow.CancelButtonClicked);
+			var memberRow = guild.GuildMember_Ranking_Entry_Prefab.GetComponent<GuildMember_Ranking_Entry>();
+			memberRow.ButtonPlayer.onClick.AddListener(memberRow.ButtonClicked);
+			foreach (GameObject b in gui.BazaarButtonsALL)
+			{
+				var offer = b.GetComponent<BazaarButton>();
+				offer.Button.onClick.AddListener(offer.ButtonBazaarClicked);
+			}
 		}
 
 		// A card object whose card the scene sets (its setup runs at Start), with its buttons, the
@@ -428,7 +439,7 @@ namespace Host
 			o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
 		}
 		// Serialized lists are never null in a loaded scene.
-		static void EmptyLists(IEnumerable<GameObject> roots)
+		internal static void EmptyLists(IEnumerable<GameObject> roots)
 		{
 			foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)))
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))

@@ -44,6 +44,10 @@ public class CodeRedeemerPanel : MonoBehaviour
             else
                 amount = 1;
             OnCodeReward(RewardTypes.IndexOf(kind), amount);
+            // A paid item leaves the inventory, which holds only gifts still to be claimed.
+            if (RewardTypes.Contains(kind))
+                PlayFabClientAPI.ConsumeItem(new ConsumeItemRequest { ItemInstanceId = item.ItemInstanceId, ConsumeCount = 1 },
+                    (consumed) => PlayfabManager.instance.GetUserGifts(), PlayfabManager.instance.OnPlayFabError);
         }
     }
 }

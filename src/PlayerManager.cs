@@ -138,31 +138,32 @@ public class PlayerManager : MonoBehaviour, IPlayFabLoginParticipantInventory
     void Start()
     {
         Lantelin.Account.Login.AddLoginParticipantInventory(this);
-        // The balances arrive after the user data: the pack buttons follow every change of them.
-        foreach (Currency currency in new[] { Lantelin.Currency.Gold, Lantelin.Currency.Gems, Ticket_Currency })
-            currency.CurrencyChanged += GUIManager.instance.RefreshAvailabilityOfPackButtons;
     }
 
     /// <summary>
-    /// The CurrencyManager takes gold, gems and meat from the same answer.
+    /// All six balances are set here, whichever inventory participant hears the answer first.
     /// </summary>
     public void InventoryReceived(GetUserInventoryResult result)
     {
-        foreach (Currency currency in new[] { Dust_Currency, Ticket_Currency, BuddyCoins_Currency })
+        foreach (Currency currency in new[] { Lantelin.Currency.Gold, Lantelin.Currency.Gems, Lantelin.Currency.Food, Dust_Currency, Ticket_Currency, BuddyCoins_Currency })
         {
             int amount;
             if (result.VirtualCurrency.TryGetValue(currency.virtualCurrencyName, out amount))
                 currency._SetAmount(amount);
         }
+        BalancesReceived = true;
+        // The admin tool's scene holds a PlayerManager for its cards, and no PlayfabManager.
+        if (PlayfabManager.instance != null)
+            PlayfabManager.instance.LoadPlayerWhenBalancesAreIn();
     }
+    public bool BalancesReceived;
 
     public void AddGold(int amount) { Lantelin.Currency.Gold.AddCurrency(amount); }
     public void SubGold(int amount) { Lantelin.Currency.Gold.SubtractCurrency(amount); }
     public void AddGems(int amount) { Lantelin.Currency.Gems.AddCurrency(amount); }
     public void SubGems(int amount)
     {
-        Lantelin.Currency.Gems.SubtractCurrency(amount);
-        GemReward_Progress_GEM_SPEND += amount;
+        Lantelin.Currency.Gems.SubtractCurrency(amount, spent => { if (spent) GemReward_Progress_GEM_SPEND += amount; });
     }
     public void AddMeat(int amount) { Lantelin.Currency.Food.AddCurrency(amount); }
     public void SubMeat(int amount) { Lantelin.Currency.Food.SubtractCurrency(amount); }

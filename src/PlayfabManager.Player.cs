@@ -38,6 +38,9 @@ public partial class PlayfabManager
     {
         Lantelin.Account.Login.AddLoginParticipantTitle(this);
         Lantelin.Account.Login.AddLoginParticipantUser(this);
+        // The pack buttons follow the balances they are bought with.
+        foreach (Currency currency in new[] { Lantelin.Currency.Gold, Lantelin.Currency.Gems, PlayerManager.instance.Ticket_Currency })
+            currency.CurrencyChanged += GUIManager.instance.RefreshAvailabilityOfPackButtons;
         Lantelin.Account.Login.OnLoginSuccessEvent += LoginSuccess;
         Lantelin.Account.Login.OnLoginFailEvent += (message) => Debug.Log(message);
         Lantelin.Account.Login.OnAccountBannedEvent += (message) => GUIManager.instance.ShowBannedMessage(PlayfabID);
@@ -206,12 +209,30 @@ public partial class PlayfabManager
         return result.Data.TryGetValue(key, out record) ? record.Value : fallback;
     }
 
+    GetUserDataResult userData;
+
+    /// <summary>
+    /// The player loads once both his user data and his balances (PlayerManager.InventoryReceived) are in.
+    /// </summary>
+    public void UserDataReceived(GetUserDataResult result)
+    {
+        userData = result;
+        LoadPlayerWhenBalancesAreIn();
+    }
+
+    public void LoadPlayerWhenBalancesAreIn()
+    {
+        if (userData != null && PlayerManager.instance.BalancesReceived)
+            LoadPlayer(userData);
+    }
+
     /// <summary>
     /// Loads the player (a new one keeps PlayerManager's defaults and gets the starting deck), the map,
     /// the wheel, the bazaar and the souvenirs, then refreshes the main menu.
     /// </summary>
-    public void UserDataReceived(GetUserDataResult result)
+    void LoadPlayer(GetUserDataResult result)
     {
+        userData = null;
         PlayerManager player = PlayerManager.instance;
         bool newPlayer = !result.Data.ContainsKey("PlayerCards_Deck");
         foreach (Saved field in SavedFields)
@@ -267,6 +288,10 @@ public partial class PlayfabManager
         {
             souvenirs.GetItems_List().Add("0");
         }
+        foreach (SouvenirButton souvenir in FriendsManager.instance.SouvenirButtons)
+        {
+            souvenir.SetupButton();
+        }
 
         if (newPlayer)
         {
@@ -275,6 +300,9 @@ public partial class PlayfabManager
         playerLoaded = true;
         CreateFriendsSharedGroup();
         GetUserGifts();
+        // The friends and the tavern's events: the profile's add-friend button and the paragon check read them.
+        GetFriendList();
+        GetFriendsEventsSharedData();
 
         gui.RefreshSignupButtons();
         gui.RefreshImportant();

@@ -82,16 +82,8 @@ public class Stat_Int : Stat<int>
 
 public class Stat_Float : Stat<float>
 {
-	public void Add(float amount)
-	{
-		Store(Daily + amount, Overall + amount);
-	}
 }
 
 public class Stat_Bool : Stat<bool>
 {
-	public void Set(bool value)
-	{
-		Store(value, value);
-	}
 }

@@ -34,6 +34,8 @@ namespace PlayFab.ClientModels
 	public class GetUserInventoryResult { public List<ItemInstance> Inventory; public Dictionary<string, int> VirtualCurrency; }
 	public class RedeemCouponRequest { public string CouponCode; }
 	public class RedeemCouponResult { public List<ItemInstance> GrantedItems; }
+	public class ConsumeItemRequest { public string ItemInstanceId; public int ConsumeCount; }
+	public class ConsumeItemResult { public string ItemInstanceId; }
 	public class AddUserVirtualCurrencyRequest { public string VirtualCurrency; public int Amount; }
 	public class SubtractUserVirtualCurrencyRequest { public string VirtualCurrency; public int Amount; }
 	public class ModifyUserVirtualCurrencyResult { public string VirtualCurrency; public int Balance, BalanceChange; }

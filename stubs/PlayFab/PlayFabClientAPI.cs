@@ -34,6 +34,7 @@ namespace PlayFab
 		public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest r, Action<UpdateUserTitleDisplayNameResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.UpdateUserTitleDisplayName(r)); }
 		public static void GetUserInventory(GetUserInventoryRequest r, Action<GetUserInventoryResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.GetUserInventory()); }
 		public static void RedeemCoupon(RedeemCouponRequest r, Action<RedeemCouponResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.RedeemCoupon(r)); }
+		public static void ConsumeItem(ConsumeItemRequest r, Action<ConsumeItemResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.ConsumeItem(r)); }
 		public static void AddUserVirtualCurrency(AddUserVirtualCurrencyRequest r, Action<ModifyUserVirtualCurrencyResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.ModifyCurrency(r.VirtualCurrency, r.Amount)); }
 		public static void SubtractUserVirtualCurrency(SubtractUserVirtualCurrencyRequest r, Action<ModifyUserVirtualCurrencyResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.ModifyCurrency(r.VirtualCurrency, -r.Amount)); }
 		public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest r, Action<UpdatePlayerStatisticsResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.UpdatePlayerStatistics(r)); }

@@ -178,6 +178,12 @@ namespace PlayFab
 			return Copy(i);
 		}
 
+		public ConsumeItemResult ConsumeItem(ConsumeItemRequest r)
+		{
+			if (Me().Inventory.RemoveAll(i => i.ItemInstanceId == r.ItemInstanceId) == 0) throw Fail(PlayFabErrorCode.InvalidParams, "Item not found: " + r.ItemInstanceId, "ItemInstanceId");
+			return new ConsumeItemResult { ItemInstanceId = r.ItemInstanceId };
+		}
+
 		public RedeemCouponResult RedeemCoupon(RedeemCouponRequest r)
 		{
 			PlayFabPlayer p = Me();
