@@ -24,8 +24,13 @@ namespace Host
 			{
 				case "call":
 					object target = Resolve(w[1], Public);
-					MethodInfo m = (target as Type ?? target.GetType()).GetMethods(Public).FirstOrDefault(x => x.Name == w[2] && x.GetParameters().Length == w.Length - 3)
+					// The last of a method's string parameters takes the rest of the line, spaces included.
+					MethodInfo m = (target as Type ?? target.GetType()).GetMethods(Public).Where(x => x.Name == w[2])
+						.OrderBy(x => x.GetParameters().Length != w.Length - 3).FirstOrDefault(x => x.GetParameters().Length == w.Length - 3
+							|| x.GetParameters().Length > 0 && x.GetParameters().Length < w.Length - 3 && x.GetParameters().Last().ParameterType == typeof(string))
 						?? throw new ArgumentException("no method " + w[2] + " with " + (w.Length - 3) + " arguments on " + w[1]);
+					int n = m.GetParameters().Length;
+					if (n < w.Length - 3) w = w.Take(2 + n).Append(string.Join(" ", w.Skip(2 + n))).ToArray();
 					object[] args = m.GetParameters().Select((p, i) => Convert(w[3 + i], p.ParameterType)).ToArray();
 					object r = m.Invoke(m.IsStatic ? null : target, args);
 					if (r is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
@@ -92,7 +97,8 @@ namespace Host
 		}
 		static Type FindType(string name)
 		{
-			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
+			// Only the game's, the stand-ins' and the host's own types.
+			return new[] { typeof(PlayerManager), typeof(GameObject), typeof(Commands) }.Select(t => t.Assembly).SelectMany(a => a.GetTypes())
 				.FirstOrDefault(t => t.FullName == name || t.Name == name && (t.Namespace == null || t.Namespace == "BrivaVia" || t.Namespace == "Host" || t.Namespace == "UnityEngine" || t.Namespace == "PlayFab"));
 		}
 		static MemberInfo Member(object o, string name, BindingFlags flags)
