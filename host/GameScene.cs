@@ -54,9 +54,9 @@ namespace Host
 
 			// Managers, each on its own object; popups start hidden
 			var player = Scene.Add<PlayerManager>();
-			player.Dust_Currency = NewCurrency("Dust", "DU", player.transform);
-			player.Ticket_Currency = NewCurrency("Ticket", "TI", player.transform);
-			player.BuddyCoins_Currency = NewCurrency("BuddyCoins", "BC", player.transform);
+			player.Dust_Currency = LoginScene.NewCurrency("Dust", "DU", player.transform);
+			player.Ticket_Currency = LoginScene.NewCurrency("Ticket", "TI", player.transform);
+			player.BuddyCoins_Currency = LoginScene.NewCurrency("BuddyCoins", "BC", player.transform);
 			Scene.Add<PlayfabManager>();
 			var cards = Scene.Add<CardManager>();
 			var gui = Scene.Add<GUIManager>();
@@ -412,12 +412,6 @@ namespace Host
 				if (!effects.TryGetValue(f.Name, out GameObject e) || !e) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
 				f.SetValue(c, effects[f.Name]);
 			}
-			return c;
-		}
-		static Currency NewCurrency(string name, string code, Transform parent)
-		{
-			var c = Scene.Add<Currency>(name, parent);
-			c.virtualCurrencyName = code;
 			return c;
 		}
 		static T Prefab<T>(string name, Action<T> setup = null) where T : Component

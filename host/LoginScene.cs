@@ -49,7 +49,7 @@ namespace Host
 			Scene.Add<NextGameDayChecker_Hours>();
 		}
 
-		static Currency NewCurrency(string name, string code, Transform parent)
+		internal static Currency NewCurrency(string name, string code, Transform parent)
 		{
 			var c = Scene.Add<Currency>(name, parent);
 			c.virtualCurrencyName = code;

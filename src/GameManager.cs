@@ -400,8 +400,7 @@ public class GameManager : MonoBehaviour
         {
             PlayerManager.instance.CrusadeReached = stage;
             PlayfabManager.instance.SaveMyCrusadeLevelToGuildSharedGroup();
-            foreach (CrusadeLevelButton b in GuildManager.instance.Guild_Canvas.GetComponentsInChildren<CrusadeLevelButton>(true))
-                b.RefreshStatus();
+            GuildManager.instance.RefreshCrusadeStages();
         }
         else
         {

@@ -76,7 +76,13 @@ public class GuildManager : MonoBehaviour
 
     public void RefreshMyGuildPanel()
     {
-        PlayfabManager.instance.GetGuildSharedGroup(MyGuildGroupID);
+        LoadGuildScreen();
+    }
+
+    public void RefreshCrusadeStages()
+    {
+        foreach (CrusadeLevelButton stage in Guild_Canvas.GetComponentsInChildren<CrusadeLevelButton>(true))
+            stage.RefreshStatus();
     }
 
     /// <summary>
@@ -111,7 +117,7 @@ public class GuildManager : MonoBehaviour
             }
         }
         GuildDonated_Text.text = donateSum.ToString("#,##0");
-        foreach (CrusadeLevelButton stage in Guild_Canvas.GetComponentsInChildren<CrusadeLevelButton>(true)) stage.RefreshStatus();
+        RefreshCrusadeStages();
         Debug.Log("GuildManager - guild " + MyGuildGroupID + ": " + result.Members.Count + " members, crusade " + GuildCrusade + ", donated " + donateSum);
     }
 

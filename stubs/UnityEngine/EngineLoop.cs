@@ -89,7 +89,7 @@ namespace UnityEngine
 			b.enabledCached = b.enabled;
 			Messages.Send(b, b.enabled ? "OnEnable" : "OnDisable");
 		}
-		static IEnumerable<GameObject> Subtree(GameObject g)
+		internal static IEnumerable<GameObject> Subtree(GameObject g)
 		{
 			yield return g;
 			foreach (Transform t in g.transform.children.ToList())
@@ -266,13 +266,8 @@ namespace UnityEngine
 				if (parent != null) dst.transform.SetParent(parent, false);
 			}
 			finally { EngineLoop.Loading = was; }
-			if (!was) foreach (GameObject g in Subtree(dst)) EngineLoop.AwakenObject(g);
+			if (!was) foreach (GameObject g in EngineLoop.Subtree(dst)) EngineLoop.AwakenObject(g);
 			return map[original];
-		}
-		static IEnumerable<GameObject> Subtree(GameObject g)
-		{
-			yield return g;
-			foreach (Transform t in g.transform.children.ToList()) foreach (GameObject d in Subtree(t.gameObject)) yield return d;
 		}
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
 		{
