@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 
 /// <summary>
 /// The start and the player's save: logs in through Lantelin's login as a title and user participant,
@@ -107,81 +108,61 @@ public partial class PlayfabManager
     // ---------------- The player ----------------
 
     /// <summary>
-    /// PlayerManager's fields kept in user data, each under its own name, saved together on pause and quit.
+    /// PlayerManager's fields kept in user data, each under its own name, saved together on pause and quit
+    /// (Level before Exp: experience past ExpMax raises the level). A flag is kept as "1"/"0", a list as "id;id;".
     /// </summary>
-    class Saved
+    static readonly string[] SavedFields =
     {
-        public string Key;
-        public Func<PlayerManager, string> Get;
-        public Action<PlayerManager, string> Set;
-    }
-
-    static Saved I(string key, Func<PlayerManager, int> get, Action<PlayerManager, int> set)
-    {
-        return new Saved { Key = key, Get = p => get(p).ToString(CultureInfo.InvariantCulture), Set = (p, v) => set(p, int.Parse(v, CultureInfo.InvariantCulture)) };
-    }
-
-    static Saved B(string key, Func<PlayerManager, bool> get, Action<PlayerManager, bool> set)
-    {
-        return new Saved { Key = key, Get = p => get(p) ? "1" : "0", Set = (p, v) => set(p, v == "1") };
-    }
-
-    static readonly List<Saved> SavedFields = new List<Saved>()
-    {
-        new Saved { Key = "Name", Get = p => p.Name, Set = (p, v) => p.Name = v },
-        I("Level", p => p.Level, (p, v) => p.Level = v),
-        I("Exp", p => p.Exp, (p, v) => p.Exp = v),
-        I("ParagonLevel", p => p.ParagonLevel, (p, v) => p.ParagonLevel = v),
-        I("CrusadeReached", p => p.CrusadeReached, (p, v) => p.CrusadeReached = v),
-        I("MaxMapLevel_reached", p => p.MaxMapLevel_reached, (p, v) => p.MaxMapLevel_reached = v),
-        B("IsTutorialDone", p => p.IsTutorialDone, (p, v) => p.IsTutorialDone = v),
-        new Saved { Key = "LastGemsPurchaseDate", Get = p => ((long)p.LastGemsPurchaseDate).ToString(CultureInfo.InvariantCulture), Set = (p, v) => p.LastGemsPurchaseDate = long.Parse(v, CultureInfo.InvariantCulture) },
-        B("AlreadyMadePurchase", p => p.AlreadyMadePurchase, (p, v) => p.AlreadyMadePurchase = v),
-        B("Already5GemsDraw", p => p.Already5GemsDraw, (p, v) => p.Already5GemsDraw = v),
-        new Saved { Key = "OneTimeInapps", Get = p => IDs(p.OneTimeInapps), Set = (p, v) => LoadIDs(p.OneTimeInapps, v) },
-        I("TicketShards", p => p.TicketShards, (p, v) => p.TicketShards = v),
-        I("Shards_Rare", p => p.Shards_Rare, (p, v) => p.Shards_Rare = v),
-        I("Shards_Epic", p => p.Shards_Epic, (p, v) => p.Shards_Epic = v),
-        I("Shards_Legendary", p => p.Shards_Legendary, (p, v) => p.Shards_Legendary = v),
-        I("Shards_Mythical", p => p.Shards_Mythical, (p, v) => p.Shards_Mythical = v),
-        I("Shards_Primal", p => p.Shards_Primal, (p, v) => p.Shards_Primal = v),
-        B("BuddyCoinsAlreadySent", p => p.BuddyCoinsAlreadySent, (p, v) => p.BuddyCoinsAlreadySent = v),
-        I("FriendReferralReached", p => p.FriendReferralReached, (p, v) => p.FriendReferralReached = v),
-        I("HeirloomBidAmount", p => p.HeirloomBidAmount, (p, v) => p.HeirloomBidAmount = v),
-        B("DailyTaskAvailable_CollectTribute", p => p.DailyTaskAvailable_CollectTribute, (p, v) => p.DailyTaskAvailable_CollectTribute = v),
-        B("DailyTaskAvailable_DrawCard", p => p.DailyTaskAvailable_DrawCard, (p, v) => p.DailyTaskAvailable_DrawCard = v),
-        B("DailyTaskAvailable_Upgrade", p => p.DailyTaskAvailable_Upgrade, (p, v) => p.DailyTaskAvailable_Upgrade = v),
-        I("DailyTaskProgress_CollectTribute", p => p.DailyTaskProgress_CollectTribute, (p, v) => p.DailyTaskProgress_CollectTribute = v),
-        I("DailyTaskProgress_DrawCards", p => p.DailyTaskProgress_DrawCards, (p, v) => p.DailyTaskProgress_DrawCards = v),
-        I("DailyTaskProgress_UpgradeCreature", p => p.DailyTaskProgress_UpgradeCreature, (p, v) => p.DailyTaskProgress_UpgradeCreature = v),
-        I("Signup_Day", p => p.Signup_Day, (p, v) => p.Signup_Day = v),
-        B("IsCollectable_Singup_Day", p => p.IsCollectable_Singup_Day, (p, v) => p.IsCollectable_Singup_Day = v),
-        B("IsDungeonForFree", p => p.IsDungeonForFree, (p, v) => p.IsDungeonForFree = v),
-        B("FreeSpinAvailable", p => p.FreeSpinAvailable, (p, v) => p.FreeSpinAvailable = v),
-        I("GemReward_Progress_DUNGEON_WIN", p => p.GemReward_Progress_DUNGEON_WIN, (p, v) => p.GemReward_Progress_DUNGEON_WIN = v),
-        I("GemReward_Progress_GEM_SPEND", p => p.GemReward_Progress_GEM_SPEND, (p, v) => p.GemReward_Progress_GEM_SPEND = v),
-        B("GemReward_Available_REACH_LEVEL_MAP_5", p => p.GemReward_Available_REACH_LEVEL_MAP_5, (p, v) => p.GemReward_Available_REACH_LEVEL_MAP_5 = v),
-        B("GemReward_Available_REACH_LEVEL_MAP_10", p => p.GemReward_Available_REACH_LEVEL_MAP_10, (p, v) => p.GemReward_Available_REACH_LEVEL_MAP_10 = v),
-        B("GemReward_Available_REACH_LEVEL_MAP_20", p => p.GemReward_Available_REACH_LEVEL_MAP_20, (p, v) => p.GemReward_Available_REACH_LEVEL_MAP_20 = v),
-        B("GemReward_Available_REACH_LEVEL_MAP_40", p => p.GemReward_Available_REACH_LEVEL_MAP_40, (p, v) => p.GemReward_Available_REACH_LEVEL_MAP_40 = v),
-        B("GemReward_Available_REACH_LEVEL_MAP_60", p => p.GemReward_Available_REACH_LEVEL_MAP_60, (p, v) => p.GemReward_Available_REACH_LEVEL_MAP_60 = v),
-        B("GemReward_Available_REACH_LEVEL_5", p => p.GemReward_Available_REACH_LEVEL_5, (p, v) => p.GemReward_Available_REACH_LEVEL_5 = v),
-        B("GemReward_Available_REACH_LEVEL_10", p => p.GemReward_Available_REACH_LEVEL_10, (p, v) => p.GemReward_Available_REACH_LEVEL_10 = v),
-        B("GemReward_Available_REACH_LEVEL_15", p => p.GemReward_Available_REACH_LEVEL_15, (p, v) => p.GemReward_Available_REACH_LEVEL_15 = v),
-        B("GemReward_Available_REACH_LEVEL_20", p => p.GemReward_Available_REACH_LEVEL_20, (p, v) => p.GemReward_Available_REACH_LEVEL_20 = v),
-        B("GemReward_Available_REACH_LEVEL_25", p => p.GemReward_Available_REACH_LEVEL_25, (p, v) => p.GemReward_Available_REACH_LEVEL_25 = v),
-        B("GemReward_Available_REACH_LEVEL_30", p => p.GemReward_Available_REACH_LEVEL_30, (p, v) => p.GemReward_Available_REACH_LEVEL_30 = v),
-        B("GemReward_Available_LOGIN_REWARD", p => p.GemReward_Available_LOGIN_REWARD, (p, v) => p.GemReward_Available_LOGIN_REWARD = v),
-        B("GemReward_Available_GEM_SPEND_100", p => p.GemReward_Available_GEM_SPEND_100, (p, v) => p.GemReward_Available_GEM_SPEND_100 = v),
-        B("GemReward_Available_GEM_SPEND_500", p => p.GemReward_Available_GEM_SPEND_500, (p, v) => p.GemReward_Available_GEM_SPEND_500 = v),
-        B("GemReward_Available_GEM_SPEND_1000", p => p.GemReward_Available_GEM_SPEND_1000, (p, v) => p.GemReward_Available_GEM_SPEND_1000 = v),
-        B("GemReward_Available_GEM_SPEND_5000", p => p.GemReward_Available_GEM_SPEND_5000, (p, v) => p.GemReward_Available_GEM_SPEND_5000 = v),
-        B("GemReward_Available_GEM_SPEND_20000", p => p.GemReward_Available_GEM_SPEND_20000, (p, v) => p.GemReward_Available_GEM_SPEND_20000 = v),
-        B("GemReward_Available_DUNGEON_WIN_1", p => p.GemReward_Available_DUNGEON_WIN_1, (p, v) => p.GemReward_Available_DUNGEON_WIN_1 = v),
-        B("GemReward_Available_DUNGEON_WIN_10", p => p.GemReward_Available_DUNGEON_WIN_10, (p, v) => p.GemReward_Available_DUNGEON_WIN_10 = v),
-        B("GemReward_Available_DUNGEON_WIN_30", p => p.GemReward_Available_DUNGEON_WIN_30, (p, v) => p.GemReward_Available_DUNGEON_WIN_30 = v),
-        B("GemReward_Available_DUNGEON_WIN_100", p => p.GemReward_Available_DUNGEON_WIN_100, (p, v) => p.GemReward_Available_DUNGEON_WIN_100 = v),
+        "Name", "Level", "Exp", "ParagonLevel", "CrusadeReached", "MaxMapLevel_reached", "IsTutorialDone",
+        "LastGemsPurchaseDate", "AlreadyMadePurchase", "Already5GemsDraw", "OneTimeInapps", "TicketShards",
+        "Shards_Rare", "Shards_Epic", "Shards_Legendary", "Shards_Mythical", "Shards_Primal", "BuddyCoinsAlreadySent",
+        "FriendReferralReached", "HeirloomBidAmount", "DailyTaskAvailable_CollectTribute",
+        "DailyTaskAvailable_DrawCard", "DailyTaskAvailable_Upgrade", "DailyTaskProgress_CollectTribute",
+        "DailyTaskProgress_DrawCards", "DailyTaskProgress_UpgradeCreature", "Signup_Day", "IsCollectable_Singup_Day",
+        "IsDungeonForFree", "FreeSpinAvailable", "GemReward_Progress_DUNGEON_WIN", "GemReward_Progress_GEM_SPEND",
+        "GemReward_Available_REACH_LEVEL_MAP_5", "GemReward_Available_REACH_LEVEL_MAP_10",
+        "GemReward_Available_REACH_LEVEL_MAP_20", "GemReward_Available_REACH_LEVEL_MAP_40",
+        "GemReward_Available_REACH_LEVEL_MAP_60", "GemReward_Available_REACH_LEVEL_5",
+        "GemReward_Available_REACH_LEVEL_10", "GemReward_Available_REACH_LEVEL_15",
+        "GemReward_Available_REACH_LEVEL_20", "GemReward_Available_REACH_LEVEL_25",
+        "GemReward_Available_REACH_LEVEL_30", "GemReward_Available_LOGIN_REWARD", "GemReward_Available_GEM_SPEND_100",
+        "GemReward_Available_GEM_SPEND_500", "GemReward_Available_GEM_SPEND_1000",
+        "GemReward_Available_GEM_SPEND_5000", "GemReward_Available_GEM_SPEND_20000",
+        "GemReward_Available_DUNGEON_WIN_1", "GemReward_Available_DUNGEON_WIN_10",
+        "GemReward_Available_DUNGEON_WIN_30", "GemReward_Available_DUNGEON_WIN_100"
     };
+
+    static object Read(string name)
+    {
+        FieldInfo field = typeof(PlayerManager).GetField(name);
+        return field != null ? field.GetValue(PlayerManager.instance) : typeof(PlayerManager).GetProperty(name).GetValue(PlayerManager.instance);
+    }
+
+    static string SavedValue(string name)
+    {
+        object value = Read(name);
+        if (value is bool)
+            return (bool)value ? "1" : "0";
+        if (value is List<int>)
+            return IDs((List<int>)value);
+        return Convert.ToString(value, CultureInfo.InvariantCulture);
+    }
+
+    static void LoadSaved(string name, string text)
+    {
+        object current = Read(name);
+        if (current is List<int>)
+        {
+            LoadIDs((List<int>)current, text);
+            return;
+        }
+        object value = current is bool ? text == "1" : Convert.ChangeType(text, current.GetType(), CultureInfo.InvariantCulture);
+        FieldInfo field = typeof(PlayerManager).GetField(name);
+        if (field != null)
+            field.SetValue(PlayerManager.instance, value);
+        else
+            typeof(PlayerManager).GetProperty(name).SetValue(PlayerManager.instance, value);
+    }
 
     /// <summary>
     /// "id;id;" as the deck is kept.
@@ -193,14 +174,10 @@ public partial class PlayfabManager
 
     static void LoadIDs(List<int> list, string ids)
     {
+        PF_List items = new PF_List();
+        items.Items_string = ids;
         list.Clear();
-        foreach (string id in ids.Split(';'))
-        {
-            if (id != string.Empty)
-            {
-                list.Add(int.Parse(id, CultureInfo.InvariantCulture));
-            }
-        }
+        list.AddRange(items.GetItems_List().ConvertAll(int.Parse));
     }
 
     static string Get(GetUserDataResult result, string key, string fallback)
@@ -235,11 +212,11 @@ public partial class PlayfabManager
         userData = null;
         PlayerManager player = PlayerManager.instance;
         bool newPlayer = !result.Data.ContainsKey("PlayerCards_Deck");
-        foreach (Saved field in SavedFields)
+        foreach (string field in SavedFields)
         {
-            if (result.Data.ContainsKey(field.Key))
+            if (result.Data.ContainsKey(field))
             {
-                field.Set(player, result.Data[field.Key].Value);
+                LoadSaved(field, result.Data[field].Value);
             }
         }
         string deck = Get(result, "PlayerCards_Deck", NEW_PLAYER_DECK);
@@ -378,7 +355,7 @@ public partial class PlayfabManager
     {
         if (playerLoaded)
         {
-            SaveUserData(SavedFields.ToDictionary(field => field.Key, field => field.Get(PlayerManager.instance)), UserDataPermission.Private);
+            SaveUserData(SavedFields.ToDictionary(field => field, SavedValue), UserDataPermission.Private);
             SaveParagonLevel(null);
         }
     }
@@ -558,6 +535,14 @@ public partial class PlayfabManager
         PlayFabClientAPI.UpdateSharedGroupData(request, (result) => { }, OnPlayFabError);
     }
 
+    /// <summary>
+    /// An event of mine in the friend's group, with no amount.
+    /// </summary>
+    void TellFriend(string friendID, FriendEventEntry.EVENT_TYPE type)
+    {
+        WriteFriendEvent(friendID, PlayfabID + ";" + (int)type + ";", MyName + ";0;");
+    }
+
     public void GetFriendList()
     {
         PlayFabClientAPI.GetFriendsList(new GetFriendsListRequest(), (result) => FriendsManager.instance.FillFriendList(result), OnPlayFabError);
@@ -571,17 +556,17 @@ public partial class PlayfabManager
 
     public void SendFriendRequest(string friendID)
     {
-        WriteFriendEvent(friendID, PlayfabID + ";" + (int)FriendEventEntry.EVENT_TYPE.INVITATION_REQUEST + ";", MyName + ";0;");
+        TellFriend(friendID, FriendEventEntry.EVENT_TYPE.INVITATION_REQUEST);
     }
 
     public void AcceptFriendRequest(string friendID)
     {
-        WriteFriendEvent(friendID, PlayfabID + ";" + (int)FriendEventEntry.EVENT_TYPE.INVITATION_ACCEPTED + ";", MyName + ";0;");
+        TellFriend(friendID, FriendEventEntry.EVENT_TYPE.INVITATION_ACCEPTED);
     }
 
     public void RejectFriendRequest(string friendID)
     {
-        WriteFriendEvent(friendID, PlayfabID + ";" + (int)FriendEventEntry.EVENT_TYPE.INVITATION_REJECTED + ";", MyName + ";0;");
+        TellFriend(friendID, FriendEventEntry.EVENT_TYPE.INVITATION_REJECTED);
     }
 
     public void RemoveFromFriendList(string friendID)
