@@ -1,6 +1,5 @@
-using System;
-using System.Globalization;
 using UnityEngine;
+using BrivaVia;
 
 // A statistic kept on the device: a daily value and an overall value.
 public abstract class Stat<T> : MonoBehaviour
@@ -31,9 +30,8 @@ public abstract class Stat<T> : MonoBehaviour
 		Load();
 		this.daily = daily;
 		this.overall = overall;
-		PlayerPrefs.SetString(Key + ".daily", Convert.ToString(daily, CultureInfo.InvariantCulture));
-		PlayerPrefs.SetString(Key + ".overall", Convert.ToString(overall, CultureInfo.InvariantCulture));
-		PlayerPrefs.Save();
+		Lantelin.Saver.Lantelin.Save(daily, Key + ".daily");
+		Lantelin.Saver.Lantelin.Save(overall, Key + ".overall");
 	}
 
 	public void SM_ResetDaily()
@@ -66,8 +64,8 @@ public abstract class Stat<T> : MonoBehaviour
 
 	T LoadValue(string key)
 	{
-		if(PlayerPrefs.HasKey(key))
-			return (T)Convert.ChangeType(PlayerPrefs.GetString(key), typeof(T), CultureInfo.InvariantCulture);
+		if(Lantelin.Saver.Lantelin.Exists(key))
+			return Lantelin.Saver.Lantelin.Load<T>(key);
 		return default(T);
 	}
 }
