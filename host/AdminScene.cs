@@ -1,6 +1,5 @@
 // The admin tool scene: Admin with its input fields, rank-row prefabs and opponent cards (with the
 // card database and player the cards read), and the login objects.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ALL = CardManager.ALL_CARDS;
@@ -21,12 +20,10 @@ namespace Host
 			Transform deck = Scene.Object("OponentDeck", admin.transform).transform;
 			for (int i = 1; i <= player.MAX_DECK_SIZE; i++)
 				admin.OponentCards_UI.Add(GameScene.CardObject("OponentCard_" + i, deck, ALL.RAT_LVL_0));
-			admin.Rank_Entry = Scene.Prefab<Admin_RankEntry>().gameObject;
+			var row = Scene.Prefab<Admin_RankEntry>();
+			row.Choose = GameScene.Btn("Choose", row.transform, row.ChooseClicked);
+			admin.Rank_Entry = row.gameObject;
 			admin.GuildRank_Entry = Scene.Prefab<GuildMember_Ranking_Entry>().gameObject;
-			Scene.FillEmptySlots(new[] { admin.Rank_Entry, admin.GuildRank_Entry });
-			var row = admin.Rank_Entry.GetComponent<Admin_RankEntry>();
-			row.Choose.onClick.AddListener(row.ChooseClicked);
-			GameScene.EmptyLists(EngineLoop.SceneRoots().Concat(new[] { admin.Rank_Entry, admin.GuildRank_Entry }));
 		}
 	}
 }

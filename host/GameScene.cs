@@ -15,13 +15,11 @@ namespace Host
 {
 	public static class GameScene
 	{
-		static readonly List<GameObject> prefabs = new List<GameObject>();
 		static readonly Dictionary<string, GameObject> effects = new Dictionary<string, GameObject>();
 
 		public static void Build()
 		{
 			LoginScene.Build();
-			prefabs.Clear();
 			effects.Clear();
 
 			var stats = Scene.Add<StatsManager>();
@@ -47,10 +45,10 @@ namespace Host
 
 			// Screens (canvases) shared by the managers and the tutorial
 			Transform mm = trade.MainMenuCanvas_GO.transform;
-			GameObject map = Go("MapCanvas", null, false), battle = Go("BattleCanvas", null, false), deck = Go("DeckCanvas", mm);
-			GameObject train = Go("TrainCanvas", null, false), info = Go("CardInfoCanvas", null, false), draw = Go("DrawCanvas", mm);
-			GameObject daily = Go("DailyCanvas", mm), gemTasks = Go("GemRewardsCanvas", mm), evolve = Go("EvolutionCanvas", null, false);
-			GameObject shop = Go("ShopCanvas", null, false), effectsCanvas = Go("EffectsCanvas");
+			GameObject map = Scene.Object("MapCanvas", null, false), battle = Scene.Object("BattleCanvas", null, false), deck = Scene.Object("DeckCanvas", mm);
+			GameObject train = Scene.Object("TrainCanvas", null, false), info = Scene.Object("CardInfoCanvas", null, false), draw = Scene.Object("DrawCanvas", mm);
+			GameObject daily = Scene.Object("DailyCanvas", mm), gemTasks = Scene.Object("GemRewardsCanvas", mm), evolve = Scene.Object("EvolutionCanvas", null, false);
+			GameObject shop = Scene.Object("ShopCanvas", null, false), effectsCanvas = Scene.Object("EffectsCanvas");
 
 			// Managers, each on its own object; popups start hidden
 			var player = Scene.Add<PlayerManager>();
@@ -115,10 +113,10 @@ namespace Host
 			foreach (string p in new[] { "Sale_Text_", "Referral_Text_" })
 				for (int i = 1; i <= 6; i++)
 					foreach (string s in new[] { "", "_OT" })
-						Set(gui, p + i + s, Scene.Add<Text>(p + i + s, Go(p + i + s + "_Banner", gui.transform).transform));
-			for (int i = 0; i < 6; i++) gui.OneTimeInappButtons.Add(Go("OneTimeInapp_" + (i + 1), shop.transform));
+						Set(gui, p + i + s, Scene.Add<Text>(p + i + s, Scene.Object(p + i + s + "_Banner", gui.transform).transform));
+			for (int i = 0; i < 6; i++) gui.OneTimeInappButtons.Add(Scene.Object("OneTimeInapp_" + (i + 1), shop.transform));
 			foreach (string n in new[] { "UI_LastStandPanel", "News_UI", "Banned_UI", "Banned_Auto_UI", "InventoryNotEmptyErrorParagon", "NoCardsFromEvolution", "EvolveButtonsGO_Epic", "EvolveButtonsGO_Legendary", "EvolveButtonsGO_Mythical" })
-				Set(gui, n, Go(n, gui.transform, false));
+				Set(gui, n, Scene.Object(n, gui.transform, false));
 			gui.Buy_Gold1x = Btn("Buy_Gold1x", draw.transform, cards.Draw_Gold_1);
 			gui.Buy_Gold5x = Btn("Buy_Gold5x", draw.transform, cards.Draw_Gold_5);
 			gui.Buy_Diamond1x = Btn("Buy_Diamond1x", draw.transform, cards.Draw_Gem_1);
@@ -144,8 +142,8 @@ namespace Host
 			tutorial.MM_HallOfFame = Btn("MM_HallOfFame", mm, () => PlayfabManager.instance.GetParagonLeaderBoard());
 
 			// Prize wheel: 12 slots, one prefab per prize id, two more from crusade 12
-			var wheel = Go("Wheel", mm);
-			for (int i = 0; i < 12; i++) gui.SpinAward_Place.Add(Go("SpinAward_Place_" + (i + 1), wheel.transform));
+			var wheel = Scene.Object("Wheel", mm);
+			for (int i = 0; i < 12; i++) gui.SpinAward_Place.Add(Scene.Object("SpinAward_Place_" + (i + 1), wheel.transform));
 			var prizes = new (SpinAward.PRIZE_REWARD, int, ALL)[] {
 				(SpinAward.PRIZE_REWARD.GOLD, 1000, ALL.NONE), (SpinAward.PRIZE_REWARD.GOLD, 5000, ALL.NONE),
 				(SpinAward.PRIZE_REWARD.DUST, 500, ALL.NONE), (SpinAward.PRIZE_REWARD.DUST, 2000, ALL.NONE),
@@ -169,8 +167,8 @@ namespace Host
 			}
 
 			// Bazaar: 8 places (the last two shown from crusade 3), one prefab per offer id
-			var bazaar = Go("Bazaar", mm);
-			for (int i = 0; i < 8; i++) gui.BazaarPlace.Add(Go("BazaarPlace_" + (i + 1), bazaar.transform));
+			var bazaar = Scene.Object("Bazaar", mm);
+			for (int i = 0; i < 8; i++) gui.BazaarPlace.Add(Scene.Object("BazaarPlace_" + (i + 1), bazaar.transform));
 			gui.Bazaar_Extra1_GO = gui.BazaarPlace[6];
 			gui.Bazaar_Extra2_GO = gui.BazaarPlace[7];
 			var offers = new (BazaarButton.BAZAAR_REWARD, int, int, int, bool)[] {
@@ -187,6 +185,7 @@ namespace Host
 				gui.BazaarButtonsALL.Add(Prefab<BazaarButton>("BazaarButton_" + i + "_" + kind, b =>
 				{
 					b.Reward = kind; b.RewardAmount = amount; b.Price_Gold = gold; b.Price_Gem = gems; b.HasPromptWindow = prompt;
+					b.Button = Btn("Button", b.transform, b.ButtonBazaarClicked);
 				}).gameObject);
 			}
 
@@ -218,7 +217,7 @@ namespace Host
 				t.Claim_Button = Btn("Claim_Button", t.transform, t.ClaimButtonClicked);
 				gui.GemRewards.Add(t);
 			}
-			var signup = Go("SignUpRewards", mm);
+			var signup = Scene.Object("SignUpRewards", mm);
 			var week = new (SignUpButton.SINGUP_REWARD, int)[] {
 				(SignUpButton.SINGUP_REWARD.GOLD, 1000), (SignUpButton.SINGUP_REWARD.DUST, 500), (SignUpButton.SINGUP_REWARD.TICKET, 1),
 				(SignUpButton.SINGUP_REWARD.GOLD, 2500), (SignUpButton.SINGUP_REWARD.DUST, 1000), (SignUpButton.SINGUP_REWARD.GEMS, 20),
@@ -236,7 +235,7 @@ namespace Host
 
 			// Map: levels, difficulties, tribute and battle buttons
 			mapManager.Canvas_Map = map; mapManager.Canvas_Battle = battle; mapManager.Canvas_Shop = shop;
-			mapManager.Canvas_OtherShop = Go("OtherShop", shop.transform); mapManager.Canvas_GemShop = Go("GemShop", shop.transform);
+			mapManager.Canvas_OtherShop = Scene.Object("OtherShop", shop.transform); mapManager.Canvas_GemShop = Scene.Object("GemShop", shop.transform);
 			mapManager.ENTER_BATTLE_COST = 5;
 			mapManager.TRIBUTE_COLLECT_COST = 10;
 			for (int tier = 2; tier <= 8; tier++)
@@ -289,12 +288,12 @@ namespace Host
 			tutorial.Daily_Explore = gui.CollectTribute.Enter_Button; tutorial.Daily_Summon = gui.DrawCards.Enter_Button;
 			tutorial.Daily_Train_Claim = gui.UpgradeCreature.Claim_Button;
 			tutorial.Draw_1Card = gui.Buy_Gold1x;
-			tutorial.Deck_Card1 = Go("Deck_Card1", deck.transform); tutorial.Deck_Card2 = Go("Deck_Card2", deck.transform);
+			tutorial.Deck_Card1 = Scene.Object("Deck_Card1", deck.transform); tutorial.Deck_Card2 = Scene.Object("Deck_Card2", deck.transform);
 			var starters = new[] { ALL.BLACK_TIGER_LVL_0, ALL.MAGE_LVL_3, ALL.ENT_LVL_0, ALL.ASSASSIN_LVL_2 };
 			CardObject("Deck_Card1_Card", tutorial.Deck_Card1.transform, starters[0]);
 			CardObject("Deck_Card2_Card", tutorial.Deck_Card2.transform, starters[1]);
-			tutorial.Deck_AllCards = Go("Deck_AllCards", deck.transform);
-			tutorial.Train_AllCards = Go("Train_AllCards", train.transform);
+			tutorial.Deck_AllCards = Scene.Object("Deck_AllCards", deck.transform);
+			tutorial.Train_AllCards = Scene.Object("Train_AllCards", train.transform);
 			foreach (ALL id in starters)
 			{
 				CardObject("Deck_" + id, tutorial.Deck_AllCards.transform, id);
@@ -303,14 +302,14 @@ namespace Host
 			for (int i = 0; i < 36; i++)
 			{
 				GameObject hint = EngineLoop.Prefab("Tutorial_" + i);
-				Scene.Add<Button>("SkipTutorial_Button", Go("Hint", hint.transform).transform);
+				Scene.Add<Button>("SkipTutorial_Button", Scene.Object("Hint", hint.transform).transform);
 				tutorial.Tutorials.Add(hint);
 			}
 
 			// Heirloom: bids, today's and yesterday's card, patron rows
-			heirloom.Heirloom_Screen_GO = Go("Heirloom_Screen", heirloom.transform);
-			heirloom.PatronList_Screen_GO = Go("PatronList_Screen", heirloom.transform, false);
-			heirloom.PatronList_GO = Go("PatronList", heirloom.PatronList_Screen_GO.transform);
+			heirloom.Heirloom_Screen_GO = Scene.Object("Heirloom_Screen", heirloom.transform);
+			heirloom.PatronList_Screen_GO = Scene.Object("PatronList_Screen", heirloom.transform, false);
+			heirloom.PatronList_GO = Scene.Object("PatronList", heirloom.PatronList_Screen_GO.transform);
 			heirloom.HeirloomCard = CardObject("HeirloomCard", heirloom.Heirloom_Screen_GO.transform, ALL.DRAGON_LVL_0);
 			heirloom.YesterdayCard = CardObject("YesterdayCard", heirloom.Heirloom_Screen_GO.transform, ALL.DRAGON_LVL_0);
 			heirloom.Bid_50_Button = Btn("Bid_50_Button", heirloom.Heirloom_Screen_GO.transform, () => heirloom.BidForHeirloomCard_Clicked(1));
@@ -323,7 +322,7 @@ namespace Host
 			}).gameObject;
 
 			// Guild: main menu buttons, the guild screen with its crusade stages
-			guild.Guild_Canvas = Go("GuildCanvas", null, false);
+			guild.Guild_Canvas = Scene.Object("GuildCanvas", null, false);
 			guild.GuildButtonOnMM = Btn("GuildButtonOnMM", mm, guild.GoToGuildClicked);
 			guild.CreateGuild_Button = Btn("CreateGuild_Button", mm);
 			for (int stage = 1; stage <= 20; stage++)
@@ -335,17 +334,18 @@ namespace Host
 				c.NotReached_Color = Color.red;
 				c.Reached_Color = Color.green;
 			}
-			guild.MyGuild_Panel = Go("MyGuild_Panel", guild.Guild_Canvas.transform, false);
-			guild.Volunteers_Panel = Go("Volunteers_Panel", guild.Guild_Canvas.transform, false);
-			guild.GuildMembers_List = Go("GuildMembers_List", guild.MyGuild_Panel.transform).transform;
-			guild.Volunteers_List = Go("Volunteers_List", guild.Volunteers_Panel.transform).transform;
-			guild.GuildMember_Ranking_Entry_Prefab = Prefab<GuildMember_Ranking_Entry>("GuildMember_Ranking_Entry").gameObject;
+			guild.MyGuild_Panel = Scene.Object("MyGuild_Panel", guild.Guild_Canvas.transform, false);
+			guild.Volunteers_Panel = Scene.Object("Volunteers_Panel", guild.Guild_Canvas.transform, false);
+			guild.GuildMembers_List = Scene.Object("GuildMembers_List", guild.MyGuild_Panel.transform).transform;
+			guild.Volunteers_List = Scene.Object("Volunteers_List", guild.Volunteers_Panel.transform).transform;
+			guild.GuildMember_Ranking_Entry_Prefab = Prefab<GuildMember_Ranking_Entry>("GuildMember_Ranking_Entry", e =>
+				e.ButtonPlayer = Btn("ButtonPlayer", e.transform, e.ButtonClicked)).gameObject;
 			guild.Guild_Ranking_Entry_Prefab = Prefab<Guild_Ranking_Entry>("Guild_Ranking_Entry").gameObject;
 
 			// Guild chat: messages and the members' status
-			chat.GuildChat_GO = Go("GuildChat", mm, false);
-			chat.ChatEntries_List = Go("ChatEntries_List", chat.GuildChat_GO.transform).transform;
-			chat.ChatStatus_List = Go("ChatStatus_List", chat.GuildChat_GO.transform).transform;
+			chat.GuildChat_GO = Scene.Object("GuildChat", mm, false);
+			chat.ChatEntries_List = Scene.Object("ChatEntries_List", chat.GuildChat_GO.transform).transform;
+			chat.ChatStatus_List = Scene.Object("ChatStatus_List", chat.GuildChat_GO.transform).transform;
 			chat.Chat_Entry_Prefab = Prefab<Chat_Entry>("Chat_Entry").gameObject;
 			chat.ChatStatus_Entry_Prefab = Prefab<ChatStatus_Entry>("ChatStatus_Entry", e =>
 			{
@@ -354,7 +354,11 @@ namespace Host
 
 			// Friends: list prefabs, souvenirs
 			friends.FriendEntry_Prefab = Prefab<FriendEntry>("FriendEntry").gameObject;
-			friends.FriendEventEntry_Prefab = Prefab<FriendEventEntry>("FriendEventEntry").gameObject;
+			friends.FriendEventEntry_Prefab = Prefab<FriendEventEntry>("FriendEventEntry", e =>
+			{
+				e.Ok_Button = Btn("Ok_Button", e.transform, e.OkButtonClicked);
+				e.Cancel_Button = Btn("Cancel_Button", e.transform, e.CancelButtonClicked);
+			}).gameObject;
 			var souvenirs = new (SouvenirButton.SOUVENIR_REWARD, int, int)[] {
 				(SouvenirButton.SOUVENIR_REWARD.DUST, 5000, 20), (SouvenirButton.SOUVENIR_REWARD.GEMS, 50, 30),
 				(SouvenirButton.SOUVENIR_REWARD.EPIC, 1, 100), (SouvenirButton.SOUVENIR_REWARD.LEGENDARY, 1, 250),
@@ -377,20 +381,6 @@ namespace Host
 			Btn("Send_Button", invite.transform, invite.SendClicked);
 			Btn("Cancel_Button", invite.transform, invite.CancelClicked);
 			invite.gameObject.SetActive(false);
-
-			foreach (GameObject p in prefabs) Scene.FillEmptySlots(new[] { p });
-			EmptyLists(EngineLoop.SceneRoots().Concat(prefabs));
-			// The row prefabs' buttons call their own row, as set in the prefab.
-			var eventRow = friends.FriendEventEntry_Prefab.GetComponent<FriendEventEntry>();
-			eventRow.Ok_Button.onClick.AddListener(eventRow.OkButtonClicked);
-			eventRow.Cancel_Button.onClick.AddListener(eventRow.CancelButtonClicked);
-			var memberRow = guild.GuildMember_Ranking_Entry_Prefab.GetComponent<GuildMember_Ranking_Entry>();
-			memberRow.ButtonPlayer.onClick.AddListener(memberRow.ButtonClicked);
-			foreach (GameObject b in gui.BazaarButtonsALL)
-			{
-				var offer = b.GetComponent<BazaarButton>();
-				offer.Button.onClick.AddListener(offer.ButtonBazaarClicked);
-			}
 		}
 
 		// A card object whose card the scene sets (its setup runs at Start), with its buttons, the
@@ -406,7 +396,7 @@ namespace Host
 			c.Select_button = Btn("Select_button", c.transform, c.SelectButtonClicked);
 			c.SelectHand_button = Btn("SelectHand_button", c.transform, c.SelectHandButtonClicked);
 			c.CardInfoHelper_button = Btn("CardInfoHelper_button", c.transform, c.ShowCardClicked);
-			c.Ability_button = Btn("Ability_button", Go("Ability", c.transform, false).transform, c.AbilityButtonClicked);
+			c.Ability_button = Btn("Ability_button", Scene.Object("Ability", c.transform, false).transform, c.AbilityButtonClicked);
 			foreach (FieldInfo f in typeof(Card).GetFields().Where(f => f.Name.EndsWith("_Effect")))
 			{
 				if (!effects.TryGetValue(f.Name, out GameObject e) || !e) effects[f.Name] = Scene.Prefab<PlayMakerFSM>(f.Name).gameObject;
@@ -418,11 +408,9 @@ namespace Host
 		{
 			T p = Scene.Prefab<T>(name);
 			setup?.Invoke(p);
-			prefabs.Add(p.gameObject);
 			return p;
 		}
-		static GameObject Go(string name, Transform parent = null, bool active = true) { return Scene.Object(name, parent, active); }
-		static Button Btn(string name, Transform parent, UnityAction click = null)
+		internal static Button Btn(string name, Transform parent, UnityAction click = null)
 		{
 			var b = Scene.Add<Button>(name, parent);
 			if (click != null) b.onClick.AddListener(click);
@@ -431,14 +419,6 @@ namespace Host
 		static void Set(object o, string field, object value)
 		{
 			o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
-		}
-		// Serialized lists are never null in a loaded scene.
-		internal static void EmptyLists(IEnumerable<GameObject> roots)
-		{
-			foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)))
-				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-					if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
-						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 		}
 	}
 }

@@ -27,8 +27,11 @@ namespace Host
 		// A prefab asset carrying one component.
 		public static T Prefab<T>(string name = null) where T : Component
 		{
-			return EngineLoop.Prefab(name ?? typeof(T).Name).AddComponent<T>();
+			GameObject prefab = EngineLoop.Prefab(name ?? typeof(T).Name);
+			prefabs.Add(prefab);
+			return prefab.AddComponent<T>();
 		}
+		static readonly List<GameObject> prefabs = new List<GameObject>();
 
 		// Every inspector slot still empty (a GameObject, Transform, UI component, sprite or FSM
 		// field) gets a blank object of its type under its owner, as a scene would have one.
@@ -69,6 +72,14 @@ namespace Host
 			return Object(name, owner).AddComponent(type);
 		}
 
+		// Serialized lists are never null in a loaded scene.
+		static void EmptyLists(IEnumerable<GameObject> roots)
+		{
+			foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)))
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+		}
 		// A scene object by name, inactive ones included (a typed command may name a hidden panel).
 		public static GameObject Find(string name)
 		{
@@ -88,6 +99,7 @@ namespace Host
 		public static void Build(string scene)
 		{
 			EngineLoop.Reset();
+			prefabs.Clear();
 			Facebook.Unity.FB.IsInitialized = false;
 			Facebook.Unity.AccessToken.CurrentAccessToken = null;
 			EngineLoop.LoadScene(() =>
@@ -95,7 +107,9 @@ namespace Host
 				if (scene == "game") GameScene.Build();
 				else if (scene == "admin") AdminScene.Build();
 				else throw new ArgumentException("unknown scene: " + scene);
-				FillEmptySlots(EngineLoop.SceneRoots());
+				List<GameObject> all = EngineLoop.SceneRoots().Concat(prefabs).ToList();
+				FillEmptySlots(all);
+				EmptyLists(all);
 			});
 		}
 	}
