@@ -135,26 +135,19 @@ public class PlayerManager : MonoBehaviour, IPlayFabLoginParticipantInventory
         return currency;
     }
 
-    void Start()
-    {
-        Lantelin.Account.Login.AddLoginParticipantInventory(this);
-    }
-
     /// <summary>
-    /// All six balances are set here, whichever inventory participant hears the answer first.
+    /// The CurrencyManager, an earlier participant, has taken gold, gems and meat from the same answer.
     /// </summary>
     public void InventoryReceived(GetUserInventoryResult result)
     {
-        foreach (Currency currency in new[] { Lantelin.Currency.Gold, Lantelin.Currency.Gems, Lantelin.Currency.Food, Dust_Currency, Ticket_Currency, BuddyCoins_Currency })
+        foreach (Currency currency in new[] { Dust_Currency, Ticket_Currency, BuddyCoins_Currency })
         {
             int amount;
             if (result.VirtualCurrency.TryGetValue(currency.virtualCurrencyName, out amount))
                 currency._SetAmount(amount);
         }
         BalancesReceived = true;
-        // The admin tool's scene holds a PlayerManager for its cards, and no PlayfabManager.
-        if (PlayfabManager.instance != null)
-            PlayfabManager.instance.LoadPlayerWhenBalancesAreIn();
+        PlayfabManager.instance.LoadPlayerWhenBalancesAreIn();
     }
     public bool BalancesReceived;
 

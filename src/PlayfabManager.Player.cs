@@ -46,6 +46,8 @@ public partial class PlayfabManager
         Lantelin.Account.Login.OnLoginFailEvent += (message) => Debug.Log(message);
         Lantelin.Account.Login.OnAccountBannedEvent += (message) => GUIManager.instance.ShowBannedMessage(PlayfabID);
         Lantelin.Account.Login.Login();
+        // After Login, whose first step registers the CurrencyManager: the player's balances are all in when he hears them.
+        Lantelin.Account.Login.AddLoginParticipantInventory(PlayerManager.instance);
     }
 
     void LoginSuccess(LOGIN_STAUS status)
