@@ -234,7 +234,8 @@ namespace UnityEngine
 		public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
 	}
 
-	// Calls a message by name on a component, private methods included, as Unity does.
+	// Calls a message by name on a component, private methods included, as Unity does: a receiver
+	// with a parameter is called only with a value of its type (no value, as Invoke sends, calls none).
 	static class Messages
 	{
 		static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
@@ -253,10 +254,15 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(c.GetType(), name);
 			if (m == null) return false;
+			ParameterInfo[] ps = m.GetParameters();
+			if (ps.Length == 1 && !ps[0].ParameterType.IsInstanceOfType(arg))
+			{
+				Debug.LogError("Failed to call function " + name + " of class " + c.GetType().Name + ": it takes a " + ps[0].ParameterType.Name + ", given " + (arg == null ? "no value" : "a " + arg.GetType().Name));
+				return true;
+			}
 			try
 			{
-				object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-				object r = m.Invoke(c, args);
+				object r = m.Invoke(c, ps.Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator e && c is MonoBehaviour mb) mb.StartCoroutine(e);
 			}
 			catch (TargetInvocationException ex) { EngineLoop.Fail(ex.InnerException); }
