@@ -37,7 +37,8 @@ namespace Host
 					EngineLoop.Settle();
 					return r == null || r is IEnumerator ? null : w[1] + "." + w[2] + " -> " + Format(r);
 				case "click":
-					var button = (Button)Resolve(w[1], Public);
+					object pressed = Resolve(w[1], Public);
+					var button = pressed as Button ?? ((Component)pressed).GetComponent<Button>();
 					if (button.interactable && button.gameObject.activeInHierarchy) button.onClick.Invoke();
 					else return w[1] + " is not clickable";
 					EngineLoop.Settle();

@@ -340,7 +340,8 @@ namespace Host
 			guild.Volunteers_List = Scene.Object("Volunteers_List", guild.Volunteers_Panel.transform).transform;
 			guild.GuildMember_Ranking_Entry_Prefab = Prefab<GuildMember_Ranking_Entry>("GuildMember_Ranking_Entry", e =>
 				e.ButtonPlayer = Btn("ButtonPlayer", e.transform, e.ButtonClicked)).gameObject;
-			guild.Guild_Ranking_Entry_Prefab = Prefab<Guild_Ranking_Entry>("Guild_Ranking_Entry").gameObject;
+			Btn("Volunteers_Button", guild.MyGuild_Panel.transform, () => PlayfabManager.instance.GetVolunteersSharedGroup(0));
+			guild.Guild_Ranking_Entry_Prefab = Prefab<Guild_Ranking_Entry>("Guild_Ranking_Entry", e => e.gameObject.AddComponent<Button>()).gameObject;
 
 			// Guild chat: messages and the members' status
 			chat.GuildChat_GO = Scene.Object("GuildChat", mm, false);

@@ -142,8 +142,19 @@ public class GuildManager : MonoBehaviour
             entry.name = "Volunteer_" + volunteer.PlayFabId;
             entry.Name.text = volunteer.DisplayName ?? volunteer.PlayFabId;
             entry.Honor.text = volunteer.StatValue.ToString();
+            string id = volunteer.PlayFabId, shownName = entry.Name.text;
+            entry.GetComponent<Button>().onClick.AddListener(() => VolunteerClicked(id, shownName));
         }
         Debug.Log("GuildManager - volunteers: " + volunteers.Count);
+    }
+
+    /// <summary>
+    /// A volunteer's row: the guildmaster adds him to his guild, as a member starts (crusade 0).
+    /// </summary>
+    public void VolunteerClicked(string playerID, string playerName)
+    {
+        PlayfabManager.instance.AddGuildMemberSharedGroup(playerID);
+        PlayfabManager.instance.SaveStartingGuildMemberInfo(playerID, playerName, "0");
     }
 
     /// <summary>

@@ -121,15 +121,15 @@ public class GuildTests
 	{
 		Start("dev-A");
 		Run("call GuildManager GoToGuildClicked");
-		Run("call PlayfabManager AddGuildMemberSharedGroup " + C);
-		Run("call PlayfabManager SaveStartingGuildMemberInfo " + C + " Vrat 2");
-		Assert.Contains(C, TestGame.Server.SharedGroups[A + "_guild"].Members);
-		Assert.Equal("Lida 250 7 2 | Bori 100 30 4 | Vrat 0 0 2", Rows());
+		Run("click Volunteers_Button");
+		Run("click Volunteer_" + C);
+		Assert.Equal(new[] { A, B, C }, TestGame.Server.SharedGroups[A + "_guild"].Members);
+		Assert.Equal("Lida 250 7 2 | Bori 100 30 4 | Vrat 0 0 0", Rows());
 		Run("call GuildMember_" + B + " ButtonClicked");
 		Run("call GuildManager KickMemberClicked");
 		Assert.DoesNotContain(Records.Keys, k => k.EndsWith(B));
 		Assert.Contains(TestGame.Server.CloudScriptCalls, c => c.FunctionName == "RemoveGuildMemberFromGuildSharedGroup" && c.FunctionParameter.Contains(B));
-		Assert.Equal("Bori 100 30 4 | Vrat 0 0 2", Rows());
+		Assert.Equal("Bori 100 30 4 | Vrat 0 0 0", Rows());
 	}
 
 	[Fact]
