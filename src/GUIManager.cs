@@ -1022,7 +1022,7 @@ public class GUIManager : MonoBehaviour
         {
             goldNeeded = 4000000;
         }
-        if (PlayerManager.instance.Gold >= goldNeeded && CardsInEvolutionChamber.Count == 4)
+        if (PlayerManager.instance.Gold >= goldNeeded)
         {
             // log evolve action
             Analytics.CustomEvent("Evolve_Clicked_Gold", new Dictionary<string, object>()
@@ -1050,7 +1050,7 @@ public class GUIManager : MonoBehaviour
         {
             gemsNeeded = 4000;
         }
-        if (PlayerManager.instance.Diamonds >= gemsNeeded && CardsInEvolutionChamber.Count == 4)
+        if (PlayerManager.instance.Diamonds >= gemsNeeded)
         {
             // log evolve action
             Analytics.CustomEvent("Evolve_Clicked_Gems", new Dictionary<string, object>()

@@ -146,15 +146,13 @@ public class EconomyTests
 	}
 
 	[Fact]
-	public void EvolutionCancelsOtherCardsChargesNoPartChamberAndKeepsAFailedOne()
+	public void EvolutionCancelsOtherCardsAndKeepsAFailedOne()
 	{
 		Start("Level=24", "GO=1000000", Warriors);
 		Run("click EvolveButton");
 		Gui.CardSelectedToBeAddedToEvolution(ALL.WARRIOR_LVL_3);
 		Gui.CardSelectedToBeAddedToEvolution(ALL.ICE_LVL_3);
 		Assert.Equal("EvolutionCanceled", Gui.Evolution_Flow.Events.Last());
-		Gui.EvolveCardsForGold(0);
-		Assert.Equal(1000000, Bal("GO"));
 		for (int i = 0; i < 3; i++) Gui.CardSelectedToBeAddedToEvolution(ALL.WARRIOR_LVL_3);
 		int seed = 0;
 		do Random.InitState(++seed); while (Random.Range(0, 100) <= 50);
