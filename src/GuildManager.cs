@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using PlayFab.ClientModels;
@@ -97,11 +97,24 @@ public class GuildManager : MonoBehaviour
         GuildCrusade = int.Parse(Record(result, "Guild_Crusade", "0"));
         GuildName_Text.text = Record(result, "Guild_Name", string.Empty);
         GuildMessage_Text.text = Record(result, "Guild_Message", string.Empty);
-        int donateSum = 0;
-        foreach (var donate in result.Data.Where(d => d.Key.StartsWith("Donate_")).OrderByDescending(d => int.Parse(d.Value.Value)))
+        List<KeyValuePair<string, int>> donations = new List<KeyValuePair<string, int>>();
+        foreach (KeyValuePair<string, SharedGroupDataRecord> record in result.Data)
         {
-            string id = donate.Key.Remove(0, 7);
-            int amount = int.Parse(donate.Value.Value);
+            if (record.Key.StartsWith("Donate_"))
+            {
+                donations.Add(new KeyValuePair<string, int>(record.Key.Remove(0, 7), int.Parse(record.Value.Value)));
+            }
+        }
+        donations.Sort((firstPair, nextPair) =>
+        {
+            // Reversed comparison sorts by donation descending.
+            return nextPair.Value.CompareTo(firstPair.Value);
+        });
+        int donateSum = 0;
+        foreach (KeyValuePair<string, int> donate in donations)
+        {
+            string id = donate.Key;
+            int amount = donate.Value;
             GuildMember_Ranking_Entry entry = Instantiate(GuildMember_Ranking_Entry_Prefab, GuildMembers_List).GetComponent<GuildMember_Ranking_Entry>();
             entry.name = "GuildMember_" + id;
             entry.PlayerID = id;
@@ -135,9 +148,14 @@ public class GuildManager : MonoBehaviour
         MyGuild_Panel.SetActive(false);
         Volunteers_Panel.SetActive(true);
         foreach (Transform child in Volunteers_List) Destroy(child.gameObject);
-        var volunteers = result.Leaderboard.Where(v => v.StatValue > 0).ToList();
-        foreach (PlayerLeaderboardEntry volunteer in volunteers)
+        int volunteers = 0;
+        foreach (PlayerLeaderboardEntry volunteer in result.Leaderboard)
         {
+            if (volunteer.StatValue <= 0)
+            {
+                continue;
+            }
+            volunteers++;
             Guild_Ranking_Entry entry = Instantiate(Guild_Ranking_Entry_Prefab, Volunteers_List).GetComponent<Guild_Ranking_Entry>();
             entry.name = "Volunteer_" + volunteer.PlayFabId;
             entry.Name.text = volunteer.DisplayName ?? volunteer.PlayFabId;
@@ -145,7 +163,7 @@ public class GuildManager : MonoBehaviour
             string id = volunteer.PlayFabId, shownName = entry.Name.text;
             entry.GetComponent<Button>().onClick.AddListener(() => VolunteerClicked(id, shownName));
         }
-        Debug.Log("GuildManager - volunteers: " + volunteers.Count);
+        Debug.Log("GuildManager - volunteers: " + volunteers);
     }
 
     /// <summary>

@@ -44,9 +44,7 @@ public class PlayerDeckInfo : MonoBehaviour
     void DeckReceived(GetUserDataResult result)
     {
         UserDataRecord deck;
-        PF_List ids = new PF_List();
-        ids.Items_string = result.Data.TryGetValue("PlayerCards_Deck", out deck) ? deck.Value : "5;12;13;19";
-        DeckIDs = ids.GetItems_List().ConvertAll(int.Parse);
+        PlayfabManager.LoadIDs(DeckIDs, result.Data.TryGetValue("PlayerCards_Deck", out deck) ? deck.Value : PlayfabManager.NEW_PLAYER_DECK);
         ShowDeck();
     }
 

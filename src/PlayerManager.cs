@@ -62,7 +62,7 @@ public class PlayerManager : MonoBehaviour, IPlayFabLoginParticipantInventory
     }
     public int ExpMax { get { return Level * EXP_PER_LEVEL; } }
 
-    // CURRENCIES ("DU", "TI", "BC"; made in Awake where the scene sets none)
+    // CURRENCIES ("DU", "TI", "BC", set in the scene)
     public Currency Dust_Currency;
     public Currency Ticket_Currency;
     public Currency BuddyCoins_Currency;
@@ -79,9 +79,9 @@ public class PlayerManager : MonoBehaviour, IPlayFabLoginParticipantInventory
     public int FriendReferralReached;
     public int Shards_Rare, Shards_Epic, Shards_Legendary, Shards_Mythical, Shards_Primal;
 
-    // CARDS (a new player's are the deck Admin falls back to)
-    public List<int> PlayerCards_All = new List<int> { 5, 12, 13, 19 };
-    public List<int> PlayerCards_Deck = new List<int> { 5, 12, 13, 19 };
+    // CARDS (loaded with the player; a new one gets PlayfabManager.NEW_PLAYER_DECK)
+    public List<int> PlayerCards_All = new List<int>();
+    public List<int> PlayerCards_Deck = new List<int>();
     public List<int> EnemyCards_Deck = new List<int>();
     public int MAX_DECK_SIZE = 8;
 
@@ -120,20 +120,6 @@ public class PlayerManager : MonoBehaviour, IPlayFabLoginParticipantInventory
         GemReward_Available_REACH_LEVEL_MAP_40 = true, GemReward_Available_REACH_LEVEL_MAP_60 = true;
     public bool GemReward_Available_DUNGEON_WIN_1 = true, GemReward_Available_DUNGEON_WIN_10 = true, GemReward_Available_DUNGEON_WIN_30 = true,
         GemReward_Available_DUNGEON_WIN_100 = true;
-
-    void Awake()
-    {
-        if (Dust_Currency == null) Dust_Currency = NewCurrency("DU");
-        if (Ticket_Currency == null) Ticket_Currency = NewCurrency("TI");
-        if (BuddyCoins_Currency == null) BuddyCoins_Currency = NewCurrency("BC");
-    }
-
-    Currency NewCurrency(string code)
-    {
-        Currency currency = gameObject.AddComponent<Currency>();
-        currency.virtualCurrencyName = code;
-        return currency;
-    }
 
     /// <summary>
     /// The CurrencyManager, an earlier participant, has taken gold, gems and meat from the same answer.

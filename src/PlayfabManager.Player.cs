@@ -5,8 +5,6 @@ using BrivaVia;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
-using System.Reflection;
 
 /// <summary>
 /// The start and the player's save: logs in through Lantelin's login as a title and user participant,
@@ -32,7 +30,7 @@ public partial class PlayfabManager
     public string PhotonAuthToken;
     public TitleNewsItem News;
 
-    const string NEW_PLAYER_DECK = "5;12;13;19";
+    public const string NEW_PLAYER_DECK = "5;12;13;19";
     bool playerLoaded;
 
     void Start()
@@ -110,60 +108,145 @@ public partial class PlayfabManager
     // ---------------- The player ----------------
 
     /// <summary>
-    /// PlayerManager's fields kept in user data, each under its own name, saved together on pause and quit
-    /// (Level before Exp: experience past ExpMax raises the level). A flag is kept as "1"/"0", a list as "id;id;".
+    /// PlayerManager's fields kept in user data, each under its own name, saved together on pause and quit.
+    /// A flag is kept as "1"/"0", a list as "id;id;".
     /// </summary>
-    static readonly string[] SavedFields =
+    static Dictionary<string, string> SavedPlayer()
     {
-        "Name", "Level", "Exp", "ParagonLevel", "CrusadeReached", "MaxMapLevel_reached", "IsTutorialDone",
-        "LastGemsPurchaseDate", "AlreadyMadePurchase", "Already5GemsDraw", "OneTimeInapps", "TicketShards",
-        "Shards_Rare", "Shards_Epic", "Shards_Legendary", "Shards_Mythical", "Shards_Primal", "BuddyCoinsAlreadySent",
-        "FriendReferralReached", "HeirloomBidAmount", "DailyTaskAvailable_CollectTribute",
-        "DailyTaskAvailable_DrawCard", "DailyTaskAvailable_Upgrade", "DailyTaskProgress_CollectTribute",
-        "DailyTaskProgress_DrawCards", "DailyTaskProgress_UpgradeCreature", "Signup_Day", "IsCollectable_Singup_Day",
-        "IsDungeonForFree", "FreeSpinAvailable", "GemReward_Progress_DUNGEON_WIN", "GemReward_Progress_GEM_SPEND",
-        "GemReward_Available_REACH_LEVEL_MAP_5", "GemReward_Available_REACH_LEVEL_MAP_10",
-        "GemReward_Available_REACH_LEVEL_MAP_20", "GemReward_Available_REACH_LEVEL_MAP_40",
-        "GemReward_Available_REACH_LEVEL_MAP_60", "GemReward_Available_REACH_LEVEL_5",
-        "GemReward_Available_REACH_LEVEL_10", "GemReward_Available_REACH_LEVEL_15",
-        "GemReward_Available_REACH_LEVEL_20", "GemReward_Available_REACH_LEVEL_25",
-        "GemReward_Available_REACH_LEVEL_30", "GemReward_Available_LOGIN_REWARD", "GemReward_Available_GEM_SPEND_100",
-        "GemReward_Available_GEM_SPEND_500", "GemReward_Available_GEM_SPEND_1000",
-        "GemReward_Available_GEM_SPEND_5000", "GemReward_Available_GEM_SPEND_20000",
-        "GemReward_Available_DUNGEON_WIN_1", "GemReward_Available_DUNGEON_WIN_10",
-        "GemReward_Available_DUNGEON_WIN_30", "GemReward_Available_DUNGEON_WIN_100"
-    };
-
-    static object Read(string name)
-    {
-        FieldInfo field = typeof(PlayerManager).GetField(name);
-        return field != null ? field.GetValue(PlayerManager.instance) : typeof(PlayerManager).GetProperty(name).GetValue(PlayerManager.instance);
-    }
-
-    static string SavedValue(string name)
-    {
-        object value = Read(name);
-        if (value is bool)
-            return (bool)value ? "1" : "0";
-        if (value is List<int>)
-            return IDs((List<int>)value);
-        return Convert.ToString(value, CultureInfo.InvariantCulture);
-    }
-
-    static void LoadSaved(string name, string text)
-    {
-        object current = Read(name);
-        if (current is List<int>)
+        PlayerManager p = PlayerManager.instance;
+        return new Dictionary<string, string>()
         {
-            LoadIDs((List<int>)current, text);
-            return;
-        }
-        object value = current is bool ? text == "1" : Convert.ChangeType(text, current.GetType(), CultureInfo.InvariantCulture);
-        FieldInfo field = typeof(PlayerManager).GetField(name);
-        if (field != null)
-            field.SetValue(PlayerManager.instance, value);
-        else
-            typeof(PlayerManager).GetProperty(name).SetValue(PlayerManager.instance, value);
+            {"Name", p.Name},
+            {"Level", p.Level.ToString()},
+            {"Exp", p.Exp.ToString()},
+            {"ParagonLevel", p.ParagonLevel.ToString()},
+            {"CrusadeReached", p.CrusadeReached.ToString()},
+            {"MaxMapLevel_reached", p.MaxMapLevel_reached.ToString()},
+            {"IsTutorialDone", Flag(p.IsTutorialDone)},
+            {"LastGemsPurchaseDate", p.LastGemsPurchaseDate.ToString()},
+            {"AlreadyMadePurchase", Flag(p.AlreadyMadePurchase)},
+            {"Already5GemsDraw", Flag(p.Already5GemsDraw)},
+            {"OneTimeInapps", IDs(p.OneTimeInapps)},
+            {"TicketShards", p.TicketShards.ToString()},
+            {"Shards_Rare", p.Shards_Rare.ToString()},
+            {"Shards_Epic", p.Shards_Epic.ToString()},
+            {"Shards_Legendary", p.Shards_Legendary.ToString()},
+            {"Shards_Mythical", p.Shards_Mythical.ToString()},
+            {"Shards_Primal", p.Shards_Primal.ToString()},
+            {"BuddyCoinsAlreadySent", Flag(p.BuddyCoinsAlreadySent)},
+            {"FriendReferralReached", p.FriendReferralReached.ToString()},
+            {"HeirloomBidAmount", p.HeirloomBidAmount.ToString()},
+            {"DailyTaskAvailable_CollectTribute", Flag(p.DailyTaskAvailable_CollectTribute)},
+            {"DailyTaskAvailable_DrawCard", Flag(p.DailyTaskAvailable_DrawCard)},
+            {"DailyTaskAvailable_Upgrade", Flag(p.DailyTaskAvailable_Upgrade)},
+            {"DailyTaskProgress_CollectTribute", p.DailyTaskProgress_CollectTribute.ToString()},
+            {"DailyTaskProgress_DrawCards", p.DailyTaskProgress_DrawCards.ToString()},
+            {"DailyTaskProgress_UpgradeCreature", p.DailyTaskProgress_UpgradeCreature.ToString()},
+            {"Signup_Day", p.Signup_Day.ToString()},
+            {"IsCollectable_Singup_Day", Flag(p.IsCollectable_Singup_Day)},
+            {"IsDungeonForFree", Flag(p.IsDungeonForFree)},
+            {"FreeSpinAvailable", Flag(p.FreeSpinAvailable)},
+            {"GemReward_Progress_DUNGEON_WIN", p.GemReward_Progress_DUNGEON_WIN.ToString()},
+            {"GemReward_Progress_GEM_SPEND", p.GemReward_Progress_GEM_SPEND.ToString()},
+            {"GemReward_Available_REACH_LEVEL_MAP_5", Flag(p.GemReward_Available_REACH_LEVEL_MAP_5)},
+            {"GemReward_Available_REACH_LEVEL_MAP_10", Flag(p.GemReward_Available_REACH_LEVEL_MAP_10)},
+            {"GemReward_Available_REACH_LEVEL_MAP_20", Flag(p.GemReward_Available_REACH_LEVEL_MAP_20)},
+            {"GemReward_Available_REACH_LEVEL_MAP_40", Flag(p.GemReward_Available_REACH_LEVEL_MAP_40)},
+            {"GemReward_Available_REACH_LEVEL_MAP_60", Flag(p.GemReward_Available_REACH_LEVEL_MAP_60)},
+            {"GemReward_Available_REACH_LEVEL_5", Flag(p.GemReward_Available_REACH_LEVEL_5)},
+            {"GemReward_Available_REACH_LEVEL_10", Flag(p.GemReward_Available_REACH_LEVEL_10)},
+            {"GemReward_Available_REACH_LEVEL_15", Flag(p.GemReward_Available_REACH_LEVEL_15)},
+            {"GemReward_Available_REACH_LEVEL_20", Flag(p.GemReward_Available_REACH_LEVEL_20)},
+            {"GemReward_Available_REACH_LEVEL_25", Flag(p.GemReward_Available_REACH_LEVEL_25)},
+            {"GemReward_Available_REACH_LEVEL_30", Flag(p.GemReward_Available_REACH_LEVEL_30)},
+            {"GemReward_Available_LOGIN_REWARD", Flag(p.GemReward_Available_LOGIN_REWARD)},
+            {"GemReward_Available_GEM_SPEND_100", Flag(p.GemReward_Available_GEM_SPEND_100)},
+            {"GemReward_Available_GEM_SPEND_500", Flag(p.GemReward_Available_GEM_SPEND_500)},
+            {"GemReward_Available_GEM_SPEND_1000", Flag(p.GemReward_Available_GEM_SPEND_1000)},
+            {"GemReward_Available_GEM_SPEND_5000", Flag(p.GemReward_Available_GEM_SPEND_5000)},
+            {"GemReward_Available_GEM_SPEND_20000", Flag(p.GemReward_Available_GEM_SPEND_20000)},
+            {"GemReward_Available_DUNGEON_WIN_1", Flag(p.GemReward_Available_DUNGEON_WIN_1)},
+            {"GemReward_Available_DUNGEON_WIN_10", Flag(p.GemReward_Available_DUNGEON_WIN_10)},
+            {"GemReward_Available_DUNGEON_WIN_30", Flag(p.GemReward_Available_DUNGEON_WIN_30)},
+            {"GemReward_Available_DUNGEON_WIN_100", Flag(p.GemReward_Available_DUNGEON_WIN_100)},
+        };
+    }
+
+    /// <summary>
+    /// The saved fields back from user data; a field not saved yet keeps PlayerManager's default
+    /// (Level before Exp: experience past ExpMax raises the level).
+    /// </summary>
+    static void LoadSavedPlayer(GetUserDataResult result)
+    {
+        PlayerManager p = PlayerManager.instance;
+        p.Name = Get(result, "Name", p.Name);
+        p.Level = LoadInt(result, "Level", p.Level);
+        p.Exp = LoadInt(result, "Exp", p.Exp);
+        p.ParagonLevel = LoadInt(result, "ParagonLevel", p.ParagonLevel);
+        p.CrusadeReached = LoadInt(result, "CrusadeReached", p.CrusadeReached);
+        p.MaxMapLevel_reached = LoadInt(result, "MaxMapLevel_reached", p.MaxMapLevel_reached);
+        p.IsTutorialDone = LoadFlag(result, "IsTutorialDone", p.IsTutorialDone);
+        p.LastGemsPurchaseDate = long.Parse(Get(result, "LastGemsPurchaseDate", p.LastGemsPurchaseDate.ToString()));
+        p.AlreadyMadePurchase = LoadFlag(result, "AlreadyMadePurchase", p.AlreadyMadePurchase);
+        p.Already5GemsDraw = LoadFlag(result, "Already5GemsDraw", p.Already5GemsDraw);
+        LoadIDs(p.OneTimeInapps, Get(result, "OneTimeInapps", IDs(p.OneTimeInapps)));
+        p.TicketShards = LoadInt(result, "TicketShards", p.TicketShards);
+        p.Shards_Rare = LoadInt(result, "Shards_Rare", p.Shards_Rare);
+        p.Shards_Epic = LoadInt(result, "Shards_Epic", p.Shards_Epic);
+        p.Shards_Legendary = LoadInt(result, "Shards_Legendary", p.Shards_Legendary);
+        p.Shards_Mythical = LoadInt(result, "Shards_Mythical", p.Shards_Mythical);
+        p.Shards_Primal = LoadInt(result, "Shards_Primal", p.Shards_Primal);
+        p.BuddyCoinsAlreadySent = LoadFlag(result, "BuddyCoinsAlreadySent", p.BuddyCoinsAlreadySent);
+        p.FriendReferralReached = LoadInt(result, "FriendReferralReached", p.FriendReferralReached);
+        p.HeirloomBidAmount = LoadInt(result, "HeirloomBidAmount", p.HeirloomBidAmount);
+        p.DailyTaskAvailable_CollectTribute = LoadFlag(result, "DailyTaskAvailable_CollectTribute", p.DailyTaskAvailable_CollectTribute);
+        p.DailyTaskAvailable_DrawCard = LoadFlag(result, "DailyTaskAvailable_DrawCard", p.DailyTaskAvailable_DrawCard);
+        p.DailyTaskAvailable_Upgrade = LoadFlag(result, "DailyTaskAvailable_Upgrade", p.DailyTaskAvailable_Upgrade);
+        p.DailyTaskProgress_CollectTribute = LoadInt(result, "DailyTaskProgress_CollectTribute", p.DailyTaskProgress_CollectTribute);
+        p.DailyTaskProgress_DrawCards = LoadInt(result, "DailyTaskProgress_DrawCards", p.DailyTaskProgress_DrawCards);
+        p.DailyTaskProgress_UpgradeCreature = LoadInt(result, "DailyTaskProgress_UpgradeCreature", p.DailyTaskProgress_UpgradeCreature);
+        p.Signup_Day = LoadInt(result, "Signup_Day", p.Signup_Day);
+        p.IsCollectable_Singup_Day = LoadFlag(result, "IsCollectable_Singup_Day", p.IsCollectable_Singup_Day);
+        p.IsDungeonForFree = LoadFlag(result, "IsDungeonForFree", p.IsDungeonForFree);
+        p.FreeSpinAvailable = LoadFlag(result, "FreeSpinAvailable", p.FreeSpinAvailable);
+        p.GemReward_Progress_DUNGEON_WIN = LoadInt(result, "GemReward_Progress_DUNGEON_WIN", p.GemReward_Progress_DUNGEON_WIN);
+        p.GemReward_Progress_GEM_SPEND = LoadInt(result, "GemReward_Progress_GEM_SPEND", p.GemReward_Progress_GEM_SPEND);
+        p.GemReward_Available_REACH_LEVEL_MAP_5 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_MAP_5", p.GemReward_Available_REACH_LEVEL_MAP_5);
+        p.GemReward_Available_REACH_LEVEL_MAP_10 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_MAP_10", p.GemReward_Available_REACH_LEVEL_MAP_10);
+        p.GemReward_Available_REACH_LEVEL_MAP_20 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_MAP_20", p.GemReward_Available_REACH_LEVEL_MAP_20);
+        p.GemReward_Available_REACH_LEVEL_MAP_40 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_MAP_40", p.GemReward_Available_REACH_LEVEL_MAP_40);
+        p.GemReward_Available_REACH_LEVEL_MAP_60 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_MAP_60", p.GemReward_Available_REACH_LEVEL_MAP_60);
+        p.GemReward_Available_REACH_LEVEL_5 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_5", p.GemReward_Available_REACH_LEVEL_5);
+        p.GemReward_Available_REACH_LEVEL_10 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_10", p.GemReward_Available_REACH_LEVEL_10);
+        p.GemReward_Available_REACH_LEVEL_15 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_15", p.GemReward_Available_REACH_LEVEL_15);
+        p.GemReward_Available_REACH_LEVEL_20 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_20", p.GemReward_Available_REACH_LEVEL_20);
+        p.GemReward_Available_REACH_LEVEL_25 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_25", p.GemReward_Available_REACH_LEVEL_25);
+        p.GemReward_Available_REACH_LEVEL_30 = LoadFlag(result, "GemReward_Available_REACH_LEVEL_30", p.GemReward_Available_REACH_LEVEL_30);
+        p.GemReward_Available_LOGIN_REWARD = LoadFlag(result, "GemReward_Available_LOGIN_REWARD", p.GemReward_Available_LOGIN_REWARD);
+        p.GemReward_Available_GEM_SPEND_100 = LoadFlag(result, "GemReward_Available_GEM_SPEND_100", p.GemReward_Available_GEM_SPEND_100);
+        p.GemReward_Available_GEM_SPEND_500 = LoadFlag(result, "GemReward_Available_GEM_SPEND_500", p.GemReward_Available_GEM_SPEND_500);
+        p.GemReward_Available_GEM_SPEND_1000 = LoadFlag(result, "GemReward_Available_GEM_SPEND_1000", p.GemReward_Available_GEM_SPEND_1000);
+        p.GemReward_Available_GEM_SPEND_5000 = LoadFlag(result, "GemReward_Available_GEM_SPEND_5000", p.GemReward_Available_GEM_SPEND_5000);
+        p.GemReward_Available_GEM_SPEND_20000 = LoadFlag(result, "GemReward_Available_GEM_SPEND_20000", p.GemReward_Available_GEM_SPEND_20000);
+        p.GemReward_Available_DUNGEON_WIN_1 = LoadFlag(result, "GemReward_Available_DUNGEON_WIN_1", p.GemReward_Available_DUNGEON_WIN_1);
+        p.GemReward_Available_DUNGEON_WIN_10 = LoadFlag(result, "GemReward_Available_DUNGEON_WIN_10", p.GemReward_Available_DUNGEON_WIN_10);
+        p.GemReward_Available_DUNGEON_WIN_30 = LoadFlag(result, "GemReward_Available_DUNGEON_WIN_30", p.GemReward_Available_DUNGEON_WIN_30);
+        p.GemReward_Available_DUNGEON_WIN_100 = LoadFlag(result, "GemReward_Available_DUNGEON_WIN_100", p.GemReward_Available_DUNGEON_WIN_100);
+    }
+
+    static string Flag(bool value)
+    {
+        return value ? "1" : "0";
+    }
+
+    static bool LoadFlag(GetUserDataResult result, string key, bool current)
+    {
+        return Get(result, key, Flag(current)) == "1";
+    }
+
+    static int LoadInt(GetUserDataResult result, string key, int current)
+    {
+        return int.Parse(Get(result, key, current.ToString()));
     }
 
     /// <summary>
@@ -171,10 +254,15 @@ public partial class PlayfabManager
     /// </summary>
     static string IDs(List<int> list)
     {
-        return string.Concat(list.Select(id => id.ToString(CultureInfo.InvariantCulture) + ";"));
+        string ids = string.Empty;
+        foreach (int id in list)
+        {
+            ids += id + ";";
+        }
+        return ids;
     }
 
-    static void LoadIDs(List<int> list, string ids)
+    public static void LoadIDs(List<int> list, string ids)
     {
         PF_List items = new PF_List();
         items.Items_string = ids;
@@ -214,13 +302,7 @@ public partial class PlayfabManager
         userData = null;
         PlayerManager player = PlayerManager.instance;
         bool newPlayer = !result.Data.ContainsKey("PlayerCards_Deck");
-        foreach (string field in SavedFields)
-        {
-            if (result.Data.ContainsKey(field))
-            {
-                LoadSaved(field, result.Data[field].Value);
-            }
-        }
+        LoadSavedPlayer(result);
         string deck = Get(result, "PlayerCards_Deck", NEW_PLAYER_DECK);
         LoadIDs(player.PlayerCards_Deck, deck);
         LoadIDs(player.PlayerCards_All, Get(result, "PlayerCards_All", deck));
@@ -357,7 +439,7 @@ public partial class PlayfabManager
     {
         if (playerLoaded)
         {
-            SaveUserData(SavedFields.ToDictionary(field => field, SavedValue), UserDataPermission.Private);
+            SaveUserData(SavedPlayer(), UserDataPermission.Private);
             SaveParagonLevel(null);
         }
     }
@@ -518,16 +600,10 @@ public partial class PlayfabManager
     }
 
     /// <summary>
-    /// Another player's group is written by the server's cloud script "SaveFriendEvent"; the same record is
-    /// also written directly, which takes on a server that lets a client write any group (the PlayFab stand-in).
+    /// One record in a player's events group, mine or a friend's.
     /// </summary>
     void WriteFriendEvent(string ownerID, string key, string value)
     {
-        if (ownerID != PlayfabID)
-        {
-            var script = new ExecuteCloudScriptRequest { FunctionName = "SaveFriendEvent", FunctionParameter = new { GroupID = ownerID + "_FriendsShared", Key = key, Value = value } };
-            PlayFabClientAPI.ExecuteCloudScript(script, (result) => { }, OnPlayFabError);
-        }
         var request = new UpdateSharedGroupDataRequest
         {
             SharedGroupId = ownerID + "_FriendsShared",

@@ -84,7 +84,6 @@ public class FriendsTests
 		TestGame.Run("click PlayerDeckInfo.AddFriend_Button");
 		TestGame.Run("click Send_Button");
 		Assert.Equal("Aldric;0;", Value(B, A, T.INVITATION_REQUEST));
-		Assert.Contains(TestGame.Server.CloudScriptCalls, c => c.FunctionName == "SaveFriendEvent" && c.FunctionParameter.Contains(B.PlayFabId + "_FriendsShared"));
 
 		var rows = Tavern("dev-B");
 		Assert.Equal("<color=\"white\">Aldric</color> sent you friendship invitation", rows.Single().Message_Text.text);

@@ -6,7 +6,8 @@ namespace Google2u
 {
   // The card sheet: one row per CardManager.ALL_CARDS id, under the same name and number.
   // The sheet's values are lost, so each row is made from its id: name and level from the id,
-  // rarity from CardManager.GetRarityByCardID (one rarity for all four levels), portrait from
+  // rarity from the creatures-by-rarity table below (CardManager.GetRarityByCardID's level-0 cases,
+  // one rarity for all four levels), portrait from
   // CardManager.GetPortraitByCardID, the abilities Card.cs names (from level 1 up), "NONE" for
   // rebirth and transform targets, and placeholder numbers that grow with rarity and level.
   public sealed class Cards
