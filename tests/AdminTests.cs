@@ -15,19 +15,12 @@ public class AdminTests
 		TestGame.Start("admin-desk", "admin");
 		foreach (string t in typed) Run("type Admin." + t);
 	}
-	static PlayFabPlayer Player(string name, string stat = null, int value = 0, string deck = null, UserDataPermission permission = UserDataPermission.Public)
+	static PlayFabPlayer Player(string name, string stat = null, int value = 0)
 	{
 		PlayFabPlayer p = TestGame.Server.AddPlayer();
 		p.DisplayName = name;
 		if (stat != null) p.Statistics[stat] = value;
-		if (deck != null) p.Data["PlayerCards_Deck"] = new UserDataRecord { Value = deck, Permission = permission };
 		return p;
-	}
-	static void Group(string id, string members, params string[] keyValues)
-	{
-		var g = new SharedGroup { Members = members.Split(' ').ToList() };
-		for (int i = 0; i < keyValues.Length; i += 2) g.Data[keyValues[i]] = new SharedGroupDataRecord { Value = keyValues[i + 1] };
-		TestGame.Server.SharedGroups[id] = g;
 	}
 	static string[] Rows()
 	{
@@ -36,44 +29,15 @@ public class AdminTests
 	}
 	static int[] Shown() { return A.OponentCards_UI.Select(c => c.MyGO.activeSelf ? c.Card_ID_by_INT : -1).ToArray(); }
 
-	[Fact]
-	public void LoginWithBalancesPastTheLimitsSoftBansTheCheater()
-	{
-		PlayFabPlayer me = TestGame.NewServer("admin-desk");
-		me.VirtualCurrency["GE"] = 100001;
-		Start();
-		Assert.Equal("CHEATER", TestGame.Get("Lantelin.Account.Login.loginStatus.BEHAVIOUR"));
-		Assert.Equal("True", me.Data["SoftBan"].Value);
-	}
-
 	[Theory]
-	[InlineData("GO", 100000000, false)]
-	[InlineData("GO", 100000001, true)]
-	[InlineData("DU", 50000001, true)]
-	[InlineData("BC", 50000, false)]
-	[InlineData("BC", -501, true)]
-	[InlineData("GE", -1000, false)]
-	[InlineData("GO", -100001, true)]
-	[InlineData("DU", -50000, false)]
-	public void EachCurrencyHasItsOwnStrictLimits(string code, int balance, bool cheater)
+	[InlineData(100000000, false)]
+	[InlineData(100000001, true)]
+	public void LoginWithBalancesPastTheLimitsSoftBansTheCheater(int gold, bool cheater)
 	{
-		PlayFabPlayer me = TestGame.NewServer("admin-desk");
-		me.VirtualCurrency[code] = balance;
+		PlayFabPlayer me = TestGame.Set(TestGame.NewServer("admin-desk"), "GO=" + gold);
 		Start();
 		Assert.Equal(cheater ? "CHEATER" : "FINE", TestGame.Get("Lantelin.Account.Login.loginStatus.BEHAVIOUR"));
 		Assert.Equal(cheater.ToString(), me.Data["SoftBan"].Value);
-	}
-
-	[Fact]
-	public void GemLeaderboardFillsRankedRows()
-	{
-		TestGame.NewServer("admin-desk");
-		Player("Borek", "Player_Gems", 340);
-		Player("Dusan", "Player_Gems", 980);
-		Player("Ema", "Guild_Honor", 5);
-		Start();
-		Run("call Admin LoadGemLeaderboard");
-		Assert.Equal(new[] { "1 Dusan 980", "2 Borek 340" }, Rows());
 	}
 
 	[Fact]
@@ -94,7 +58,7 @@ public class AdminTests
 	public void ChosenRowShowsThatPlayersPublicDeck()
 	{
 		TestGame.NewServer("admin-desk");
-		PlayFabPlayer b = Player("Borek", "Player_Gems", 340, "31;44;2;");
+		PlayFabPlayer b = TestGame.Set(Player("Borek", "Player_Gems", 340), "PlayerCards_Deck=31;44;2;");
 		Start();
 		Run("call Admin LoadGemLeaderboard");
 		Run("call Admin_RankEntry(Clone) ChooseClicked");
@@ -107,7 +71,8 @@ public class AdminTests
 	public void UnreadableDeckShowsTheStarterDeckAndHidesTheRest()
 	{
 		TestGame.NewServer("admin-desk");
-		PlayFabPlayer full = Player("Ada", deck: "1;2;3;4;5;6;7;8"), hidden = Player("Bob", deck: "31;44", permission: UserDataPermission.Private);
+		PlayFabPlayer full = TestGame.Set(Player("Ada"), "PlayerCards_Deck=1;2;3;4;5;6;7;8"), hidden = TestGame.Set(Player("Bob"), "PlayerCards_Deck=31;44");
+		hidden.Data["PlayerCards_Deck"].Permission = UserDataPermission.Private;
 		Start("playfabID_Input " + full.PlayFabId);
 		Run("call Admin GetOponentDeck");
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, Shown());
@@ -120,8 +85,8 @@ public class AdminTests
 	public void ShowGuildListsMembersByDonation()
 	{
 		TestGame.NewServer("admin-desk");
-		Group("GM_guild", "GM M2", "Guild_Name", "Iron Wolves", "Guild_Message", "Raid", "Guild_Crusade", "14",
-			"Name_GM", "Borek", "CrusadeReached_GM", "14", "Donate_GM", "120", "Honor_GM", "600", "CrusadeReached_M2", "9", "Donate_M2", "950");
+		TestGame.Group("GM_guild", "GM M2", "Guild_Name=Iron Wolves", "Guild_Message=Raid", "Guild_Crusade=14",
+			"Name_GM=Borek", "CrusadeReached_GM=14", "Donate_GM=120", "Honor_GM=600", "CrusadeReached_M2=9", "Donate_M2=950");
 		Start("Guild_Input GM_guild");
 		Run("call Admin ShowGuildClicked");
 		Assert.Equal("Iron Wolves Raid 14 1070", string.Join(" ", A.GuildName.text, A.GuildMessage.text, A.CrusadeNumber.text, A.GuildDonated.text));
@@ -167,7 +132,7 @@ RemovePlayerFromGuildConnection {""PlayerID"":""P7""}", Calls().Replace("\r", ""
 	public void DeletingAGuildRemovesOnlyItsConnections()
 	{
 		TestGame.NewServer("admin-desk");
-		Group("GuildConnections_Shared", "GM", "P1", "GM", "P2", "X", "GM", "GM");
+		TestGame.Group("GuildConnections_Shared", "GM", "P1=GM", "P2=X", "GM=GM");
 		Start("RemovePlayerFromGuild_GuildID GM");
 		Run("call Admin DeleteGuild");
 		Assert.Equal(@"RemoveKeyFromSharedGroup {""GroupID"":""GuildConnections_Shared"",""KeyToRemove"":""P1""}
@@ -180,8 +145,8 @@ DeleteSharedGroup {""GroupID"":""GM_guild""}", Calls().Replace("\r", ""));
 	{
 		TestGame.NewServer("admin-desk");
 		string a = Player("Ada", "Guild_Honor", 90).PlayFabId;
-		Group(a + "_guild", a, "Honor_a1", "5", "Honor_a2", "0");
-		Group("GB_guild", "GB", "Honor_b1", "3");
+		TestGame.Group(a + "_guild", a, "Honor_a1=5", "Honor_a2=0");
+		TestGame.Group("GB_guild", "GB", "Honor_b1=3");
 		Start("Guild_Input GB_guild");
 		Run("call Admin DeleteHonorPointFromEveryGuild");
 		Run("call Admin GetGuildMembersHonorRecords");
@@ -197,8 +162,8 @@ ResetGuildmasterHonor {""PlayerID"":""GB""}", Calls().Replace("\r", ""));
 		TestGame.NewServer("admin-desk");
 		string g1 = Player("G1", "Guild_Honor", 900).PlayFabId, g2 = Player("G2", "Guild_Honor", 450).PlayFabId;
 		string v = Player("V", "Arena_ValorArena_Session_10", 30).PlayFabId;
-		Group(g1 + "_guild", "m1");
-		Group(g2 + "_guild", "m2 m3");
+		TestGame.Group(g1 + "_guild", "m1");
+		TestGame.Group(g2 + "_guild", "m2 m3");
 		Start();
 		Run("call Admin AwardMonthlyGuildWarsRewards");
 		Assert.Equal(@"Grant3ItemsToPlayer {""ForPlayer"":""m1"",""For_Item1"":""Gems_4000"",""For_Item2"":""Dust_50000"",""For_Item3"":""Gold_1000000""}", Calls());

@@ -1,6 +1,5 @@
 using System.Linq;
 using PlayFab;
-using PlayFab.ClientModels;
 using UnityEngine;
 using Xunit;
 using ALL = CardManager.ALL_CARDS;
@@ -14,11 +13,7 @@ public class BattleTests
 	// A player past the tutorial, with his deck, map progress and meat.
 	static PlayFabPlayer Player(string deck, int maxLevel = 1, string diff = "", int meat = 50)
 	{
-		PlayFabPlayer p = TestGame.NewServer("dev-A");
-		foreach (var kv in new[] { ("IsTutorialDone", "1"), ("PlayerCards_Deck", deck), ("PlayerCards_All", deck), ("MaxMapLevel_reached", maxLevel.ToString()), ("DiffReached", diff) })
-			p.Data[kv.Item1] = new UserDataRecord { Value = kv.Item2 };
-		p.VirtualCurrency["FO"] = meat;
-		return p;
+		return TestGame.Set(TestGame.NewServer("dev-A"), "IsTutorialDone=1", "PlayerCards_Deck=" + deck, "PlayerCards_All=" + deck, "MaxMapLevel_reached=" + maxLevel, "DiffReached=" + diff, "FO=" + meat);
 	}
 
 	// Opens the level and fights it, against the given line-up where one is given.
@@ -157,12 +152,10 @@ public class BattleTests
 	// A guild member at crusade 1 whose guild has opened stage 3, on the guild screen.
 	static (PlayFabPlayer, SharedGroup) Crusader()
 	{
-		PlayFabPlayer p = Player("24;24;24;24;");
-		p.Data["CrusadeReached"] = new UserDataRecord { Value = "1" };
-		PlayFabPlayer master = TestGame.Server.AddPlayer();
-		TestGame.Server.SharedGroups["GuildConnections_Shared"] = new SharedGroup { Data = { [p.PlayFabId] = new SharedGroupDataRecord { Value = master.PlayFabId } } };
-		var guild = TestGame.Server.SharedGroups[master.PlayFabId + "_guild"] = new SharedGroup { Members = { p.PlayFabId, master.PlayFabId } };
-		guild.Data["Guild_Crusade"] = new SharedGroupDataRecord { Value = "3" };
+		PlayFabPlayer p = TestGame.Set(Player("24;24;24;24;"), "CrusadeReached=1");
+		string master = TestGame.Server.AddPlayer().PlayFabId;
+		TestGame.Group("GuildConnections_Shared", "", p.PlayFabId + "=" + master);
+		SharedGroup guild = TestGame.Group(master + "_guild", p.PlayFabId + " " + master, "Guild_Crusade=3");
 		TestGame.Start("dev-A");
 		Run("call GuildManager GoToGuildClicked");
 		return (p, guild);

@@ -1,6 +1,5 @@
 using System.Linq;
 using PlayFab;
-using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,13 +12,7 @@ public class EconomyTests
 	// Starts a player past the tutorial: "GE=100" sets a balance, "Level=24" a user data value.
 	static void Start(params string[] state)
 	{
-		p = TestGame.NewServer("dev-A");
-		foreach (string s in state.Append("IsTutorialDone=1"))
-		{
-			string[] kv = s.Split('=');
-			if (kv[0].Length == 2) p.VirtualCurrency[kv[0]] = int.Parse(kv[1]);
-			else p.Data[kv[0]] = new UserDataRecord { Value = kv[1] };
-		}
+		p = TestGame.Set(TestGame.NewServer("dev-A"), state.Append("IsTutorialDone=1").ToArray());
 		TestGame.Start("dev-A");
 	}
 	static void Run(params string[] lines) { foreach (string l in lines) TestGame.Run(l); }

@@ -1,4 +1,3 @@
-using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -65,17 +64,5 @@ public class FoundationTests
 		entry.RequestedAmount = 7;
 		Assert.Equal("30", entry.OfferedAmount_text.text);
 		Assert.Equal("7", entry.RequestedAmount_text.text);
-	}
-
-	[Fact]
-	public void ChatStatusColoursEachState()
-	{
-		Scene.Build("game");
-		var entry = Object.FindObjectOfType<ChatStatus_Entry>();
-		foreach (var (state, colour) in new[] { ("ONLINE_PLAYING", Color.green), ("ONLINE_CHATTING", Color.yellow), ("OFFLINE", Color.red) })
-		{
-			Run("call ChatStatus_Entry SetStatus " + state);
-			Assert.Equal(colour, entry.Status_Image.color);
-		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ExitGames.Client.Photon.Chat;
 using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
@@ -11,20 +12,19 @@ public class FriendsTests
 {
 	static PlayFabPlayer A, B;
 
-	// A (device dev-A) and B (dev-B) as they would have played: named, tutorial done, each with its event group.
-	static void TwoPlayers(int meatA = 80)
+	// A (device dev-A, 80 meat and the given values) and B (dev-B, with a deck) as they would have
+	// played: named, tutorial done, each with its event group.
+	static void TwoPlayers(params string[] a)
 	{
-		A = Named(TestGame.NewServer("dev-A"), "Aldric");
-		B = Named(TestGame.Server.AddPlayer("dev-B"), "Brena");
-		A.VirtualCurrency["FO"] = meatA;
-		B.Data["PlayerCards_Deck"] = new UserDataRecord { Value = "21;33;40;", Permission = UserDataPermission.Public };
+		TestGame.NewServer(null);
+		A = Named("dev-A", "Aldric", a.Prepend("FO=80").ToArray());
+		B = Named("dev-B", "Brena", "PlayerCards_Deck=21;33;40;");
 	}
-	static PlayFabPlayer Named(PlayFabPlayer p, string name)
+	static PlayFabPlayer Named(string device, string name, params string[] data)
 	{
+		PlayFabPlayer p = TestGame.Set(TestGame.Server.AddPlayer(device), data.Append("Name=" + name).Append("IsTutorialDone=1").ToArray());
 		p.DisplayName = name;
-		p.Data["Name"] = new UserDataRecord { Value = name };
-		p.Data["IsTutorialDone"] = new UserDataRecord { Value = "1" };
-		TestGame.Server.SharedGroups[p.PlayFabId + "_FriendsShared"] = new SharedGroup { Members = { p.PlayFabId } };
+		TestGame.Group(p.PlayFabId + "_FriendsShared", p.PlayFabId);
 		return p;
 	}
 	static Dictionary<string, SharedGroupDataRecord> Events(PlayFabPlayer p) { return TestGame.Server.SharedGroups[p.PlayFabId + "_FriendsShared"].Data; }
@@ -36,7 +36,6 @@ public class FriendsTests
 	{
 		return Events(owner).TryGetValue(from.PlayFabId + ";" + (int)type + ";", out var r) ? r.Value : null;
 	}
-	static void Set(PlayFabPlayer p, string key, object value) { p.Data[key] = new UserDataRecord { Value = value.ToString() }; }
 
 	// Starts on the device and opens the tavern; the event rows it shows.
 	static FriendEventEntry[] Tavern(string device)
@@ -126,7 +125,7 @@ public class FriendsTests
 	[Fact]
 	public void GiftTakesMeatAndAddsToFriendsTotal()
 	{
-		TwoPlayers(80);
+		TwoPlayers();
 		Event(B, A, T.BUDDY_COINS_RECIEVED, 10);
 		TestGame.Start("dev-A");
 		Profile(B);
@@ -143,7 +142,7 @@ public class FriendsTests
 	[Fact]
 	public void GiftUnderItsMeatPriceDoesNothing()
 	{
-		TwoPlayers(49);
+		TwoPlayers("FO=49");
 		TestGame.Start("dev-A");
 		Profile(B);
 		TestGame.Run("click PlayerDeckInfo.SendBuddyCoins");
@@ -156,8 +155,7 @@ public class FriendsTests
 	[Fact]
 	public void CardLordGiftWithAdOfferIsSentOnceAndNeverToOneself()
 	{
-		TwoPlayers(80);
-		Set(A, "LastGemsPurchaseDate", DateTime.UtcNow.AddDays(10).Ticks);
+		TwoPlayers("LastGemsPurchaseDate=" + DateTime.UtcNow.AddDays(10).Ticks);
 		TestGame.Start("dev-A");
 		PlayerDeckInfo profile = Profile(B);
 		UnityEngine.Random.InitState(14);
@@ -196,8 +194,7 @@ public class FriendsTests
 	[Fact]
 	public void ReferralRaisesCountAndPaysTheRewardReached()
 	{
-		TwoPlayers();
-		Set(A, "FriendReferralReached", 1);
+		TwoPlayers("FriendReferralReached=1");
 		Event(A, B, T.REFERRAL_AWARDED);
 		Do(Tavern("dev-A").Single().OkButtonClicked);
 		Assert.Equal(2, PlayerManager.instance.FriendReferralReached);
@@ -209,8 +206,7 @@ public class FriendsTests
 	[Fact]
 	public void ReferralAtFiveOnlyDeletesTheEvent()
 	{
-		TwoPlayers();
-		Set(A, "FriendReferralReached", 5);
+		TwoPlayers("FriendReferralReached=5");
 		Event(A, B, T.REFERRAL_AWARDED);
 		Do(Tavern("dev-A").Single().OkButtonClicked);
 		Assert.Equal(5, PlayerManager.instance.FriendReferralReached);
@@ -221,24 +217,24 @@ public class FriendsTests
 	[Fact]
 	public void ListRowsOpenTheProfileOfTheirPlayer()
 	{
+		// B is A's friend, in A's guild, speaks in its chat and is in the hall of fame.
 		TwoPlayers();
-		TestGame.Start("dev-A");
-		T2 Row<T2>() where T2 : Component
-		{
-			var row = new GameObject(typeof(T2).Name).AddComponent<T2>();
-			Host.Scene.FillEmptySlots(new[] { row.gameObject });
-			return row;
-		}
-		var f = Row<FriendEntry>(); f.PlayfabID = B.PlayFabId; f.DisplayName = "Brena";
-		var c = Row<Chat_Entry>(); c.PlayfabID = B.PlayFabId; c.PlayerName.text = "Brena";
-		var g = Row<GuildMember_Ranking_Entry>(); g.PlayerID = B.PlayFabId; g.Name.text = "Brena";
-		var h = Row<HallOfFame_Entry>(); h.PlayerID = B.PlayFabId; h.Name.text = "Brena";
+		string a = A.PlayFabId, b = B.PlayFabId;
+		A.Friends.Add(b);
+		B.Statistics["ParagonLevel"] = 1;
+		TestGame.Group("GuildConnections_Shared", "", a + "=" + a, b + "=" + a);
+		TestGame.Group(a + "_guild", a + " " + b, "Name_" + b + "=Brena", "Donate_" + b + "=0");
+		ChatServer.Current = new ChatServer();
+		Tavern("dev-A");
+		ChatServer.Current.Publish(b, a, "0;hi");
+		TestGame.Run("call GuildManager GoToGuildClicked");
+		TestGame.Run("click MM_HallOfFame");
 		PlayerDeckInfo profile = GUIManager.instance.PlayerDeckInfoWindow;
-		foreach (var (click, guild) in new (Action, bool)[] { (f.ButtonClicked, false), (c.ButtonClicked, false), (g.ButtonClicked, true), (h.ButtonClicked, false) })
+		foreach (var (row, guild) in new[] { ("FriendEntry(Clone)", false), ("Chat_Entry_1", false), ("GuildMember_" + b, true), ("HallOfFame_Entry(Clone)", false) })
 		{
 			profile.gameObject.SetActive(false);
 			profile.PlayerID = profile.PlayerName_Text.text = null;
-			Do(click);
+			TestGame.Run("call " + row + " ButtonClicked");
 			Assert.True(profile.gameObject.activeSelf);
 			Assert.Equal((B.PlayFabId, "Brena", guild), (profile.PlayerID, profile.PlayerName_Text.text, profile.FromGuild));
 			Assert.Equal(new[] { 21, 33, 40 }, profile.DeckIDs);
@@ -251,7 +247,7 @@ public class FriendsTests
 	public void InviteOnlyToNonFriendsAndCancelSendsNothing()
 	{
 		TwoPlayers();
-		PlayFabPlayer c = Named(TestGame.Server.AddPlayer(), "Cedric");
+		PlayFabPlayer c = Named(null, "Cedric");
 		A.Friends.Add(B.PlayFabId);
 		Tavern("dev-A");
 		Assert.False(Profile(B).AddFriend_Button.interactable);

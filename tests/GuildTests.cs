@@ -21,24 +21,14 @@ public class GuildTests
 		string[] names = { "Bori", "Lida", "Vrat", "Draha" };
 		for (int i = 0; i < 4; i++)
 		{
-			players[i].DisplayName = names[i];
-			players[i].Data["Name"] = new UserDataRecord { Value = names[i] };
-			players[i].Data["CrusadeReached"] = new UserDataRecord { Value = (4 - i).ToString() };
-			players[i].Data["ParagonLevel"] = new UserDataRecord { Value = "2" };
+			TestGame.Set(players[i], "Name=" + names[i], "CrusadeReached=" + (4 - i), "ParagonLevel=2").DisplayName = names[i];
 			if (i > 1) players[i].Statistics["Volunteer_List"] = 3 - i;
 		}
 		ChatServer.Current = new ChatServer();
-		TestGame.Server.SharedGroups["GuildConnections_Shared"] = Group(new[] { A }, A, A, B, A);
-		TestGame.Server.SharedGroups[A + "_guild"] = Group(new[] { A, B }, "Guild_Name", "Wolves", "Guild_Crusade", "5",
-			"Name_" + A, "Bori", "Donate_" + A, "100", "Honor_" + A, "30", "CrusadeReached_" + A, "4",
-			"Name_" + B, "Lida", "Donate_" + B, "250", "Honor_" + B, "7", "CrusadeReached_" + B, "2");
+		TestGame.Group("GuildConnections_Shared", A, A + "=" + A, B + "=" + A);
+		TestGame.Group(A + "_guild", A + " " + B, "Guild_Name=Wolves", "Guild_Crusade=5", "Name_" + A + "=Bori", "Donate_" + A + "=100",
+			"Honor_" + A + "=30", "CrusadeReached_" + A + "=4", "Name_" + B + "=Lida", "Donate_" + B + "=250", "Honor_" + B + "=7", "CrusadeReached_" + B + "=2");
 		TestGame.Start(device);
-	}
-	static SharedGroup Group(string[] members, params string[] kv)
-	{
-		var g = new SharedGroup { Members = members.ToList() };
-		for (int i = 0; i < kv.Length; i += 2) g.Data[kv[i]] = new SharedGroupDataRecord { Value = kv[i + 1] };
-		return g;
 	}
 	static string Rows()
 	{

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using PlayFab;
-using PlayFab.ClientModels;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -11,10 +10,7 @@ public class HeirloomTests
 	// A paragon 4 player with these gems; today's card 21; patrons: Bram (cards 9, 13), Cleo (41), Dora (33).
 	static PlayFabPlayer Player(int gems)
 	{
-		var p = NewServer("dev-A");
-		p.VirtualCurrency["GE"] = gems;
-		foreach (var d in new[] { "Name=Anna", "ParagonLevel=4", "Level=131", "IsTutorialDone=1", "HeirloomBidAmount=3600" })
-			p.Data[d.Split('=')[0]] = new UserDataRecord { Value = d.Split('=')[1] };
+		var p = Set(NewServer("dev-A"), "GE=" + gems, "Name=Anna", "ParagonLevel=4", "Level=131", "IsTutorialDone=1", "HeirloomBidAmount=3600");
 		Server.TitleData["Heirloom_CardID"] = "21";
 		Patrons(("9", "B1", "Bram"), ("13", "B1", "Bram"), ("41", "C1", "Cleo"), ("33", "D1", "Dora"));
 		return p;
@@ -22,13 +18,8 @@ public class HeirloomTests
 
 	static void Patrons(params (string card, string id, string name)[] patrons)
 	{
-		Server.SharedGroups["Heirloom_CardIDPlayfabID_SharedGroup"] = new SharedGroup();
-		Server.SharedGroups["Heirloom_CardIDDisplayName_SharedGroup"] = new SharedGroup();
-		foreach (var c in patrons)
-		{
-			Server.SharedGroups["Heirloom_CardIDPlayfabID_SharedGroup"].Data[c.card] = new SharedGroupDataRecord { Value = c.id };
-			Server.SharedGroups["Heirloom_CardIDDisplayName_SharedGroup"].Data[c.card] = new SharedGroupDataRecord { Value = c.name };
-		}
+		Group("Heirloom_CardIDPlayfabID_SharedGroup", "", patrons.Select(c => c.card + "=" + c.id).ToArray());
+		Group("Heirloom_CardIDDisplayName_SharedGroup", "", patrons.Select(c => c.card + "=" + c.name).ToArray());
 	}
 
 	static HeirloomPanel Panel { get { return GUIManager.instance.HeirloomWindow; } }

@@ -1,17 +1,13 @@
 using System;
-using System.IO;
 using BrivaVia;
 using Host;
 using PlayFab;
-using PlayFab.ClientModels;
 using UnityEngine;
 using Xunit;
 using static TestGame;
 
 public class LoginTests
 {
-	static UserDataRecord Record(string value) { return new UserDataRecord { Value = value }; }
-
 	[Fact]
 	public void NewDeviceCreatesAccountPassesEveryGateAndValidatesLater()
 	{
@@ -26,25 +22,13 @@ public class LoginTests
 		Assert.Equal("1000", Get("CurrencyManager.Gold.Amount"));
 		Run("wait 5");
 		Assert.Equal("True", Get("PlayFabLogin.loginValid"));
-
-		string file = Path.GetTempFileName();
-		Run("quit");
-		Server.Save(file);
-		string id = Get("PlayfabManager.PlayfabID");
-		PlayFabServer.Load(file);
-		Start("fresh-device");
-		Assert.Single(Server.Players);
-		Assert.Equal(id, Get("PlayfabManager.PlayfabID"));
-		Assert.Equal("True", Get("PlayFabLogin.loginStatus.MULTIPLE_LOGIN_DETECTION_OK"));
 	}
 
 	[Fact]
 	public void GatesReportOldVersionSoftBanOtherDeviceAndBan()
 	{
-		var p = NewServer();
+		var p = Set(NewServer(), "SoftBan=True", "LoggedDevice=other-device;" + Server.Now.Ticks);
 		Server.TitleData["version_Android"] = "2.0";
-		p.Data["SoftBan"] = Record("True");
-		p.Data["LoggedDevice"] = Record("other-device;" + Server.Now.Ticks);
 		Start();
 		Assert.Equal("False", Get("PlayFabLogin.loginStatus.VERSION_OK"));
 		Assert.Equal("True", Get("PlayFabLogin.loginStatus.SOFT_BANNED"));
@@ -63,8 +47,7 @@ public class LoginTests
 	[Fact]
 	public void CurrencyFollowsServerBalanceCountsStatsAndRefusesOverdraft()
 	{
-		var p = NewServer();
-		p.VirtualCurrency["GO"] = 500;
+		var p = Set(NewServer(), "GO=500");
 		Start();
 		Currency gold = Lantelin.Currency.Gold;
 		gold.saveAsStatistics = true;
@@ -132,8 +115,7 @@ public class LoginTests
 	[Fact]
 	public void AchievementTierComesFromUserDataAndClaimPaysOnlyWhenComplete()
 	{
-		var p = NewServer();
-		p.Data["Achievement_GoldCollector_currTier"] = Record("1");
+		var p = Set(NewServer(), "Achievement_GoldCollector_currTier=1");
 		Start();
 		var achievement = UnityEngine.Object.FindObjectOfType<Achievement_Int>();
 		Assert.Equal(1, achievement.CurrentTier);
@@ -161,6 +143,6 @@ public class LoginTests
 		Assert.Equal("True", p.Data["SoftBan"].Value);
 		Start();
 		Assert.Equal("True", Get("PlayFabLogin.loginStatus.SOFT_BANNED"));
-		Assert.Equal("True", Get("GUIManager.Banned_Auto_UI.activeSelf"));
+		Assert.Equal("True " + p.PlayFabId, Get("GUIManager.Banned_Auto_UI.activeSelf") + " " + Get("GUIManager.Banned_Auto_PlayfabID_Text"));
 	}
 }

@@ -12,14 +12,11 @@ public class MainMenuTests
 
 	public MainMenuTests() { TestGame.NewServer(null); }
 
-	// A player of level 24 (tutorial done) with the given user data ("key", "value", ...), started.
+	// A player of level 24 (tutorial done, 180 gems) with the given user data ("Key=value"), started.
 	static PlayFabPlayer Start(params string[] data)
 	{
-		PlayFabPlayer p = TestGame.Server.AddPlayer("dev-A");
+		PlayFabPlayer p = TestGame.Set(TestGame.Server.AddPlayer("dev-A"), new[] { "Level=24", "Exp=1200", "IsTutorialDone=1", "PlayerCards_Deck=5;12;13;19;", "GE=180" }.Concat(data).ToArray());
 		p.DisplayName = "Ada";
-		var all = new[] { "Level", "24", "Exp", "1200", "IsTutorialDone", "1", "PlayerCards_Deck", "5;12;13;19;" }.Concat(data).ToArray();
-		for (int i = 0; i < all.Length; i += 2) p.Data[all[i]] = new UserDataRecord { Value = all[i + 1] };
-		p.VirtualCurrency["GE"] = 180;
 		TestGame.Start("dev-A");
 		return p;
 	}
@@ -27,7 +24,7 @@ public class MainMenuTests
 	[Fact]
 	public void SignUpButtonOfTheReadyDayPaysOnceAndMovesTheTrack()
 	{
-		PlayFabPlayer p = Start("Signup_Day", "5");
+		PlayFabPlayer p = Start("Signup_Day=5");
 		Run("click SignUpButton_6.Button");
 		Assert.Equal(200, p.VirtualCurrency["GE"]);
 		Assert.Equal("6", Get("GUIManager.SignUp_Day_Text"));
@@ -41,7 +38,7 @@ public class MainMenuTests
 	[Fact]
 	public void SignUpTrackStartsOverAfterItsLastDay()
 	{
-		Start("Signup_Day", "27");
+		Start("Signup_Day=27");
 		Run("click SignUpButton_28.Button");
 		Assert.Equal(5, PlayerManager.instance.PlayerCards_All.Count);
 		Assert.Equal("0", Get("PlayerManager.Signup_Day"));
@@ -52,7 +49,7 @@ public class MainMenuTests
 	[Fact]
 	public void DailyTaskClaimsOnlyAtItsExactMaximum()
 	{
-		Start("DailyTaskProgress_DrawCards", "5", "DailyTaskProgress_CollectTribute", "7");
+		Start("DailyTaskProgress_DrawCards=5", "DailyTaskProgress_CollectTribute=7");
 		Run("click MM_DailyQuests");
 		Assert.Equal("DailyTask_CollectTribute.Claim_Button is not clickable", Run("click DailyTask_CollectTribute.Claim_Button"));
 		Assert.Equal("7/5", Get("DailyTask_CollectTribute.Progress_Text"));
@@ -64,7 +61,7 @@ public class MainMenuTests
 	[Fact]
 	public void GemTasksPayTheirGemsOnce()
 	{
-		PlayFabPlayer p = Start("GemReward_Progress_GEM_SPEND", "140", "CrusadeReached", "8");
+		PlayFabPlayer p = Start("GemReward_Progress_GEM_SPEND=140", "CrusadeReached=8");
 		Run("click MM_GemRewards");
 		Assert.Equal("140/500", Get("GemRewardsTask_SPEND_GEMS_500.Progress_Text"));
 		Assert.Equal("GemRewardsTask_SPEND_GEMS_500.Claim_Button is not clickable", Run("click GemRewardsTask_SPEND_GEMS_500.Claim_Button"));
@@ -78,7 +75,7 @@ public class MainMenuTests
 	[Fact]
 	public void LoginRewardOfACardLordStaysTenPlusTwentyAndBidsForTheHeirloom()
 	{
-		PlayFabPlayer p = Start("LastGemsPurchaseDate", "700000000000000000", "ParagonLevel", "2");
+		PlayFabPlayer p = Start("LastGemsPurchaseDate=700000000000000000", "ParagonLevel=2");
 		Assert.Equal("30 22", Get("GUIManager.LoginReward_GemAmount_Text") + " " + Get("GUIManager.HeirloomDailyReward_Text"));
 		for (int day = 1; day <= 2; day++)
 		{
@@ -110,7 +107,7 @@ public class MainMenuTests
 	[Fact]
 	public void ParagonRisesAtLevel130WithEnoughMythicalCards()
 	{
-		Start("Level", "130", "PlayerCards_All", "5;12;13;19;185;185;185;181;");
+		Start("Level=130", "PlayerCards_All=5;12;13;19;185;185;185;181;");
 		Run("click GUIManager.ParagonButton");
 		Assert.Equal("1", Get("PlayerManager.ParagonLevel"));
 		Assert.Equal("False", Get("GUIManager.ParagonButton.interactable"));
@@ -122,7 +119,7 @@ public class MainMenuTests
 	[Fact]
 	public void ParagonStopsForTavernEventsAndGifts()
 	{
-		PlayFabPlayer p = Start("Level", "130", "ParagonLevel", "12");
+		PlayFabPlayer p = Start("Level=130", "ParagonLevel=12");
 		TestGame.Server.SharedGroups[p.PlayFabId + "_FriendsShared"].Data["F1;4;"] = new SharedGroupDataRecord { Value = "Bob;30;" };
 		Assert.Equal("3 Primal and 5 Mythical cards needed.", Get("GUIManager.ParagonButtonMythicalNeed_Text"));
 		Run("call FriendsManager OpenFriendListPanel");
@@ -150,7 +147,7 @@ public class MainMenuTests
 	public void LabelsShowSaleReferralOffersAndProgress()
 	{
 		TestGame.Server.TitleData["BonusGems"] = "1.5";
-		Start("FriendReferralReached", "3", "OneTimeInapps", "0;1;0;0;0;1;", "AlreadyMadePurchase", "1", "DailyTaskProgress_DrawCards", "5");
+		Start("FriendReferralReached=3", "OneTimeInapps=0;1;0;0;0;1;", "AlreadyMadePurchase=1", "DailyTaskProgress_DrawCards=5");
 		Assert.Equal("+50 +14000 +15 +165", string.Join(" ", new[] { "Sale_Text_1", "Sale_Text_6_OT", "Referral_Text_1", "Referral_Text_2_OT" }.Select(f => Get("GUIManager." + f))));
 		Assert.Equal(new[] { true, false, true, true, true, false }, Gui.OneTimeInappButtons.Select(b => b.activeSelf));
 		Assert.Equal(0.5f, Gui.ProgressExpProfile_Image.fillAmount);
@@ -182,17 +179,12 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void NewsShowsAfterTheTutorialAndBansShowTheirScreen()
+	public void NewsShowsAfterTheTutorial()
 	{
 		Start();
 		Assert.Equal("Welcome True", Get("GUIManager.News_Title_Text") + " " + Get("GUIManager.News_UI.activeSelf"));
-		Start("IsTutorialDone", "0");
+		Start("IsTutorialDone=0");
 		Assert.Equal("False", Get("GUIManager.News_UI.activeSelf"));
-		PlayFabPlayer p = Start("SoftBan", "True");
-		Assert.Equal("True " + p.PlayFabId, Get("GUIManager.Banned_Auto_UI.activeSelf") + " " + Get("GUIManager.Banned_Auto_PlayfabID_Text"));
-		TestGame.Server.AddPlayer("dev-A").Banned = true;
-		TestGame.Start("dev-A");
-		Assert.Equal("True", Get("GUIManager.Banned_UI.activeSelf"));
 	}
 
 	[Fact]
@@ -205,7 +197,7 @@ public class MainMenuTests
 			other.DisplayName = name;
 			other.Statistics["ParagonLevel"] = 3 * level++;
 		}
-		PlayFabPlayer p = Start("ParagonLevel", "4");
+		PlayFabPlayer p = Start("ParagonLevel=4");
 		Run("click MM_HallOfFame");
 		var rows = Gui.UI_HallOfFame_Content.GetComponentsInChildren<HallOfFame_Entry>();
 		Assert.Equal(new[] { "Dag 9", "Cyd 6", "Ada 4", "00000002 3" }, rows.Select(r => r.Name.text + " " + r.Valor.text));

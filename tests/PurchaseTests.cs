@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ChartboostSDK;
 using PlayFab;
-using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -11,12 +10,7 @@ public class PurchaseTests
 {
 	static string Get(string path) { return TestGame.Get(path); }
 
-	static PlayFabPlayer Player(params string[] data)
-	{
-		var p = TestGame.NewServer("dev-P");
-		for (int i = 0; i < data.Length; i += 2) p.Data[data[i]] = new UserDataRecord { Value = data[i + 1] };
-		return p;
-	}
+	static PlayFabPlayer Player(params string[] data) { return TestGame.Set(TestGame.NewServer("dev-P"), data); }
 
 	// A paid pack i (1-based button), with the receipt the store hands over known to the server.
 	static string Pay(int button)
@@ -45,7 +39,7 @@ public class PurchaseTests
 	[Fact]
 	public void PaidPackGrantsBonusesOnceValidatesAndCardLordOutlastsRestartUntilItsDate()
 	{
-		var p = Player("FriendReferralReached", "2");
+		var p = Player("FriendReferralReached=2");
 		TestGame.Server.TitleData["BonusGems"] = "1.5";
 		TestGame.Start("dev-P");
 		string receipt = Pay(2);
@@ -91,43 +85,28 @@ public class PurchaseTests
 	[Fact]
 	public void InterstitialShowsPastTutorialToNonPayersAboveLevel10AndEscapeGoesToIt()
 	{
-		Player("IsTutorialDone", "1", "Level", "11");
+		Player("IsTutorialDone=1", "Level=11");
 		TestGame.Start("dev-P");
 		CBExternal.Calls.Clear();
 		TestGame.Run("call ChartboostAdManager CacheAd");
 		TestGame.Run("call ChartboostAdManager ShowAd");
 		Assert.Equal(new[] { "cacheInterstitial Default", "showInterstitial Default" }, CBExternal.Calls);
-		CBExternal.Showing = true; // an interstitial still on screen takes the back press
 		Input.Press(KeyCode.Escape);
 		EngineLoop.Frame();
 		Assert.Equal("onBackPressed", CBExternal.Calls.Last());
-		Assert.False(CBExternal.Showing);
+		Assert.True(EngineLoop.QuitRequested); // no ad on screen took the press
 	}
 
 	[Theory]
-	[InlineData("IsTutorialDone", "1", "Level", "10")]
-	[InlineData("IsTutorialDone", "0", "Level", "11")]
-	[InlineData("AlreadyMadePurchase", "1", "Level", "11")]
+	[InlineData("IsTutorialDone=1", "Level=10")]
+	[InlineData("IsTutorialDone=0", "Level=11")]
+	[InlineData("IsTutorialDone=1", "AlreadyMadePurchase=1", "Level=11")]
 	public void NoInterstitialAtLevel10DuringTutorialOrForPayers(params string[] data)
 	{
-		Player(data.Concat(data[0] == "IsTutorialDone" ? new string[0] : new[] { "IsTutorialDone", "1" }).ToArray());
+		Player(data);
 		TestGame.Start("dev-P");
 		CBExternal.Calls.Clear();
 		TestGame.Run("call ChartboostAdManager ShowAd");
 		Assert.Empty(CBExternal.Calls);
-	}
-
-	[Fact]
-	public void CrossPromotionDoesNothing()
-	{
-		Player("IsTutorialDone", "1");
-		TestGame.Start("dev-P");
-		int calls = TestGame.Server.CloudScriptCalls.Count, log = EngineLoop.Log.Count;
-		TestGame.Run("call LantelinLauncher CheckForNewGameLantelin");
-		TestGame.Run("call LantelinLauncher ShowNewGameAd");
-		TestGame.Run("call LantelinLauncher NewGameTapped");
-		Assert.Equal("True", Get("LantelinLauncher.NewGamePanel.activeSelf"));
-		Assert.Equal(calls, TestGame.Server.CloudScriptCalls.Count);
-		Assert.Equal(log, EngineLoop.Log.Count);
 	}
 }

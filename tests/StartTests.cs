@@ -29,6 +29,7 @@ public class StartTests
 		Server.Save(file);
 		PlayFabServer.Load(file);
 		Start("new-phone");
+		Assert.Equal("True", Get("PlayFabLogin.loginStatus.MULTIPLE_LOGIN_DETECTION_OK"));
 		Assert.Equal(drawn, Get("PlayerManager.PlayerCards_All.4"));
 		Assert.Equal((gold - 500).ToString(), Get("PlayerManager.Gold"));
 		Assert.Equal(gold - 500, Server.Players[p.PlayFabId].VirtualCurrency["GO"]);

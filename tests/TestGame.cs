@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using Host;
 using PlayFab;
+using PlayFab.ClientModels;
 using UnityEngine;
 
 // Starts a scene the way `dotnet run --project host -- SCENE --server FILE --device ID` does, on a
@@ -13,6 +15,24 @@ public static class TestGame
 	{
 		PlayFabServer.Reset();
 		return device == null ? null : Server.AddPlayer(device);
+	}
+
+	// Sets a player's balances ("GE=100": a currency code has two letters) and user data ("Level=24",
+	// public, as the game saves it); returns the player.
+	public static PlayFabPlayer Set(PlayFabPlayer p, params string[] values)
+	{
+		foreach (string[] kv in values.Select(v => v.Split('=', 2)))
+			if (kv[0].Length == 2) p.VirtualCurrency[kv[0]] = int.Parse(kv[1]);
+			else p.Data[kv[0]] = new UserDataRecord { Value = kv[1], Permission = UserDataPermission.Public };
+		return p;
+	}
+
+	// A shared group of the members (ids separated by spaces) with data "key=value".
+	public static SharedGroup Group(string id, string members, params string[] data)
+	{
+		var g = Server.SharedGroups[id] = new SharedGroup { Members = members.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList() };
+		foreach (string[] kv in data.Select(d => d.Split('=', 2))) g.Data[kv[0]] = new SharedGroupDataRecord { Value = kv[1] };
+		return g;
 	}
 
 	public static void Start(string device = "device-A", string scene = "game")

@@ -1,6 +1,5 @@
 using System.Linq;
 using Host;
-using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.Analytics;
 using Xunit;
@@ -39,7 +38,7 @@ public class TutorialTests
 	[Fact]
 	public void FinishedPlayerGetsNoTutorial()
 	{
-		TestGame.NewServer("dev-T").Data["IsTutorialDone"] = new UserDataRecord { Value = "1" };
+		TestGame.Set(TestGame.NewServer("dev-T"), "IsTutorialDone=1");
 		TestGame.Start("dev-T");
 		Assert.Null(Object.FindObjectOfType<TutorialManager>());
 		Assert.Null(Canvas(0));
