@@ -18,7 +18,7 @@ public static class TestGame
 	}
 
 	// Sets a player's balances ("GE=100": a currency code has two letters) and user data ("Level=24",
-	// public, as the game saves it); returns the player.
+	// public, so another player or the admin tool can read it); returns the player.
 	public static PlayFabPlayer Set(PlayFabPlayer p, params string[] values)
 	{
 		foreach (string[] kv in values.Select(v => v.Split('=', 2)))
