@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -108,15 +107,22 @@ public class GameManager : MonoBehaviour
         }
         cards.AddRange(side);
         reserve.AddRange(side);
+        int hp = 0;
+        int atk = 0;
+        foreach (Card c in side)
+        {
+            hp += c.Health_Max;
+            atk += c.Damage;
+        }
         if (player)
         {
-            TotalPlayerHP = side.Sum(c => c.Health_Max);
-            TotalPlayerATK = side.Sum(c => c.Damage);
+            TotalPlayerHP = hp;
+            TotalPlayerATK = atk;
         }
         else
         {
-            TotalEnemyHP = side.Sum(c => c.Health_Max);
-            TotalEnemyATK = side.Sum(c => c.Damage);
+            TotalEnemyHP = hp;
+            TotalEnemyATK = atk;
         }
         // Hephaistos takes its stats from the totals.
         foreach (Card c in side)
@@ -147,6 +153,20 @@ public class GameManager : MonoBehaviour
         return player ? new[] { Card_Tank, Card_1, Card_2, Card_3 } : new[] { Card_Tank_Enemy, Card_1_Enemy, Card_2_Enemy, Card_3_Enemy };
     }
 
+    /// <summary>
+    /// The cards in a side's places, tank first; empty places are left out.
+    /// </summary>
+    List<Card> OnField(bool player)
+    {
+        List<Card> list = new List<Card>();
+        foreach (Card c in Side(player))
+        {
+            if (c != null)
+                list.Add(c);
+        }
+        return list;
+    }
+
     Card Slot(int i)
     {
         return Side(i < 4)[i % 4];
@@ -175,8 +195,20 @@ public class GameManager : MonoBehaviour
     {
         bool player = attacker.Owner == Card.OWNER.PLAYER;
         Card[] foes = Side(!player);
+        foreach (Card f in foes)
+        {
+            if (f != null && f.Taunt)
+                return f;
+        }
         int lane = Array.IndexOf(Side(player), attacker);
-        return foes.FirstOrDefault(f => f != null && f.Taunt) ?? (lane < 0 ? null : foes[lane]) ?? foes.FirstOrDefault(f => f != null);
+        if (lane >= 0 && foes[lane] != null)
+            return foes[lane];
+        foreach (Card f in foes)
+        {
+            if (f != null)
+                return f;
+        }
+        return null;
     }
 
     /// <summary>
@@ -260,15 +292,16 @@ public class GameManager : MonoBehaviour
         CardWhichIsAttacking = card;
         bool player = card.Owner == Card.OWNER.PLAYER;
         int p = card.Ability_Power;
-        List<Card> foes = Side(!player).Where(c => c != null).ToList();
-        List<Card> friends = Side(player).Where(c => c != null).ToList();
+        List<Card> foes = OnField(!player);
+        List<Card> friends = OnField(player);
         Card foe = Aim(card, true);
         Card friend = Aim(card, false);
         int empty = Array.IndexOf(Side(player), null);
         switch (card.Ability_ID)
         {
             case CardManager.ABILITY_ID.MASS_DMG:
-                foes.ForEach(c => c.TakeHealth(p));
+                foreach (Card c in foes)
+                    c.TakeHealth(p);
                 break;
             case CardManager.ABILITY_ID.DIRECT_DMG:
                 if (foe != null) foe.TakeHealth(p);
@@ -277,7 +310,17 @@ public class GameManager : MonoBehaviour
                 if (foes.Count > 0) foes[UnityEngine.Random.Range(0, foes.Count)].TakeHealth(p);
                 break;
             case CardManager.ABILITY_ID.LOWEST_HP_DMG:
-                if (foes.Count > 0) foes.OrderBy(c => c.Health).First().TakeHealth(p);
+                if (foes.Count > 0)
+                {
+                    // The first of the lowest, in place order.
+                    Card lowest = foes[0];
+                    foreach (Card c in foes)
+                    {
+                        if (c.Health < lowest.Health)
+                            lowest = c;
+                    }
+                    lowest.TakeHealth(p);
+                }
                 break;
             case CardManager.ABILITY_ID.HALVE_HEALTH:
                 if (foe != null) foe.TakeHealth(foe.Health / 2);
@@ -289,22 +332,26 @@ public class GameManager : MonoBehaviour
                 if (foe != null) foe.LowerDamage(p);
                 break;
             case CardManager.ABILITY_ID.MASS_WEAKNESS:
-                foes.ForEach(c => c.LowerDamage(p));
+                foreach (Card c in foes)
+                    c.LowerDamage(p);
                 break;
             case CardManager.ABILITY_ID.MASS_SLOW:
-                foes.ForEach(c => c.IncreaseActiveAbilityCooldown(p));
+                foreach (Card c in foes)
+                    c.IncreaseActiveAbilityCooldown(p);
                 break;
             case CardManager.ABILITY_ID.HEAL:
                 friend.AddHealth(p);
                 break;
             case CardManager.ABILITY_ID.MASS_HEAL:
-                friends.ForEach(c => c.AddHealth(p));
+                foreach (Card c in friends)
+                    c.AddHealth(p);
                 break;
             case CardManager.ABILITY_ID.MIGHT:
                 friend.IncreaseDamage(p);
                 break;
             case CardManager.ABILITY_ID.MASS_MIGHT:
-                friends.ForEach(c => c.IncreaseDamage(p));
+                foreach (Card c in friends)
+                    c.IncreaseDamage(p);
                 break;
             case CardManager.ABILITY_ID.RANDOM_MIGHT:
                 friends[UnityEngine.Random.Range(0, friends.Count)].IncreaseDamage(p);
@@ -329,10 +376,22 @@ public class GameManager : MonoBehaviour
             case CardManager.ABILITY_ID.SACRAFICE:
                 card.Sacrafice();
                 card.Execute();
-                friends.Where(c => c != card).ToList().ForEach(c => c.AddHealth(p));
+                foreach (Card c in friends)
+                {
+                    if (c != card)
+                        c.AddHealth(p);
+                }
                 break;
             case CardManager.ABILITY_ID.RESSURECT:
-                Card back = fallen.LastOrDefault(c => c.Owner == card.Owner);
+                Card back = null;
+                for (int i = fallen.Count - 1; i >= 0; i--)
+                {
+                    if (fallen[i].Owner == card.Owner)
+                    {
+                        back = fallen[i];
+                        break;
+                    }
+                }
                 if (back != null && empty >= 0)
                 {
                     fallen.Remove(back);
@@ -371,7 +430,7 @@ public class GameManager : MonoBehaviour
         if (player)
             PlayerCasualties++;
         Put(player, slot, FromReserve(player, slot));
-        if (Side(player).All(c => c == null) && !IsInvoking("Finish"))
+        if (OnField(player).Count == 0 && !IsInvoking("Finish"))
             Invoke("Finish", 0f);
     }
 
@@ -383,7 +442,7 @@ public class GameManager : MonoBehaviour
     {
         if (!Fighting)
             return;
-        if (Side(false).Any(c => c != null))
+        if (OnField(false).Count > 0)
         {
             GUIManager.instance.UpdateLastStandGemButton();
             GUIManager.instance.UI_LastStandPanel.SetActive(true);
