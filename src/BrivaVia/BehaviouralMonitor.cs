@@ -27,20 +27,10 @@ namespace BrivaVia
 			if(PlayerFineEvent != null)
 				PlayerFineEvent();
 		}
-		protected void TriggerPlayerSuspiciousEvent()
-		{
-			if(PlayerSuspiciousEvent != null)
-				PlayerSuspiciousEvent();
-		}
 		protected void TriggerPlayerCheaterEvent()
 		{
 			if(PlayerCheaterEvent != null)
 				PlayerCheaterEvent();
-		}
-		protected void TriggerCheckFailedEvent(string error)
-		{
-			if(CheckFailedEvent != null)
-				CheckFailedEvent(error);
 		}
 	}
 }

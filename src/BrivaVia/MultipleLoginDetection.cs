@@ -17,13 +17,11 @@ namespace BrivaVia
 
 		public string LOGGED_DEVICE_KEY = "LoggedDevice";
 		public float loginTimeoutMinutes = 30f;
-		public float keepAliveSeconds = 300f;
 
 		bool userDataReceived;
 		bool serverTimeReceived;
 		string loggedDevice;
 		DateTime serverTime;
-		bool keepingAlive;
 
 		string UniqueID
 		{
@@ -40,8 +38,6 @@ namespace BrivaVia
 			userDataReceived = false;
 			serverTimeReceived = false;
 			loggedDevice = null;
-			keepingAlive = false;
-			CancelInvoke();
 		}
 
 		public void UserDataReceived(GetUserDataResult result)
@@ -83,27 +79,15 @@ namespace BrivaVia
 		}
 
 		/// <summary>
-		/// Records this device's login; keepAlive renews the record every keepAliveSeconds until logout.
+		/// Records this device's login once (the only caller passes keepAlive false: no renewal).
 		/// </summary>
 		public void MarkPlayerAsLoggedIn(bool keepAlive)
 		{
 			SaveRecord(UniqueID + ";" + Lantelin.ServerTime.GetSoftServerTime().Ticks);
-			if(keepAlive && !keepingAlive)
-			{
-				keepingAlive = true;
-				InvokeRepeating("KeepAlive", keepAliveSeconds, keepAliveSeconds);
-			}
-		}
-
-		void KeepAlive()
-		{
-			MarkPlayerAsLoggedIn(false);
 		}
 
 		public void MarkPlayerAsLoggedOut()
 		{
-			keepingAlive = false;
-			CancelInvoke();
 			SaveRecord("");
 		}
 

@@ -1,6 +1,3 @@
-using System;
-using System.Globalization;
-
 namespace Google2u
 {
   
@@ -37,14 +34,5 @@ namespace Google2u
     public string _Level3_Image;
     public string _Level3_Title;
     public string _Level3_Desc;
-
-    #region Helper Methods
-    // A column is named as its field without the leading underscore; an unknown one yields an empty string.
-    public string GetStringData( string colID )
-    {
-      System.Reflection.FieldInfo f = colID == null ? null : GetType().GetField("_" + colID);
-      return f == null ? string.Empty : Convert.ToString(f.GetValue(this), CultureInfo.InvariantCulture);
-    }
-    #endregion
   } // CardsRow
 } // Google2u

@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost SDK (ChartboostSDK.CBExternal, CBLocation): records every call in
-// Calls; once initialised an interstitial shows and closes at the next frame, and a back press
-// while it shows closes it and reports the press as used.
+// Calls; an interstitial shows and closes at the next frame, and a back press while it shows
+// closes it and reports the press as used.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,17 +17,17 @@ namespace ChartboostSDK
 	public static class CBExternal
 	{
 		public static List<string> Calls = new List<string>();
-		public static bool Initialized, Showing;
+		public static bool Showing;
 
-		public static void init() { Calls.Add("init"); Initialized = true; }
+		public static void init() { Calls.Add("init"); }
 		public static void cacheInterstitial(CBLocation location) { Calls.Add("cacheInterstitial " + location); }
 		public static void pause(bool paused) { Calls.Add("pause " + paused); }
-		public static void destroy() { Calls.Add("destroy"); Initialized = Showing = false; }
+		public static void destroy() { Calls.Add("destroy"); Showing = false; }
 
 		public static void showInterstitial(CBLocation location)
 		{
 			Calls.Add("showInterstitial " + location);
-			if (!Initialized || Showing)
+			if (Showing)
 				return;
 			Showing = true;
 			EngineLoop.Later(() => Showing = false);

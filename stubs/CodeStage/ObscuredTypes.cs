@@ -8,8 +8,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public ObscuredInt(int value) { this.value = value; }
 		public static implicit operator ObscuredInt(int v) { return new ObscuredInt(v); }
 		public static implicit operator int(ObscuredInt v) { return v.value; }
-		public static ObscuredInt operator ++(ObscuredInt v) { return v.value + 1; }
-		public static ObscuredInt operator --(ObscuredInt v) { return v.value - 1; }
 		public override string ToString() { return value.ToString(); }
 		public string ToString(string format) { return value.ToString(format); }
 		public override bool Equals(object o) { return o is ObscuredInt && ((ObscuredInt)o).value == value; }
@@ -23,7 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredFloat(float v) { return new ObscuredFloat(v); }
 		public static implicit operator float(ObscuredFloat v) { return v.value; }
 		public override string ToString() { return value.ToString(); }
-		public string ToString(string format) { return value.ToString(format); }
 		public override bool Equals(object o) { return o is ObscuredFloat && ((ObscuredFloat)o).value.Equals(value); }
 		public override int GetHashCode() { return value.GetHashCode(); }
 	}

@@ -1,8 +1,5 @@
-// Stand-in for the Google2u library's IGoogle2uRow: a generated sheet row read by column name.
+// Stand-in for the Google2u library's IGoogle2uRow: the interface every generated sheet row implements.
 namespace Google2u
 {
-	public interface IGoogle2uRow
-	{
-		string GetStringData(string colID);
-	}
+	public interface IGoogle2uRow { }
 }

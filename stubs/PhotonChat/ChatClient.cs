@@ -37,7 +37,6 @@ namespace ExitGames.Client.Photon.Chat
 			ChatServer.Current.Publish(UserId, channel, message);
 			return true;
 		}
-		public void SetOnlineStatus(int status) { ChatServer.Current.SetStatus(UserId, status); }
 		// The friends' present status is answered at once, later changes as they happen.
 		public void AddFriends(string[] users)
 		{

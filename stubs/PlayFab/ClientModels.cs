@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace PlayFab.ClientModels
 {
 	public enum UserDataPermission { Private, Public }
-	public enum CloudScriptRevisionOption { Live, Latest, Specific }
+	public enum CloudScriptRevisionOption { Latest }
 
 	public class LoginWithAndroidDeviceIDRequest { public string TitleId, AndroidDeviceId, OS, AndroidDevice; public bool CreateAccount; }
 	public class LoginWithIOSDeviceIDRequest { public string TitleId, DeviceId, OS, DeviceModel; public bool CreateAccount; }
@@ -21,7 +21,7 @@ namespace PlayFab.ClientModels
 	public class GetTitleNewsResult { public List<TitleNewsItem> News; }
 	public class TitleNewsItem { public string Title, Body; public DateTime Timestamp; }
 
-	public class UserDataRecord { public string Value; public UserDataPermission Permission; public DateTime LastUpdated; }
+	public class UserDataRecord { public string Value; public UserDataPermission Permission; }
 	public class GetUserDataRequest { public string PlayFabId; public List<string> Keys; }
 	public class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; }
 	public class UpdateUserDataRequest { public Dictionary<string, string> Data; public UserDataPermission? Permission; }
@@ -29,16 +29,16 @@ namespace PlayFab.ClientModels
 	public class UpdateUserTitleDisplayNameRequest { public string DisplayName; }
 	public class UpdateUserTitleDisplayNameResult { public string DisplayName; }
 
-	public class ItemInstance { public string ItemId, ItemInstanceId, DisplayName; }
+	public class ItemInstance { public string ItemId, ItemInstanceId; }
 	public class GetUserInventoryRequest { }
 	public class GetUserInventoryResult { public List<ItemInstance> Inventory; public Dictionary<string, int> VirtualCurrency; }
 	public class RedeemCouponRequest { public string CouponCode; }
 	public class RedeemCouponResult { public List<ItemInstance> GrantedItems; }
 	public class ConsumeItemRequest { public string ItemInstanceId; public int ConsumeCount; }
-	public class ConsumeItemResult { public string ItemInstanceId; }
+	public class ConsumeItemResult { }
 	public class AddUserVirtualCurrencyRequest { public string VirtualCurrency; public int Amount; }
 	public class SubtractUserVirtualCurrencyRequest { public string VirtualCurrency; public int Amount; }
-	public class ModifyUserVirtualCurrencyResult { public string VirtualCurrency; public int Balance, BalanceChange; }
+	public class ModifyUserVirtualCurrencyResult { public int Balance, BalanceChange; }
 
 	public class StatisticUpdate { public string StatisticName; public int Value; }
 	public class UpdatePlayerStatisticsRequest { public List<StatisticUpdate> Statistics; }
@@ -51,7 +51,7 @@ namespace PlayFab.ClientModels
 
 	public class SharedGroupDataRecord { public string Value; public DateTime LastUpdated; }
 	public class CreateSharedGroupRequest { public string SharedGroupId; }
-	public class CreateSharedGroupResult { public string SharedGroupId; }
+	public class CreateSharedGroupResult { }
 	public class AddSharedGroupMembersRequest { public string SharedGroupId; public List<string> PlayFabIds; }
 	public class AddSharedGroupMembersResult { }
 	public class GetSharedGroupDataRequest { public string SharedGroupId; public bool GetMembers; public List<string> Keys; }
@@ -69,7 +69,7 @@ namespace PlayFab.ClientModels
 	public class UserFacebookInfo { public string FullName; }
 
 	public class ExecuteCloudScriptRequest { public string FunctionName; public object FunctionParameter; public CloudScriptRevisionOption? RevisionSelection; public bool? GeneratePlayStreamEvent; }
-	public class ExecuteCloudScriptResult { public string FunctionName; }
+	public class ExecuteCloudScriptResult { }
 	public class GetPhotonAuthenticationTokenRequest { public string PhotonApplicationId; }
 	public class GetPhotonAuthenticationTokenResult { public string PhotonCustomAuthenticationToken; }
 	public class ReportPlayerClientRequest { public string ReporteeId, Comment; }

@@ -52,6 +52,6 @@ namespace PlayFab
 		public static void ReportPlayer(ReportPlayerClientRequest r, Action<ReportPlayerClientResult> ok, Action<PlayFabError> err) { Send(ok, err, () => S.ReportPlayer(r)); }
 		public static void ValidateGooglePlayPurchase(ValidateGooglePlayPurchaseRequest r, Action<ValidateGooglePlayPurchaseResult> ok, Action<PlayFabError> err) { Send(ok, err, () => { S.ValidateReceipt(r.ReceiptJson); return new ValidateGooglePlayPurchaseResult(); }); }
 		public static void ValidateIOSReceipt(ValidateIOSReceiptRequest r, Action<ValidateIOSReceiptResult> ok, Action<PlayFabError> err) { Send(ok, err, () => { S.ValidateReceipt(r.ReceiptData); return new ValidateIOSReceiptResult(); }); }
-		public static void AndroidDevicePushNotificationRegistration(AndroidDevicePushNotificationRegistrationRequest r, Action<AndroidDevicePushNotificationRegistrationResult> ok, Action<PlayFabError> err) { Send(ok, err, () => { S.Me().PushDeviceToken = r.DeviceToken; return new AndroidDevicePushNotificationRegistrationResult(); }); }
+		public static void AndroidDevicePushNotificationRegistration(AndroidDevicePushNotificationRegistrationRequest r, Action<AndroidDevicePushNotificationRegistrationResult> ok, Action<PlayFabError> err) { Send(ok, err, () => { S.Me(); return new AndroidDevicePushNotificationRegistrationResult(); }); }
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for the PlayFab client SDK's PlayFabError, PlayFabErrorCode, PlayFabSettings and PlayFabGoogleCloudMessaging.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace PlayFab
 {
@@ -9,7 +8,7 @@ namespace PlayFab
 	{
 		Success, InvalidParams, NotAuthenticated, AccountNotFound, AccountBanned, InvalidFacebookToken,
 		EmailAddressNotAvailable, InvalidUsername, InvalidPassword, UsernameNotAvailable, NameNotAvailable,
-		InsufficientFunds, InvalidVirtualCurrency, StatisticNotFound, SharedGroupIdAlreadyExists, InvalidSharedGroupId,
+		InsufficientFunds, InvalidVirtualCurrency, SharedGroupIdAlreadyExists, InvalidSharedGroupId,
 		UsersAlreadyFriends, CouponCodeNotFound, InvalidReceipt, ReceiptAlreadyUsed,
 		JavascriptException, UnableToConnectToDatabase, InternalServerError, ServiceUnavailable
 	}
@@ -20,11 +19,6 @@ namespace PlayFab
 		public PlayFabErrorCode Error;
 		public string ErrorMessage;
 		public Dictionary<string, List<string>> ErrorDetails = new Dictionary<string, List<string>>();
-
-		public string GenerateErrorReport()
-		{
-			return ErrorMessage + string.Concat(ErrorDetails.SelectMany(d => d.Value.Select(m => "\n" + d.Key + ": " + m)));
-		}
 	}
 
 	// Thrown inside the server stand-in; PlayFabClientAPI hands its Error to the caller's error callback.

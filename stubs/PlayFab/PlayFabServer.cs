@@ -12,7 +12,7 @@ namespace PlayFab
 {
 	public class PlayFabPlayer
 	{
-		public string PlayFabId, DisplayName, FacebookName, PushDeviceToken;
+		public string PlayFabId, DisplayName, FacebookName;
 		public bool Banned;
 		public Dictionary<string, UserDataRecord> Data = new Dictionary<string, UserDataRecord>();
 		public Dictionary<string, int> VirtualCurrency = new Dictionary<string, int>();
@@ -29,7 +29,7 @@ namespace PlayFab
 
 	public class CloudScriptCall { public string PlayFabId, FunctionName, FunctionParameter; }
 	public class PlayerReport { public string ReporterId, ReporteeId, Comment; }
-	public class ValidatedReceipt { public string PlayFabId, Receipt; }
+	public class ValidatedReceipt { public string Receipt; }
 
 	public class PlayFabServer
 	{
@@ -41,7 +41,6 @@ namespace PlayFab
 		public Dictionary<string, string> TitleData = new Dictionary<string, string>();
 		public List<TitleNewsItem> News = new List<TitleNewsItem>();
 		public Dictionary<string, int> Currencies = new Dictionary<string, int>();           // code -> starting balance
-		public Dictionary<string, string> Catalog = new Dictionary<string, string>();        // item id -> display name
 		public Dictionary<string, List<string>> Coupons = new Dictionary<string, List<string>>(); // code -> item ids granted
 		public List<CloudScriptCall> CloudScriptCalls = new List<CloudScriptCall>();
 		public List<PlayerReport> Reports = new List<PlayerReport>();
@@ -140,7 +139,7 @@ namespace PlayFab
 		{
 			PlayFabPlayer me = Me(), p = r.PlayFabId == null ? me : Player(r.PlayFabId);
 			return new GetUserDataResult { Data = p.Data.Where(d => (p == me || d.Value.Permission == UserDataPermission.Public) && (r.Keys == null || r.Keys.Contains(d.Key)))
-				.ToDictionary(d => d.Key, d => new UserDataRecord { Value = d.Value.Value, Permission = d.Value.Permission, LastUpdated = d.Value.LastUpdated }) };
+				.ToDictionary(d => d.Key, d => new UserDataRecord { Value = d.Value.Value, Permission = d.Value.Permission }) };
 		}
 
 		public UpdateUserDataResult UpdateUserData(UpdateUserDataRequest r)
@@ -148,7 +147,7 @@ namespace PlayFab
 			PlayFabPlayer p = Me();
 			foreach (var d in r.Data ?? new Dictionary<string, string>())
 				if (d.Value == null) p.Data.Remove(d.Key);
-				else p.Data[d.Key] = new UserDataRecord { Value = d.Value, Permission = r.Permission ?? UserDataPermission.Private, LastUpdated = Now };
+				else p.Data[d.Key] = new UserDataRecord { Value = d.Value, Permission = r.Permission ?? UserDataPermission.Private };
 			return new UpdateUserDataResult();
 		}
 
@@ -167,13 +166,12 @@ namespace PlayFab
 			return new GetUserInventoryResult { Inventory = p.Inventory.Select(Copy).ToList(), VirtualCurrency = new Dictionary<string, int>(p.VirtualCurrency) };
 		}
 
-		static ItemInstance Copy(ItemInstance i) { return new ItemInstance { ItemId = i.ItemId, ItemInstanceId = i.ItemInstanceId, DisplayName = i.DisplayName }; }
+		static ItemInstance Copy(ItemInstance i) { return new ItemInstance { ItemId = i.ItemId, ItemInstanceId = i.ItemInstanceId }; }
 
 		// Puts a catalog item into the player's inventory.
 		public ItemInstance GrantItem(PlayFabPlayer p, string itemId)
 		{
-			string name;
-			ItemInstance i = new ItemInstance { ItemId = itemId, ItemInstanceId = NewId(), DisplayName = Catalog.TryGetValue(itemId, out name) ? name : itemId };
+			ItemInstance i = new ItemInstance { ItemId = itemId, ItemInstanceId = NewId() };
 			p.Inventory.Add(i);
 			return Copy(i);
 		}
@@ -181,7 +179,7 @@ namespace PlayFab
 		public ConsumeItemResult ConsumeItem(ConsumeItemRequest r)
 		{
 			if (Me().Inventory.RemoveAll(i => i.ItemInstanceId == r.ItemInstanceId) == 0) throw Fail(PlayFabErrorCode.InvalidParams, "Item not found: " + r.ItemInstanceId, "ItemInstanceId");
-			return new ConsumeItemResult { ItemInstanceId = r.ItemInstanceId };
+			return new ConsumeItemResult();
 		}
 
 		public RedeemCouponResult RedeemCoupon(RedeemCouponRequest r)
@@ -200,7 +198,7 @@ namespace PlayFab
 			if (code == null || !p.VirtualCurrency.TryGetValue(code, out balance)) throw Fail(PlayFabErrorCode.InvalidVirtualCurrency, "Unknown virtual currency: " + code, "VirtualCurrency");
 			if (balance + change < 0) throw Fail(PlayFabErrorCode.InsufficientFunds, "Insufficient " + code + ": balance " + balance + ", needed " + (-change));
 			p.VirtualCurrency[code] = balance + change;
-			return new ModifyUserVirtualCurrencyResult { VirtualCurrency = code, Balance = balance + change, BalanceChange = change };
+			return new ModifyUserVirtualCurrencyResult { Balance = balance + change, BalanceChange = change };
 		}
 
 		public UpdatePlayerStatisticsResult UpdatePlayerStatistics(UpdatePlayerStatisticsRequest r)
@@ -238,7 +236,7 @@ namespace PlayFab
 			string id = r.SharedGroupId ?? NewId();
 			if (SharedGroups.ContainsKey(id)) throw Fail(PlayFabErrorCode.SharedGroupIdAlreadyExists, "Shared group already exists: " + id);
 			SharedGroups[id] = new SharedGroup { Members = { p.PlayFabId } };
-			return new CreateSharedGroupResult { SharedGroupId = id };
+			return new CreateSharedGroupResult();
 		}
 
 		public AddSharedGroupMembersResult AddSharedGroupMembers(AddSharedGroupMembersRequest r)
@@ -294,7 +292,7 @@ namespace PlayFab
 		public ExecuteCloudScriptResult ExecuteCloudScript(ExecuteCloudScriptRequest r)
 		{
 			CloudScriptCalls.Add(new CloudScriptCall { PlayFabId = Me().PlayFabId, FunctionName = r.FunctionName, FunctionParameter = r.FunctionParameter == null ? null : JsonSerializer.Serialize(r.FunctionParameter) });
-			return new ExecuteCloudScriptResult { FunctionName = r.FunctionName };
+			return new ExecuteCloudScriptResult();
 		}
 
 		public GetPhotonAuthenticationTokenResult GetPhotonAuthenticationToken(GetPhotonAuthenticationTokenRequest r)
@@ -315,7 +313,7 @@ namespace PlayFab
 			string item;
 			if (receipt == null || !PaidReceipts.TryGetValue(receipt, out item)) throw Fail(PlayFabErrorCode.InvalidReceipt, "Receipt is not from a paid purchase");
 			if (ValidatedReceipts.Any(v => v.Receipt == receipt)) throw Fail(PlayFabErrorCode.ReceiptAlreadyUsed, "Receipt already used");
-			ValidatedReceipts.Add(new ValidatedReceipt { PlayFabId = p.PlayFabId, Receipt = receipt });
+			ValidatedReceipts.Add(new ValidatedReceipt { Receipt = receipt });
 			if (item != null) GrantItem(p, item);
 		}
 	}

@@ -11,11 +11,9 @@ namespace UnityEngine
 {
 	public static class EngineLoop
 	{
-		public const float FrameTime = 1f / 30f;
 		public static bool QuitRequested;
 		public static bool Loading;
 		public static bool Echo = true;
-		public static string LoadedLevel;
 		public static List<string> Log = new List<string>();
 		public static List<Exception> Errors = new List<Exception>();
 		internal static int frameCount;
@@ -79,7 +77,7 @@ namespace UnityEngine
 					if (!(c is Behaviour b) || c.destroyed) continue;
 					if (now && !c.awoken) Awaken(c);
 					else if (c.awoken && b.enabled && c.enabledCached != now) { c.enabledCached = now; Messages.Send(c, now ? "OnEnable" : "OnDisable"); }
-					if (!now) StopCoroutines(c as MonoBehaviour, null);
+					if (!now) StopCoroutines(c as MonoBehaviour);
 				}
 			}
 		}
@@ -100,7 +98,6 @@ namespace UnityEngine
 		{
 			frameCount++;
 			now = frameCount / 30.0;
-			Time.deltaTime = FrameTime;
 			List<Action> ready = later;
 			later = new List<Action>();
 			foreach (Action a in ready) Run(a);
@@ -139,13 +136,11 @@ namespace UnityEngine
 			do Frame(); while (Busy && --maxFrames > 0);
 		}
 
-		public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }
-		public static void Quit() { Broadcast("OnApplicationQuit", null); }
-		static void Broadcast(string message, object arg)
+		public static void Quit()
 		{
 			foreach (GameObject g in SceneObjects())
 				foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>().ToList())
-					if (m.awoken && !m.destroyed) Messages.Send(m, message, arg);
+					if (m.awoken && !m.destroyed) Messages.Send(m, "OnApplicationQuit");
 		}
 
 		public static void Reset()
@@ -158,9 +153,9 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); later.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
 			Log.Clear(); Errors.Clear();
 			PlayerPrefs.DeleteAll();
-			now = 0; Time.deltaTime = 0; frameCount = 0;
+			now = 0; frameCount = 0;
 			Random.InitState(0);
-			QuitRequested = false; Loading = false; LoadedLevel = null;
+			QuitRequested = false; Loading = false;
 			Analytics.Analytics.Events.Clear();
 		}
 
@@ -180,8 +175,8 @@ namespace UnityEngine
 		{
 			invokes.Add(new InvokeEntry { owner = m, method = method, due = now + time, repeat = repeat });
 		}
-		internal static void CancelInvoke(MonoBehaviour m, string method) { invokes.RemoveAll(e => e.owner == (object)m && (method == null || e.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour m, string method) { return invokes.Any(e => e.owner == (object)m && (method == null || e.method == method)); }
+		internal static void CancelInvoke(MonoBehaviour m) { invokes.RemoveAll(e => e.owner == (object)m); }
+		internal static bool IsInvoking(MonoBehaviour m, string method) { return invokes.Any(e => e.owner == (object)m && e.method == method); }
 
 		// Coroutines: the first step runs at once, as in Unity.
 		internal static Coroutine StartCoroutine(MonoBehaviour m, IEnumerator routine)
@@ -204,10 +199,10 @@ namespace UnityEngine
 			else if (y is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested);
 			else c.waitUntil = now + 1.0 / 60;
 		}
-		internal static void StopCoroutines(MonoBehaviour m, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour m)
 		{
 			if (m == null) return;
-			foreach (Coroutine c in coroutines) if (c.owner == (object)m && (routine == null || c.routine == routine)) c.done = true;
+			foreach (Coroutine c in coroutines) if (c.owner == (object)m) c.done = true;
 		}
 
 		// Destroy: takes effect at the end of the frame.
@@ -241,7 +236,7 @@ namespace UnityEngine
 			c.destroyed = true;
 			if (c is MonoBehaviour mb) behaviours.Remove(mb);
 			invokes.RemoveAll(e => e.owner == (object)c);
-			StopCoroutines(c as MonoBehaviour, null);
+			StopCoroutines(c as MonoBehaviour);
 		}
 	}
 
@@ -273,12 +268,10 @@ namespace UnityEngine
 		{
 			var dst = new GameObject(src.name);
 			dst.activeSelfField = src.activeSelfField;
-			dst.tag = src.tag;
 			map[src] = dst;
 			map[src.transform] = dst.transform;
 			dst.transform.localPosition = src.transform.localPosition;
 			dst.transform.localScale = src.transform.localScale;
-			if (src.transform is RectTransform rs) ((RectTransform)dst.transform).sizeDelta = rs.sizeDelta;
 			foreach (Component c in src.components)
 			{
 				if (c is Transform || c.destroyed) continue;
@@ -334,9 +327,4 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 }

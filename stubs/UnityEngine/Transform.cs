@@ -12,8 +12,6 @@ namespace UnityEngine
 		Transform parentField;
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion localRotation = Quaternion.identity;
-		public Quaternion rotation = Quaternion.identity;
 
 		public Transform parent { get { return parentField; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
@@ -35,7 +33,7 @@ namespace UnityEngine
 			EngineLoop.RefreshActive(gameObject);
 		}
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string n)
+		public Transform FindChild(string n)
 		{
 			Transform t = this;
 			foreach (string part in n.Split('/'))
@@ -45,24 +43,12 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentField) if (t == p) return true; return false; }
-		public int GetSiblingIndex() { return parentField == null ? 0 : parentField.children.IndexOf(this); }
-		public void SetSiblingIndex(int i) { if (parentField == null) return; parentField.children.Remove(this); parentField.children.Insert(System.Math.Min(i, parentField.children.Count), this); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public class RectTransform : Transform
 	{
 		public enum Axis { Horizontal, Vertical }
-		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition;
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-		}
+		public void SetSizeWithCurrentAnchors(Axis axis, float size) { }
 	}
 }

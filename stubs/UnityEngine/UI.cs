@@ -37,7 +37,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>(), persistent = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); if (EngineLoop.Loading) persistent.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); persistent.Remove(call); }
 		internal override void CopyPersistent(UnityEventBase from, Func<object, object> map)
 		{
 			foreach (UnityAction<T0> call in ((UnityEvent<T0>)from).persistent) { UnityAction<T0> c = Rebind(call, map); listeners.Add(c); persistent.Add(c); }
@@ -53,15 +52,12 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 	}
 
-	public class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite;
 		public float fillAmount = 1f;
@@ -70,19 +66,16 @@ namespace UnityEngine.UI
 	public class Selectable : MonoBehaviour
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
 	}
 
 	public class Button : Selectable
 	{
-		public class ButtonClickedEvent : UnityEvent { }
-		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+		public UnityEvent onClick = new UnityEvent();
 	}
 
 	public class Toggle : Selectable
 	{
-		public class ToggleEvent : UnityEvent<bool> { }
-		public ToggleEvent onValueChanged = new ToggleEvent();
+		public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 		bool isOnField;
 		public bool isOn
 		{
@@ -93,24 +86,16 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public class SubmitEvent : UnityEvent<string> { }
-		public SubmitEvent onEndEdit = new SubmitEvent();
-		public SubmitEvent onValueChanged = new SubmitEvent();
+		public UnityEvent<string> onValueChanged = new UnityEvent<string>();
 		public Text textComponent; // shows what is typed, as the game reads it
 		string textField = "";
 		public string text { get { return textField; } set { textField = value; if (textComponent != null) textComponent.text = value; } }
 	}
 
-	public class ScrollRect : MonoBehaviour
-	{
-		public RectTransform content;
-		public float verticalNormalizedPosition;
-	}
+	public class ScrollRect : MonoBehaviour { }
 
-	public class Shadow : MonoBehaviour
+	public class Outline : MonoBehaviour
 	{
 		public Color effectColor = new Color(0, 0, 0, 0.5f);
 	}
-
-	public class Outline : Shadow { }
 }

@@ -6,23 +6,21 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { Consumable }
+	public enum InitializationFailureReason { }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum PurchaseProcessingResult { Complete }
 
 	public class ProductDefinition
 	{
 		public string id;
-		public ProductType type;
 	}
 
 	public class Product
 	{
 		public ProductDefinition definition;
 		public bool availableToPurchase = true;
-		public string receipt, transactionID;
-		public bool hasReceipt { get { return receipt != null; } }
+		public string receipt;
 	}
 
 	public class ProductCollection
@@ -47,7 +45,6 @@ namespace UnityEngine.Purchasing
 	public interface IStoreListener
 	{
 		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-		void OnInitializeFailed(InitializationFailureReason error);
 		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 		void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
 	}
@@ -63,7 +60,7 @@ namespace UnityEngine.Purchasing
 		public static ConfigurationBuilder Instance(StandardPurchasingModule module) { return new ConfigurationBuilder(); }
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new ProductDefinition { id = id, type = type });
+			products.Add(new ProductDefinition { id = id });
 			return this;
 		}
 	}
@@ -111,7 +108,6 @@ namespace UnityEngine.Purchasing
 					return;
 				}
 				product.receipt = receipt;
-				product.transactionID = receipt;
 				listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
 			});
 		}
