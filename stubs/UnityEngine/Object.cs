@@ -112,12 +112,13 @@ namespace UnityEngine
 			foreach (Transform t in g.transform.children.ToList()) Collect(t.gameObject, includeInactive, list);
 		}
 
-		// A host command's message by name, e.g. `call PlayfabManager.gameObject SendMessage NAME`.
-		public void SendMessage(string methodName)
+		// A host command's message by name, e.g. `call PlayfabManager.gameObject SendMessage NAME [VALUE]`.
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value)
 		{
 			bool received = false;
 			foreach (Component c in components.ToList())
-				if (c is MonoBehaviour && !c.destroyed) received |= Messages.Send(c, methodName);
+				if (c is MonoBehaviour && !c.destroyed) received |= Messages.Send(c, methodName, value);
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
