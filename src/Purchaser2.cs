@@ -61,11 +61,6 @@ namespace CompleteProject
             storeController = controller;
         }
 
-        public void OnInitializeFailed(InitializationFailureReason error)
-        {
-            Debug.Log("Purchaser2 - OnInitializeFailed: " + error);
-        }
-
         /// <summary>
         /// A paid pack: its gems, doubled once per pack while its one-time offer is unused, plus
         /// the sale (BonusGems) and 5 % per referral, as the shop's labels show; then the receipt

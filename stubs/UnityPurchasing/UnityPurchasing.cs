@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable }
-	public enum InitializationFailureReason { }
 	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum PurchaseProcessingResult { Complete }
 
