@@ -746,14 +746,14 @@ public class GUIManager : MonoBehaviour
             GameObject cloneBtn;
             // A stored ID can point past the end of SpinAwards_ALL, because the two crusade-12
             // prizes are appended only after a random roll and may be missing in this session.
-            // Such a slot reuses the prize of the fifth slot.
+            // Such a slot shows the pool's fifth prize.
             if (SpinAwards_ALL.Count - 1 >= SpinAwards_ID[i])
             {
                 cloneBtn = (GameObject)Instantiate(SpinAwards_ALL[SpinAwards_ID[i]], SpinAward_Place[i].transform.position, new Quaternion());
             }
             else
             {
-                cloneBtn = (GameObject)Instantiate(SpinAwards_ALL[SpinAwards_ID[4]], SpinAward_Place[i].transform.position, new Quaternion());
+                cloneBtn = (GameObject)Instantiate(SpinAwards_ALL[4], SpinAward_Place[i].transform.position, new Quaternion());
             }
 
             cloneBtn.transform.parent = SpinAward_Place[i].transform;
@@ -1293,12 +1293,12 @@ public class GUIManager : MonoBehaviour
 
     public void UpdateLastStandGemButton()
     {
-        LastStand_Gem_Button.interactable = PlayerManager.instance.Diamonds >= 3;
+        LastStand_Gem_Button.interactable = PlayerManager.instance.Diamonds >= LastStandGemPrice;
     }
 
     /// <summary>
     /// Each purchase raises the price by 3 for the rest of this object's life, so the prices run 3,
-    /// 6, 9 and so on. UpdateLastStandGemButton checks against a fixed 3.
+    /// 6, 9 and so on, and UpdateLastStandGemButton checks against the current price.
     /// </summary>
     public void LastStandGemButtonClicked()
     {
@@ -1371,8 +1371,7 @@ public class GUIManager : MonoBehaviour
         Help_Paragon_Bonus_Text.text = "All your cards are " + (PlayerManager.instance.ParagonCardMultiplier * 100).ToString() + "% stronger for each paragon level";
 
         // From level 0 to 1 needs 4 cards, from 1 to 2 needs 6, and levels 2 to 9 need 8 cards,
-        // Mythical or Primal in any mix. Levels 2 to 9 keep whatever requirement text was last
-        // set.
+        // Mythical or Primal in any mix.
         if(PlayerManager.instance.ParagonLevel==0)
         {
             ParagonButtonMythicalNeed_Text.text = "4 Mythical or Primal cards needed to Paragon.";
@@ -1385,6 +1384,7 @@ public class GUIManager : MonoBehaviour
         }
         else if(PlayerManager.instance.ParagonLevel> 1 && PlayerManager.instance.ParagonLevel<10)
         {
+            ParagonButtonMythicalNeed_Text.text = "8 Mythical or Primal cards needed to Paragon.";
             eligibleCards = eligibleCard + eligibleCard_Primal >= 8;
         }
         else

@@ -1559,9 +1559,9 @@ public class MapManager : MonoBehaviour {
        {
             PlayerManager.instance.MaxMapLevel_reached += 1;
        }
-        // The list must be updated before SaveDiffReached, so that the save sees this result. This
-        // overwrites the stored difficulty with the one just played.
-        DiffReached[levelNumberClicked - 1] = DiffChosen;                             // sejvuje diff reached
+        // The list must be updated before SaveDiffReached, so that the save sees this result. A win
+        // on a lower difficulty keeps the highest one reached.
+        DiffReached[levelNumberClicked - 1] = Mathf.Max(DiffReached[levelNumberClicked - 1], DiffChosen);                             // sejvuje diff reached
         PlayfabManager.instance.SaveDiffReached();
         // Refreshing after the MaxMapLevel_reached increment makes the tribute total include the
         // newly beaten level.

@@ -228,6 +228,11 @@ public class TutorialManager : MonoBehaviour
         // added for this step. Every case reassigns it, so the click must be handled before the
         // next step starts.
         ButtonWhichIsClickedOn.onClick.RemoveListener(ButtonAction);
+        // A skipped hint is gone: its button then only detaches the step, and the tutorial ends.
+        if (LastSpawnedTutorial == null)
+        {
+            return;
+        }
         Destroy(LastSpawnedTutorial);
         Next();
     }
@@ -750,8 +755,7 @@ public class TutorialManager : MonoBehaviour
     public void Next() {
 
         // Every lock group is reopened before the counter advances, so the next step starts from
-        // an unlocked screen and then locks only its own group. The daily quest group is not
-        // reopened here.
+        // an unlocked screen and then locks only its own group.
         Enable_MM_All(true);
         Enable_Map_All(true);
         Enable_Deck_All(true);
@@ -759,6 +763,7 @@ public class TutorialManager : MonoBehaviour
         Enable_Train_All(true);
         Enable_Info_All(true);
         Enable_Battle_All(true);
+        Enable_Daily_All(true);
         tutorialProgress += 1;
         
         StartCoroutine(StartTutorial());
@@ -772,8 +777,10 @@ public class TutorialManager : MonoBehaviour
         Enable_Train_All(true);
         Enable_Info_All(true);
         Enable_Battle_All(true);
-        // Skip unlocks everything and removes the hint. It leaves tutorialProgress unchanged and
-        // does not remove the current step's button listener.
+        Enable_Daily_All(true);
+        // Skip unlocks everything and removes the hint. It leaves tutorialProgress unchanged; the
+        // step's button listener stays until that button is pressed, and ButtonClicked then ends
+        // the tutorial there.
         Destroy(LastSpawnedTutorial);
     }
 

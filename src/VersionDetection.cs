@@ -20,7 +20,7 @@ public class VersionDetection : MonoBehaviour, IPlayFabLoginParticipantTitle
 	public void TitleDataReceived(GetTitleDataResult result)
 	{
 		float serverVersion = 0.0f;
-		serverVersion = float.Parse(result.Data[ServerVersionKey_Android]);
+		serverVersion = float.Parse(result.Data[ServerVersionKey_Android], System.Globalization.CultureInfo.InvariantCulture);
 
 		if(version >= serverVersion)
 		{

@@ -75,6 +75,17 @@ public class BattleTests
 		Assert.Equal(2, PlayerManager.instance.MaxMapLevel_reached);
 		Assert.Equal(1, Map.TotalStars);
 		Assert.True(Map.MapButtons[1].button.interactable);
+
+		// a level beaten on Hell, won again on Normal once the tribute's refresh enables Battle, stays Hell
+		TestGame.Set(p, "DiffReached=3;");
+		TestGame.Start("dev-A");
+		Run("click MM_Explore");
+		Run("call MapManager SetLevelInfo 1");
+		Run("click MapManager.TributeCollect_Button");
+		Run("click MapManager.Battle_Button");
+		Run("click Battle_EndTurn");
+		Run("click Battle_EndTurn");
+		Assert.StartsWith("3;0;", p.Data["DiffReached"].Value);
 	}
 
 	[Fact]

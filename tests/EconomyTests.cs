@@ -159,14 +159,16 @@ public class EconomyTests
 	[Fact]
 	public void WheelSpinsFreeThenForGemsAndPaysTheStoppedSlot()
 	{
-		Start("GE=60", "DU=0", "FreeSpinAvailable=1", "SpinPrizeIDs=2;2;2;2;2;2;2;2;2;2;2;2;");
+		// slots 1 and 5 saved with a crusade-12 prize this session lacks show the pool's fifth prize
+		Start("GE=60", "DU=0", "FreeSpinAvailable=1", "SpinPrizeIDs=12;2;2;2;12;2;2;2;2;2;2;2;");
+		Assert.Equal(new[] { 4, 2, 2, 2, 4 }, Gui.SpinAwards.Take(5).Select(s => s.Reward_ID));
 		Run("click SpinButton", "click SpinButton");
 		Assert.Equal(new[] { "StartWheel", "StartWheel" }, Gui.SpinFSM.Events);
 		Assert.Equal(10, Bal("GE"));
 		Run("call GUIManager AwardPrize 3");
 		Assert.Equal(500, Bal("DU"));
 		Assert.Equal(12, Data("SpinPrizeIDs").Split(';').Count(s => s != ""));
-		Assert.NotEqual("2;2;2;2;2;2;2;2;2;2;2;2;", Data("SpinPrizeIDs"));
+		Assert.NotEqual("12;2;2;2;12;2;2;2;2;2;2;2;", Data("SpinPrizeIDs"));
 		Run("call GUIManager SpinButtonClicked");
 		Assert.Equal(2, Gui.SpinFSM.Events.Count);
 	}

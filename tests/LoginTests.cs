@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using BrivaVia;
 using Host;
 using PlayFab;
@@ -12,7 +13,10 @@ public class LoginTests
 	public void NewDeviceCreatesAccountPassesEveryGateAndValidatesLater()
 	{
 		NewServer(null);
-		Start("fresh-device");
+		// a device whose decimal separator is a comma reads the server's "1.0" as 1
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Start("fresh-device"); } finally { CultureInfo.CurrentCulture = culture; }
 		Assert.Single(Server.Players);
 		Assert.Equal("PlayFabLogin.progress = 1", Run("get PlayFabLogin.progress"));
 		Assert.Equal("True", Get("PlayFabLogin.loginStatus.VERSION_OK"));
@@ -51,10 +55,14 @@ public class LoginTests
 		Start();
 		Currency gold = Lantelin.Currency.Gold;
 		gold.saveAsStatistics = true;
-		bool? ok = null;
+		bool? ok = null, busy = null;
+		Action<bool> onBusy = b => busy = b;
+		Lantelin.OnIsBusyEvent += onBusy;
 		gold.AddCurrency(100, r => ok = r);
 		EngineLoop.Settle();
+		Lantelin.OnIsBusyEvent -= onBusy;
 		Assert.True(ok);
+		Assert.False(busy);
 		Assert.Equal(600, p.VirtualCurrency["GO"]);
 		Assert.Equal(600, gold.Amount);
 		Assert.Equal(100, gold.stat_Inc.Overall);
@@ -70,6 +78,12 @@ public class LoginTests
 		EngineLoop.Settle();
 		Assert.Equal(550, gold.Amount);
 		Assert.Equal(50, gold.stat_Dec.Overall);
+
+		// a refused statistics update is sent once, not again and again
+		Server.Session = null;
+		gold._SetAmount(700);
+		Run("wait 1");
+		Assert.Single(EngineLoop.Log, l => l.Contains("UpdateStatisticsFail"));
 	}
 
 	[Fact]
@@ -108,6 +122,8 @@ public class LoginTests
 		Assert.False(gameDay.IsNextGameDay());
 		Lantelin.Saver.Lantelin.Save<long>(DateTime.Now.AddHours(-2).ToBinary(), "NextTimeChecker.Hour.NextHourChecker.lastCheck");
 		Assert.True(UnityEngine.Object.Instantiate(hour).IsNextHour());
+		Lantelin.Saver.Lantelin.Save<long>(DateTime.Now.AddHours(5).ToBinary(), "NextGameDayChecker_Hours.Later.nextGameDay");
+		Assert.InRange(new GameObject("Later").AddComponent<NextGameDayChecker_Hours>().GetSecondToNextGameDay(), 17990, 18000);
 		// server time 07:00 plus the start: the next 8-hour game day is about an hour away
 		Assert.Matches("^00:59:[45]\\d$", Get("NextGameDayHoursTimeLabel.text"));
 	}

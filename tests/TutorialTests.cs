@@ -55,6 +55,12 @@ public class TutorialTests
 		Assert.Null(Canvas(0));
 		Assert.Equal("True", Get("MM_Store.interactable"));
 		Assert.Equal("0", Get("TutorialManager.tutorialProgress"));
+		// the skipped step's button no longer resumes the tutorial
+		TestGame.Run("click TutorialManager.MM_Explore");
+		TestGame.Run("wait 0.6");
+		Assert.Equal("0", Get("TutorialManager.tutorialProgress"));
+		Assert.Null(Canvas(1));
+		Assert.Equal("True", Get("TutorialManager.Map_Back.interactable"));
 	}
 
 	// A new device on the shipped server: every hinted press moves exactly one step, a press marked
@@ -88,6 +94,7 @@ public class TutorialTests
 			TestGame.Run("wait 0.6");
 			Assert.Equal(step.ToString(), Get("TutorialManager.tutorialProgress"));
 			if (step == 5) Assert.Equal("False True", Get("BattleCanvas.activeSelf") + " " + Get("MapCanvas.activeSelf"));
+			if (step == 28) Assert.Equal("True True", Get("TutorialManager.Daily_Explore.interactable") + " " + Get("TutorialManager.Daily_Summon.interactable"));
 		}
 		Assert.Equal(Enumerable.Range(0, 37), Steps());
 		Assert.Equal("ENT_LVL_3", Get("Train_ENT_LVL_0.Card_ID"));

@@ -18,8 +18,6 @@ namespace BrivaVia
 		public Stat_Int stat_Inc;
 		public Stat_Int stat_Dec;
 		private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt amount;
-		private System.Action<bool> OnCurrencyAdded;
-		private System.Action<bool> OnCurrencySubtracted;
 
 		public int Amount {
 			get {
@@ -56,19 +54,17 @@ namespace BrivaVia
 
 		public void AddCurrency(int amount, System.Action<bool> OnCurrencyAdded = null)
 		{
-			this.OnCurrencyAdded = OnCurrencyAdded;
-
 			var request = new PlayFabClientModels.AddUserVirtualCurrencyRequest();
 			request.VirtualCurrency = virtualCurrencyName;
 			request.Amount = amount;
 
 			Lantelin.TriggerIsBusy(true);
 			PlayFabClientAPI.AddUserVirtualCurrency(	request, 
-				(PlayFabClientModels.ModifyUserVirtualCurrencyResult result) => AddCurrencySuccess(result), 
-				(PlayFabError error) => AddCurrencyFail(error));
+				(PlayFabClientModels.ModifyUserVirtualCurrencyResult result) => AddCurrencySuccess(result, OnCurrencyAdded), 
+				(PlayFabError error) => AddCurrencyFail(error, OnCurrencyAdded));
 		}
 
-		private void AddCurrencySuccess(PlayFabClientModels.ModifyUserVirtualCurrencyResult result)
+		private void AddCurrencySuccess(PlayFabClientModels.ModifyUserVirtualCurrencyResult result, System.Action<bool> OnCurrencyAdded)
 		{
 			Lantelin.TriggerIsBusy(false);
 			// Modify Amount in the local copy as well
@@ -90,7 +86,7 @@ namespace BrivaVia
 			}
 		}
 
-		private void AddCurrencyFail(PlayFabError error)
+		private void AddCurrencyFail(PlayFabError error, System.Action<bool> OnCurrencyAdded)
 		{
 			Lantelin.TriggerIsBusy(false);
 			Debug.Log ("Add currency failed. Error: " + error.Error.ToString() + ", Message: " + error.ErrorMessage);
@@ -106,20 +102,18 @@ namespace BrivaVia
 		public void SubtractCurrency(int amount, System.Action<bool> OnCurrencySubtracted = null)
 		{
 			if(amount > 0) {
-				this.OnCurrencySubtracted = OnCurrencySubtracted;
-
 				var request = new PlayFabClientModels.SubtractUserVirtualCurrencyRequest();
 				request.VirtualCurrency = virtualCurrencyName;
 				request.Amount = amount;
 
 				Lantelin.TriggerIsBusy(true);
 				PlayFabClientAPI.SubtractUserVirtualCurrency(	request, 
-					(PlayFabClientModels.ModifyUserVirtualCurrencyResult result) => SubtractCurrencySuccess(result), 
-					(PlayFabError error) => SubtractCurrencyFail(error));
+					(PlayFabClientModels.ModifyUserVirtualCurrencyResult result) => SubtractCurrencySuccess(result, OnCurrencySubtracted), 
+					(PlayFabError error) => SubtractCurrencyFail(error, OnCurrencySubtracted));
 			}
 		}
 
-		private void SubtractCurrencySuccess(PlayFabClientModels.ModifyUserVirtualCurrencyResult result)
+		private void SubtractCurrencySuccess(PlayFabClientModels.ModifyUserVirtualCurrencyResult result, System.Action<bool> OnCurrencySubtracted)
 		{
 			Lantelin.TriggerIsBusy(false);
 			// Modify Amount in the local copy as well
@@ -141,7 +135,7 @@ namespace BrivaVia
 			}
 		}
 
-		private void SubtractCurrencyFail(PlayFabError error)
+		private void SubtractCurrencyFail(PlayFabError error, System.Action<bool> OnCurrencySubtracted)
 		{
 			Lantelin.TriggerIsBusy(false);
 			Debug.Log ("Subtract currency failed. Error: " + error.Error.ToString() + ", Message: " + error.ErrorMessage);
@@ -182,13 +176,15 @@ namespace BrivaVia
 		
 		private void UpdateStatisticsSuccess(PlayFabClientModels.UpdatePlayerStatisticsResult result)
 		{
+			Lantelin.TriggerIsBusy(false);
 			Debug.Log ("Currency - UpdateStatisticsSuccess()");
 		}
 
 		private void UpdateStatisticsFail(PlayFabError error)
 		{
+			Lantelin.TriggerIsBusy(false);
 			Debug.LogWarning ("Currency - UpdateStatisticsFail() - Error: " + error.Error.ToString() + " ErrorMessage: " + error.ErrorMessage  + " HttpCode: " + error.HttpCode);
-			UpdateStatistics ();
+			Lantelin.TriggerPlayFabError();
 		}
 	}
 }

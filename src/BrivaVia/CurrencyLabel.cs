@@ -35,8 +35,6 @@ namespace BrivaVia
 		private Currency GetCurrencyToShow() {
 			if (gold) {
 				return Lantelin.Currency.Gold;
-			} else if (gems) {
-				return Lantelin.Currency.Gems;
 			} else if (food) {
 				return Lantelin.Currency.Food;
 			} else if (coal) {
@@ -47,6 +45,8 @@ namespace BrivaVia
 				return Lantelin.Currency.Silver;
 			} else if (ruby) {
 				return Lantelin.Currency.Ruby;
+			} else if (gems) {
+				return Lantelin.Currency.Gems;
 			}
 			
 			return null;

@@ -59,6 +59,11 @@ namespace BrivaVia
 			Gold._SetAmount (result.VirtualCurrency [Gold.virtualCurrencyName]);
 			Gems._SetAmount (result.VirtualCurrency [Gems.virtualCurrencyName]);
 			Food._SetAmount (result.VirtualCurrency [Food.virtualCurrencyName]);
+			// The other currencies load where the scene sets them.
+			if (Coal != null) Coal._SetAmount (result.VirtualCurrency [Coal.virtualCurrencyName]);
+			if (Iron != null) Iron._SetAmount (result.VirtualCurrency [Iron.virtualCurrencyName]);
+			if (Silver != null) Silver._SetAmount (result.VirtualCurrency [Silver.virtualCurrencyName]);
+			if (Ruby != null) Ruby._SetAmount (result.VirtualCurrency [Ruby.virtualCurrencyName]);
 		}
 	}
 }

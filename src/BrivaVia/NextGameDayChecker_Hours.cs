@@ -42,6 +42,7 @@ namespace BrivaVia
         }
         public int GetSecondToNextGameDay()
         {
+            this.Initialize();
             if (DateTime.Compare(DateTime.Now, this.nextGameDay) > 0)
             {
                 return 0;

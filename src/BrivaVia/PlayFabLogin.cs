@@ -125,6 +125,7 @@ namespace BrivaVia
 		
 		public void Login()
 		{
+			progress = 0f;
 			TriggerProgress(0f);
 			
 			PreLogin();
@@ -236,7 +237,7 @@ namespace BrivaVia
 				PlayFabClientAPI.GetPhotonAuthenticationToken(new GetPhotonAuthenticationTokenRequest()
 				{
 					PhotonApplicationId = ChatClientPhotonManager.instance.PhotonAppID
-				}, OnPhotonAuthenticationSuccess, OnLoginError);
+				}, OnPhotonAuthenticationSuccess, OnPhotonAuthenticationFail);
 			}
 		}
 		
@@ -244,6 +245,10 @@ namespace BrivaVia
 		{
 			PlayfabManager.instance.PhotonAuthToken = result.PhotonCustomAuthenticationToken;
 			ChatClientPhotonManager.instance.Connect();
+		}
+		void OnPhotonAuthenticationFail(PlayFabError error)
+		{
+			Debug.Log("PlayFabLogin - Photon authentication failed. Error: " + error.Error.ToString() + ", ErrorMessage: " + error.ErrorMessage);
 		}
 
 
