@@ -194,6 +194,11 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 		
 	}
 
+	void OnDestroy(){
+		TransferAccount.AccountTransferredSuccess -= HandleAccountTransferredSuccess;
+		TransferAccount.AccountTransferredFailed -= HandleAccountTransferredFailed;
+	}
+
 	void HandleAccountTransferredSuccess (){
 		Debug.Log("Transfer Succesfull!");
 	}
@@ -562,7 +567,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 			{
 				MaxResultsCount = GEMS_RETURN_COUNT,
 				StatisticName = "Player_Gems",
-				StartPosition = System.Int32.Parse(FromPosition_Input.text)
+				StartPosition = FromPosition_Input.text == string.Empty ? 0 : System.Int32.Parse(FromPosition_Input.text)
 			},
 			LoadGemLeaderboardCallback, OnPlayFabError);
 	}
@@ -585,7 +590,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 			{
 				MaxResultsCount = ARENA_VALOR_RETURN_COUNT,
 				StatisticName = "Arena_ValorArena_Session_10",
-				StartPosition = System.Int32.Parse(FromPosition_Input.text)
+				StartPosition = FromPosition_Input.text == string.Empty ? 0 : System.Int32.Parse(FromPosition_Input.text)
 			},
 			LoadValorLeaderboardCallback, OnPlayFabError);
 	}
@@ -659,7 +664,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 			this.OponentCards_UI[index].MyGO.SetActive(true);
 			index++;
 		}
-		Debug.Log("Nepriteluv Deck ma karet: " +this.OponentDeck.Count+ "1. karta je :" + ((CardManager.ALL_CARDS)this.OponentDeck[0]).ToString());
+		Debug.Log("Nepriteluv Deck ma karet: " +this.OponentDeck.Count+ "1. karta je :" + (this.OponentDeck.Count > 0 ? ((CardManager.ALL_CARDS)this.OponentDeck[0]).ToString() : ""));
 
 	}
 
@@ -687,7 +692,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 
 		Vector3 fillingPosition = UI_Marker.transform.position;
 		UI_Content.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 40 * result.Leaderboard.Count);
-		int actualPosition = result.Leaderboard[0].Position;
+		int actualPosition = result.Leaderboard.Count > 0 ? result.Leaderboard[0].Position : 0;
 		foreach (var entre in result.Leaderboard)
 		{
 			actualPosition++;
@@ -800,7 +805,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 			else if(eachData.Value.Value == null){Debug.Log("doprdky item.Value.Value je null : " + eachData.Key);}
 			else {Debug.Log(eachData.Key.ToString() + " : " + eachData.Value.Value.ToString());}
 
-			if(eachData.Key.StartsWith("Honor_")){
+			if(eachData.Key.StartsWith("Honor_") && eachData.Value != null && eachData.Value.Value != null){
 				totalHonor+=Int32.Parse(eachData.Value.Value);
 			}
 		}
@@ -865,7 +870,7 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 		Debug.Log("--------Records---------");
 		foreach (var eachData in result.Data)
 		{
-			if(eachData.Key.StartsWith("Honor_") && Int32.Parse(eachData.Value.Value)>0){
+			if(eachData.Key.StartsWith("Honor_") && eachData.Value.Value != null && Int32.Parse(eachData.Value.Value)>0){
 				honorRecords.Add(eachData.Key);
 				Debug.Log("Pridvam typka Honor : " + eachData.Key);
 			}
@@ -1033,12 +1038,12 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 		GuildMessage.text =  result.Data["Guild_Message"].Value;
 		foreach(KeyValuePair<string, SharedGroupDataRecord> item in result.Data)
 		{
-			if(item.Key.StartsWith("Donate_"))
+			if(item.Key.StartsWith("Donate_") && item.Value.Value != null)
 			{
 				string removedKey = item.Key.Remove(0,7);
 				donate.Add(removedKey,Int32.Parse(item.Value.Value));
 			}
-			if(item.Key.StartsWith("Honor_"))
+			if(item.Key.StartsWith("Honor_") && item.Value.Value != null)
 			{
 				string removedKey = item.Key.Remove(0,6);
 				honor.Add(removedKey,Int32.Parse(item.Value.Value));
@@ -1079,7 +1084,11 @@ public class Admin : MonoBehaviour, IPlayFabLoginParticipantUser {
 				entryScript.Name.text = "IDIOT BEZE JMENA- KICK!";
 			}
 
-			entryScript.CrusadeReached.text = crusadeReached[pair.Key];
+			if(crusadeReached.ContainsKey(pair.Key)){
+				entryScript.CrusadeReached.text = crusadeReached[pair.Key];
+			}else{
+				entryScript.CrusadeReached.text = "0";
+			}
 			entryScript.Donate.text = pair.Value.ToString("#,##0");
 			entryScript.PlayerID = pair.Key;
 			if(honor.ContainsKey(pair.Key)){

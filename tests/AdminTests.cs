@@ -85,14 +85,19 @@ public class AdminTests
 	public void ShowGuildListsMembersByDonation()
 	{
 		TestGame.NewServer("admin-desk");
-		TestGame.Group("GM_guild", "GM M2", "Guild_Name=Iron Wolves", "Guild_Message=Raid", "Guild_Crusade=14",
+		SharedGroup g = TestGame.Group("GM_guild", "GM M2", "Guild_Name=Iron Wolves", "Guild_Message=Raid", "Guild_Crusade=14",
 			"Name_GM=Borek", "CrusadeReached_GM=14", "Donate_GM=120", "Honor_GM=600", "CrusadeReached_M2=9", "Donate_M2=950");
 		Start("Guild_Input GM_guild");
 		Run("call Admin ShowGuildClicked");
 		Assert.Equal("Iron Wolves Raid 14 1070", string.Join(" ", A.GuildName.text, A.GuildMessage.text, A.CrusadeNumber.text, A.GuildDonated.text));
-		var rows = Enumerable.Range(0, A.UI_Marker.childCount).Select(i => A.UI_Marker.GetChild(i).GetComponent<GuildMember_Ranking_Entry>())
+		var rows = A.UI_Marker.Cast<Transform>().Select(t => t.GetComponent<GuildMember_Ranking_Entry>())
 			.Select(e => string.Join(" ", e.PlayerID, e.Name.text, e.CrusadeReached.text, e.Donate.text, e.Honor.text));
 		Assert.Equal(new[] { "M2 IDIOT BEZE JMENA- KICK! 9 950 0", "GM Borek 14 120 600" }, rows);
+		g.Data["Donate_M3"] = new SharedGroupDataRecord { Value = "5" };
+		g.Data["Honor_M3"] = new SharedGroupDataRecord { Value = null };
+		Run("call Admin ShowGuildClicked");
+		Assert.Equal(new[] { "M2 IDIOT BEZE JMENA- KICK! 9 950 0", "GM Borek 14 120 600", "M3 IDIOT BEZE JMENA- KICK! 0 5 0" }, rows);
+		Assert.Equal("1075", A.GuildDonated.text);
 	}
 
 	[Fact]
@@ -146,7 +151,7 @@ DeleteSharedGroup {""GroupID"":""GM_guild""}", Calls().Replace("\r", ""));
 		TestGame.NewServer("admin-desk");
 		string a = Player("Ada", "Guild_Honor", 90).PlayFabId;
 		TestGame.Group(a + "_guild", a, "Honor_a1=5", "Honor_a2=0");
-		TestGame.Group("GB_guild", "GB", "Honor_b1=3");
+		TestGame.Group("GB_guild", "GB", "Honor_b1=3").Data["Honor_b2"] = new SharedGroupDataRecord { Value = null };
 		Start("Guild_Input GB_guild");
 		Run("call Admin DeleteHonorPointFromEveryGuild");
 		Run("call Admin GetGuildMembersHonorRecords");
