@@ -26,11 +26,11 @@ namespace BrivaVia
         }
         private void Save()
         {
-            Lantelin.Saver.Lantelin.Save<long>(this.lastCheck.ToBinary(), "NextTimeChecker.Day." + base.gameObject.name + ".lastCheck");
+            Lantelin.Saver.Lantelin.Save(this.lastCheck.ToBinary(), "NextTimeChecker.Day." + gameObject.name + ".lastCheck");
         }
         private void Load()
         {
-            string key = "NextTimeChecker.Day." + base.gameObject.name + ".lastCheck";
+            string key = "NextTimeChecker.Day." + gameObject.name + ".lastCheck";
             if (Lantelin.Saver.Lantelin.Exists(key))
             {
                 this.lastCheck = DateTime.FromBinary(Lantelin.Saver.Lantelin.Load<long>(key));

@@ -51,11 +51,11 @@ namespace BrivaVia
         }
         private void Save()
         {
-            Lantelin.Saver.Lantelin.Save<long>(this.nextGameDay.ToBinary(), "NextGameDayChecker_Hours." + base.gameObject.name + ".nextGameDay");
+            Lantelin.Saver.Lantelin.Save(this.nextGameDay.ToBinary(), "NextGameDayChecker_Hours." + gameObject.name + ".nextGameDay");
         }
         private void Load()
         {
-            string key = "NextGameDayChecker_Hours." + base.gameObject.name + ".nextGameDay";
+            string key = "NextGameDayChecker_Hours." + gameObject.name + ".nextGameDay";
             if (Lantelin.Saver.Lantelin.Exists(key))
             {
                 this.nextGameDay = DateTime.FromBinary(Lantelin.Saver.Lantelin.Load<long>(key));

@@ -27,11 +27,11 @@ namespace BrivaVia
         }
         private void Save()
         {
-            Lantelin.Saver.Lantelin.Save<long>(this.lastCheck.ToBinary(), "NextTimeChecker.Hour." + base.gameObject.name + ".lastCheck");
+            Lantelin.Saver.Lantelin.Save(this.lastCheck.ToBinary(), "NextTimeChecker.Hour." + gameObject.name + ".lastCheck");
         }
         private void Load()
         {
-            string key = "NextTimeChecker.Hour." + base.gameObject.name + ".lastCheck";
+            string key = "NextTimeChecker.Hour." + gameObject.name + ".lastCheck";
             if (Lantelin.Saver.Lantelin.Exists(key))
             {
                 this.lastCheck = DateTime.FromBinary(Lantelin.Saver.Lantelin.Load<long>(key));
