@@ -13,7 +13,7 @@ namespace BrivaVia
         {
             this.done = false;
             this.gameDayToShow = this.GetGameDayToShow();
-            base.StartCoroutine(this.RefreshCoroutine());
+            StartCoroutine(this.RefreshCoroutine());
         }
         private void OnDisable()
         {
@@ -34,7 +34,6 @@ namespace BrivaVia
                 this.text.text = Lantelin.Utils.GetFormattedTime_Hours(this.gameDayToShow.GetSecondToNextGameDay());
 				yield return new WaitForSeconds(1f);
             }
-            yield break;
         }
     }
 }
