@@ -5,7 +5,7 @@ using System.Globalization;
 namespace Google2u
 {
   // The card sheet: one row per CardManager.ALL_CARDS id, under the same name and number.
-  // The sheet's values are lost, so each row is made from its id: name and level from the id,
+  // Each row is made from its id: name and level from the id,
   // rarity from the creatures-by-rarity table below (CardManager.GetRarityByCardID's level-0 cases,
   // one rarity for all four levels), portrait from
   // CardManager.GetPortraitByCardID, the abilities Card.cs names (from level 1 up), "NONE" for
