@@ -1313,8 +1313,8 @@ public class Card: MonoBehaviour
                 if (Rebirth_to == CardManager.ALL_CARDS.NONE && Card_ID == CardManager.ALL_CARDS.GUARDIAN_LVL_3)
                 {
                     Card_ID = CardManager.instance.GetRandomEpic_Legendary_MyhicalCard() + 3;
-                    Health_Max = (int)(Health_Max * 2);
-                    Damage = (int)(Damage * 2);
+                    Health_Max = Health_Max * 2;
+                    Damage = Damage * 2;
                     Health = Health_Max;
                 }
                 else
