@@ -109,14 +109,14 @@ public class Card: MonoBehaviour
     {
         get
         {
-            int num;
+            int rowNumber;
 
            // A rowIds value with no member name prints as a number. In that case it is read only
            // when within MAXIMUM_CARD_NUMBER, and anything above that falls back to the
            // DRAGON_LVL_3 row.
-           if (int.TryParse(typeGoogleFu.ToString(), out num))
+           if (int.TryParse(typeGoogleFu.ToString(), out rowNumber))
            {
-             if (num <= CardManager.instance.MAXIMUM_CARD_NUMBER)
+             if (rowNumber <= CardManager.instance.MAXIMUM_CARD_NUMBER)
              {
                   Debug.Log("Karta by mela byt vporadku");
                   dataRow = Google2u.Cards.Instance.GetRow(typeGoogleFu);
