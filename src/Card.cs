@@ -151,7 +151,7 @@ public class Card: MonoBehaviour
 
     public int ParagonLevelThatCardShouldBeAccordingToAcquiredDataAboutPlayer;
     /// <summary>
-    /// The Card_ID setter already runs SetupCard, so this runs setup twice. Owner is set first
+    /// The Card_ID setter already runs SetupCard, so this runs setup twice. Owner is set in between
     /// because setup reads it.
     /// </summary>
     public Card(CardManager.ALL_CARDS card_ID, OWNER owner)
