@@ -1757,18 +1757,18 @@ public class CardManager : MonoBehaviour
                 // Both indices are looked up before LevelUp. LevelUp changes Card_ID_by_INT, and
                 // the old id is needed to find the stored entry. IndexOf returns the first
                 // matching copy, so when the player holds duplicates, only one copy is replaced.
-                int idx = PlayerManager.instance.PlayerCards_All.IndexOf(CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT);
+                int allIdx = PlayerManager.instance.PlayerCards_All.IndexOf(CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT);
                 // This index is -1 when the card is not in the deck. In that case only the full
                 // collection is updated.
-                int idx2 = PlayerManager.instance.PlayerCards_Deck.IndexOf(CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT);
+                int deckIdx = PlayerManager.instance.PlayerCards_Deck.IndexOf(CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT);
 
                 PlayerManager.instance.SubDust(CardWhichInfoIsCurrentlyDisplayed.DustUpgradeCost);
                 CardWhichInfoIsCurrentlyDisplayed.LevelUp();
 
-                PlayerManager.instance.PlayerCards_All[idx] = CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT;
-                if (idx2 != -1)
+                PlayerManager.instance.PlayerCards_All[allIdx] = CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT;
+                if (deckIdx != -1)
                 {
-                    PlayerManager.instance.PlayerCards_Deck[idx2] = CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT;
+                    PlayerManager.instance.PlayerCards_Deck[deckIdx] = CardWhichInfoIsCurrentlyDisplayed.Card_ID_by_INT;
                 }
 
 
