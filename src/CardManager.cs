@@ -1796,8 +1796,8 @@ public class CardManager : MonoBehaviour
 
         if (randomIndex == 0)
         {
-            int epicIDX = UnityEngine.Random.Range(0, AwardSet_Mythical.Count);
-            return AwardSet_Mythical[epicIDX];
+            int mythicalIDX = UnityEngine.Random.Range(0, AwardSet_Mythical.Count);
+            return AwardSet_Mythical[mythicalIDX];
         }
         else if (randomIndex == 1)
         {
