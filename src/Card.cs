@@ -109,14 +109,14 @@ public class Card: MonoBehaviour
     {
         get
         {
-            int num;
+            int rowNumber;
 
            // A rowIds value with no member name prints as a number. In that case it is read only
            // when within MAXIMUM_CARD_NUMBER, and anything above that falls back to the
            // DRAGON_LVL_3 row.
-           if (int.TryParse(typeGoogleFu.ToString(), out num))
+           if (int.TryParse(typeGoogleFu.ToString(), out rowNumber))
            {
-             if (num <= CardManager.instance.MAXIMUM_CARD_NUMBER)
+             if (rowNumber <= CardManager.instance.MAXIMUM_CARD_NUMBER)
              {
                   Debug.Log("Karta by mela byt vporadku");
                   dataRow = Google2u.Cards.Instance.GetRow(typeGoogleFu);
@@ -151,7 +151,7 @@ public class Card: MonoBehaviour
 
     public int ParagonLevelThatCardShouldBeAccordingToAcquiredDataAboutPlayer;
     /// <summary>
-    /// The Card_ID setter already runs SetupCard, so this runs setup twice. Owner is set first
+    /// The Card_ID setter already runs SetupCard, so this runs setup twice. Owner is set in between
     /// because setup reads it.
     /// </summary>
     public Card(CardManager.ALL_CARDS card_ID, OWNER owner)
@@ -1313,8 +1313,8 @@ public class Card: MonoBehaviour
                 if (Rebirth_to == CardManager.ALL_CARDS.NONE && Card_ID == CardManager.ALL_CARDS.GUARDIAN_LVL_3)
                 {
                     Card_ID = CardManager.instance.GetRandomEpic_Legendary_MyhicalCard() + 3;
-                    Health_Max = (int)(Health_Max * 2);
-                    Damage = (int)(Damage * 2);
+                    Health_Max = Health_Max * 2;
+                    Damage = Damage * 2;
                     Health = Health_Max;
                 }
                 else
