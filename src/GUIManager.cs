@@ -253,13 +253,13 @@ public class GUIManager : MonoBehaviour
         get
         {
             string returnValue = string.Empty;
-            foreach (bool IDs in BazaarPrize_IsSoldout)
+            foreach (bool soldOut in BazaarPrize_IsSoldout)
             {
-                if (IDs == true)
+                if (soldOut == true)
                 {
                     returnValue = returnValue + "1";
                 }
-                else if (IDs == false)
+                else if (soldOut == false)
                 {
                     returnValue = returnValue + "0";
                 }
@@ -633,7 +633,7 @@ public class GUIManager : MonoBehaviour
         BazaarPrize_ID.Clear();
         BazaarPrize_IsSoldout.Clear();
 
-        int AllBuffers = 0;
+        int idCount = 0;
 
         // Only a string of 6 or 7 characters is extended here, with two more "1"s, so the new
         // slots start as sold out. For example, "010101" becomes "01010111". Substring below needs
@@ -655,15 +655,15 @@ public class GUIManager : MonoBehaviour
         {
             if (strings != string.Empty)
             {
-                AllBuffers++;
+                idCount++;
                 BazaarPrize_ID.Add(int.Parse(strings));
             }
         }
         // For example, if 6 IDs were stored, two entries of ID 1 are appended so
         // SpawnBazaarButtons can read index 7.
-        if (AllBuffers < 8)
+        if (idCount < 8)
         {
-            var itemsToAdd = 8 - AllBuffers;
+            var itemsToAdd = 8 - idCount;
             Debug.Log("itemsToAdd:" + itemsToAdd);
             for (int i = 0; i < itemsToAdd; i++)
             {
