@@ -1215,7 +1215,7 @@ public class GUIManager : MonoBehaviour
         SpinButton.interactable = true;
         if (!PlayerManager.instance.FreeSpinAvailable)
         {
-            SpinButton.interactable = PlayerManager.instance.Diamonds >= 50;
+            SpinButton.interactable = PlayerManager.instance.Diamonds >= PlayerManager.instance.SPIN_PRICE;
         }
 
     }
