@@ -1186,7 +1186,7 @@ public class GUIManager : MonoBehaviour
     /// <summary>
     /// Once crusade 12 is reached, each of the two bonus prizes has a 1 in 8 chance per call to
     /// join the wheel pool. A prize, once added, stays for the rest of the session. The paid-spin
-    /// button needs 50 gems.
+    /// button needs SPIN_PRICE gems.
     /// </summary>
     public void SetupSpinButton()
     {
