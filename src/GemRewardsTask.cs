@@ -116,7 +116,7 @@ public class GemRewardsTask : MonoBehaviour
             else
             {
                 //old tasks
-                progressCurrent = (int)ProgressAmountMax;
+                progressCurrent = ProgressAmountMax;
                 Progress_Text.text = progressCurrent.ToString() + "/" + ProgressAmountMax.ToString();
             }
         }
