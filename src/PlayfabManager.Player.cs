@@ -528,7 +528,7 @@ public partial class PlayfabManager
         var request = new ExecuteCloudScriptRequest
         {
             FunctionName = "BidForHeirloom",
-            FunctionParameter = new { CardID = (int)PlayerManager.instance.HeirloomCardID, BidAmount = amount, DisplayName = PlayerManager.instance.Name }
+            FunctionParameter = new { CardID = PlayerManager.instance.HeirloomCardID, BidAmount = amount, DisplayName = PlayerManager.instance.Name }
         };
         SavingScreen.SetActive(true);
         PlayFabClientAPI.ExecuteCloudScript(request, StartCloud_BidForHeirloomCallback, OnPlayFabError);
