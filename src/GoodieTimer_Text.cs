@@ -17,9 +17,9 @@ public class GoodieTimer_Text : MonoBehaviour {
     {
         get { return timerFromServer; }
         // For example, 3725 seconds becomes 1 hour, 2 minutes and 5 seconds.
-        set { timerFromServer = value; int hour = (int)TimerFromServer / 3600;
-        int minute = ((int)TimerFromServer - (hour * 3600)) / 60;
-        int second = (int)TimerFromServer - (hour * 3600) - (minute * 60);
+        set { timerFromServer = value; int hour = TimerFromServer / 3600;
+        int minute = (TimerFromServer - (hour * 3600)) / 60;
+        int second = TimerFromServer - (hour * 3600) - (minute * 60);
 
         Debug.Log("TimeformServer: " + timerFromServer + " hour: " + hour + " Minut: " + minute + " Second: " + second);
         dateTime = new DateTime(2015, 1, 1, hour, minute, second);
