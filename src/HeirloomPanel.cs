@@ -54,17 +54,17 @@ public class HeirloomPanel : MonoBehaviour
         if (_option == 1)
         {
             this.BidAmount = GetBidAmountModifiedByParagonLevel(150);
-            this.GemsToTakeAmount = (100);
+            this.GemsToTakeAmount = 100;
         }
         else if (_option == 2)
         {
             this.BidAmount = GetBidAmountModifiedByParagonLevel(750);
-            this.GemsToTakeAmount = (500);
+            this.GemsToTakeAmount = 500;
         }
         else if (_option == 3)
         {
             this.BidAmount = GetBidAmountModifiedByParagonLevel(3000);
-            this.GemsToTakeAmount = (2000);
+            this.GemsToTakeAmount = 2000;
         }
 
         // Checked here and again in BidNow, since gems can change while the prompt is open.
@@ -129,9 +129,9 @@ public class HeirloomPanel : MonoBehaviour
         Debug.Log("heirloomCardID_FromServer: " + cardID.ToString());
         // Only bids when the local card matches the server; otherwise updates the local card and
         // patrons and the player must bid again.
-        if (cardID == (int)PlayerManager.instance.HeirloomCardID)
+        if (cardID == PlayerManager.instance.HeirloomCardID)
         {
-            PlayfabManager.instance.StartCloud_BidForHeirloom((int)this.BidAmount, true);
+            PlayfabManager.instance.StartCloud_BidForHeirloom(this.BidAmount, true);
         }
         else
         {
