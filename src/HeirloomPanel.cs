@@ -104,7 +104,7 @@ public class HeirloomPanel : MonoBehaviour
         this.Bid_250_Text.text = GetBidAmountModifiedByParagonLevel(750).ToString("#,##0");
         this.Bid_1000_Text.text = GetBidAmountModifiedByParagonLevel(3000).ToString("#,##0");
 
-        // Thresholds match the gem costs set in BidForHeirloom_Clicked.
+        // Thresholds match the gem costs set in BidForHeirloomCard_Clicked.
         this.Bid_50_Button.interactable = PlayerManager.instance.Diamonds >= 100;
         this.Bid_250_Button.interactable = PlayerManager.instance.Diamonds >= 500;
         this.Bid_1000_Button.interactable = PlayerManager.instance.Diamonds >= 2000;
