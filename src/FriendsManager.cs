@@ -236,7 +236,6 @@ public class FriendsManager : MonoBehaviour {
 
         Debug.Log("****FRIEND_SHAREDGROUP*****");
 
-        PF_List a = new PF_List();
         AnyBuddycoinsWaitingForClaim = false;
 
         foreach(KeyValuePair<string, int> kvp in BuddyCoinsCounter){
