@@ -79,19 +79,18 @@ public class SouvenirButton : MonoBehaviour {
                 GUIManager.instance.AddEffect(RewardAmount, 0, 0, 0, 0, 0, 0, 0, CardManager.ALL_CARDS.NONE);
                 break;
             
-            // The epic and legendary rewards always grant the same fixed card, despite the local
-            // variable names.
+            // The epic and legendary rewards always grant the same fixed card.
             case SOUVENIR_REWARD.EPIC:
 
-                CardManager.ALL_CARDS randomEpicCard = CardManager.ALL_CARDS.SKELETON_MAGE_LVL_0;
-                GUIManager.instance.AddEffect(0, 0, 0, 0, 0, 0, 0, 0, randomEpicCard);
-                CardManager.instance.AwardCard(randomEpicCard);
+                CardManager.ALL_CARDS epicCard = CardManager.ALL_CARDS.SKELETON_MAGE_LVL_0;
+                GUIManager.instance.AddEffect(0, 0, 0, 0, 0, 0, 0, 0, epicCard);
+                CardManager.instance.AwardCard(epicCard);
                 break;
             
             case SOUVENIR_REWARD.LEGENDARY:
-                CardManager.ALL_CARDS randomLegendaryCard = CardManager.ALL_CARDS.CYCLOPS_LVL_0;
-                GUIManager.instance.AddEffect(0, 0, 0, 0, 0, 0, 0, 0, randomLegendaryCard);
-                CardManager.instance.AwardCard(randomLegendaryCard);
+                CardManager.ALL_CARDS legendaryCard = CardManager.ALL_CARDS.CYCLOPS_LVL_0;
+                GUIManager.instance.AddEffect(0, 0, 0, 0, 0, 0, 0, 0, legendaryCard);
+                CardManager.instance.AwardCard(legendaryCard);
                 break;
 
             case SOUVENIR_REWARD.SHARD_MYTHICAL:
